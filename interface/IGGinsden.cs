@@ -1,0 +1,10 @@
+using Telvovio.General;
+
+namespace Telvovio.Gin.Interface
+{
+    /// <summary>Deníky.</summary>
+    public interface IGGinsden
+    {
+        GString DefaultTypDokumentuProDenik(GString ixsDen);
+    }
+}
