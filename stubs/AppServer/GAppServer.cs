@@ -109,6 +109,32 @@ namespace Telvovio.Gin.AppServer
             else
                 row["hodnota"] = (object)value ?? DBNull.Value;
         }
+
+        /// <summary>Verze databáze, proti níž se zkouší minimální verze.</summary>
+        public string DbVersion { get; set; }
+
+        public string ZkrAg { get; set; }
+
+        public short TypAg { get; set; }
+
+        /// <summary>Věty z tabulky EKOCFU (poradi, nazev, db_nazev) podle pořadí; deník uživatele z tabulky EKODEN (ixs_zmp, ixp_den).</summary>
+        public GEkoParams GetEkoParams(GUserProcess userProcess)
+        {
+            return new GEkoParams
+            {
+                SortedEkoCfuSet = Table("EKOCFU").Rows.Cast<DataRow>().Select(r => new GEkoCfuItem
+                {
+                    Poradi = Convert.ToInt16(r["poradi"]), Nazev = Telvovio.General.GString.Parse(r["nazev"]), DbNazev = Telvovio.General.GString.Parse(r["db_nazev"])
+                }).OrderBy(i => i.Poradi).ToArray(),
+                IxpDen = Telvovio.General.GString.Parse(GStore.Find(Table("EKODEN"), "ixs_zmp", userProcess.SessionInfo.IxsZmp)?["ixp_den"])
+            };
+        }
+
+        /// <summary>Uložené procedury jsou kroky v tabulce SYSPROC (nazev, krok).</summary>
+        public bool StoredProcedureExists(string name, GUserProcess userProcess)
+        {
+            return GStore.Find(Table("SYSPROC"), "nazev", name) != null;
+        }
     }
 
     /// <summary>Tabulka úložiště, kterou serverová třída drží jako typovou tabulku smlouvy.</summary>

@@ -100,5 +100,14 @@ namespace Telvovio.Gin.AppServer
         {
             return name.Replace("_", string.Empty).ToLowerInvariant();
         }
+
+        /// <summary>Nová typová datová sada s kopiemi řádků v její tabulce.</summary>
+        public static TSet CopySet<TSet>(IEnumerable<DataRow> rows) where TSet : DataSet, new()
+        {
+            TSet set = new TSet();
+            foreach (DataRow row in rows.ToList())
+                set.Tables[0].ImportRow(row);
+            return set;
+        }
     }
 }

@@ -34,5 +34,10 @@ namespace Telvovio.General.ApplicationClient
         {
             return GFilter<T>.JoinFilters(filters, additional);
         }
+
+        protected GEkoParams EkoParams
+        {
+            get { return UserProcess.EkoParams; }
+        }
     }
 }

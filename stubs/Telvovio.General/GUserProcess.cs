@@ -19,6 +19,19 @@ namespace Telvovio.General.ApplicationClient
         string GetUserSetting(GUserProcess userProcess, string key, string name);
 
         void SetUserSetting(GUserProcess userProcess, string key, string name, string value);
+
+        /// <summary>Verze databáze, např. 372XXX005T08.</summary>
+        string DbVersion { get; }
+
+        /// <summary>Zkratka agendy serveru.</summary>
+        string ZkrAg { get; }
+
+        /// <summary>Typ agendy serveru.</summary>
+        short TypAg { get; }
+
+        GEkoParams GetEkoParams(GUserProcess userProcess);
+
+        bool StoredProcedureExists(string name, GUserProcess userProcess);
     }
 
     /// <summary>Údaje přihlášeného uživatele.</summary>
@@ -60,6 +73,12 @@ namespace Telvovio.General.ApplicationClient
                 return defaultValue;
             return (T)Convert.ChangeType(typeof(T) == typeof(string) ? value : value.Trim(), typeof(T), CultureInfo.InvariantCulture);
         }
+
+        /// <summary>Zkratka agendy.</summary>
+        public string ZkrAg
+        {
+            get { return m_oUserProcess.Server.ZkrAg; }
+        }
     }
 
     /// <summary>Uživatelská nastavení uložená na serveru.</summary>
@@ -79,7 +98,7 @@ namespace Telvovio.General.ApplicationClient
 
         public string GetUserSetting(string key, GString name)
         {
-            return m_oUserProcess.Server.GetUserSetting(m_oUserProcess, key, name);
+            return m_oUserProcess.Server.GetUserSetting(m_oUserProcess, key, name) ?? string.Empty;
         }
 
         public void SetUserSetting(string key, string value)
@@ -164,6 +183,35 @@ namespace Telvovio.General.ApplicationClient
         public T CreateObject<T>() where T : class
         {
             return (T)CreateObject(typeof(T));
+        }
+
+        /// <summary>Ekonomické parametry relace, čtené ze serveru.</summary>
+        public GEkoParams EkoParams
+        {
+            get { return Server.GetEkoParams(this); }
+        }
+
+        public GServerContext ServerContext
+        {
+            get { return new GServerContext(this); }
+        }
+
+        public GSharedLogic SharedLogic
+        {
+            get { return new GSharedLogic(this); }
+        }
+
+        /// <summary>
+        /// Zda verze databáze dosahuje minima své řady: minimum se stejnou řadou (první tři znaky)
+        /// a druhem (znak 9, x nebo T); řada, kterou minima neuvádějí, vyhoví, je-li novější než všechny.
+        /// </summary>
+        public bool TestMinDbVersion(params string[] minVersions)
+        {
+            string verze = Server.DbVersion;
+            string[] minima = Array.FindAll(minVersions, v => string.CompareOrdinal(v, 0, verze, 0, 3) == 0 && v[9] == verze[9]);
+            if (minima.Length == 0)
+                return Array.TrueForAll(minVersions, v => string.CompareOrdinal(verze, 0, v, 0, 3) > 0);
+            return Array.Exists(minima, v => string.CompareOrdinal(verze, v) >= 0);
         }
     }
 }
