@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 using Telvovio.General.ApplicationClient;
 using Telvovio.General;
@@ -37,7 +38,7 @@ namespace Telvovio.Gin.Client
         private List<GHodnotaNastaveniIAS> mVyberArchivnichDat;
         private List<GHodnotaNastaveniIAS> mVyberTrideni;
         private List<GHodnotaNastaveniIAS> mSloupceGridu;
-        private bool mAutomatickePredvyplnovani;
+        private bool? mAutomatickePredvyplnovani;
         private bool? mZapnuto;
 
         #endregion
@@ -144,7 +145,7 @@ namespace Telvovio.Gin.Client
                 {
                     mVyberArchivnichDat = new List<GHodnotaNastaveniIAS>();
                     bool zatim_zadna_polozka = true;
-                    bool je_vybrana_alespon_jedna_polozka = false;
+                    bool je_vybrana_alespon_jedna_polozka = DefiniceNastaveniIAS.SeznamDefiniceHistorie.Values.Any(d => d.Vyzadovano);
                     GHodnotaNastaveniIAS zatim_posledni = null;
                     
                     foreach (var definice in DefiniceNastaveniIAS.SeznamDefiniceHistorie)
@@ -295,7 +296,7 @@ namespace Telvovio.Gin.Client
 
                     mVyberTrideni = new List<GHodnotaNastaveniIAS>();
                     bool zatim_zadna_polozka = true;
-                    bool je_vybrana_alespon_jedna_polozka = false;
+                    bool je_vybrana_alespon_jedna_polozka = DefiniceNastaveniIAS.SeznamDefiniceTrideni.Values.Any(d => d.Vyzadovano);
                     GHodnotaNastaveniIAS zatim_posledni = null;
 
                     foreach (var definice in DefiniceNastaveniIAS.SeznamDefiniceTrideni)
@@ -311,8 +312,7 @@ namespace Telvovio.Gin.Client
                         je_vybrana_alespon_jedna_polozka = je_vybrana_alespon_jedna_polozka || hodnota;
 
                         // The item constructor forces the value to true when the definition is
-                        // required, which happens after the selection count above, so a required
-                        // item is not counted here.
+                        // required, so a required item counts as selected from the start.
                         GHodnotaNastaveniIAS hodnotaNastaveni = new GHodnotaNastaveniIAS(definice.Key, hodnota, definice.Value.Text, definice.Value.Vyzadovano, definice.Value.HlavniIndex, definice.Value.Kod);
                         mVyberTrideni.Add(hodnotaNastaveni);
 
@@ -494,15 +494,16 @@ namespace Telvovio.Gin.Client
         {
             get
             {
-                // Auto prefill is read from storage on every get and only when the definition
-                // allows it; otherwise the getter returns false without reading.
+                // Auto prefill is read from storage once, unless set before, and only when the
+                // definition allows it; otherwise the getter returns false without reading.
                 if (DefiniceNastaveniIAS.PriznakPredplneni)
                 {
-                    GString hodnota = NacteniParametruIAS(c_NazevPrednastaveniIAS);
-                    // The getter overwrites the cached field, so a value assigned through the
-                    // setter is lost if the property is read again before saving.
-                    mAutomatickePredvyplnovani = !(hodnota.IsNullOrWhiteSpace) && hodnota == "1";
-                    return mAutomatickePredvyplnovani;
+                    if (!mAutomatickePredvyplnovani.HasValue)
+                    {
+                        GString hodnota = NacteniParametruIAS(c_NazevPrednastaveniIAS);
+                        mAutomatickePredvyplnovani = !(hodnota.IsNullOrWhiteSpace) && hodnota == "1";
+                    }
+                    return mAutomatickePredvyplnovani.Value;
                 }
                 else
                 {
@@ -558,10 +559,12 @@ namespace Telvovio.Gin.Client
         /// </summary>
         public void Reload()
         {
-            // Only the time span and sort lists are rebuilt on the next read; the grid columns and
-            // the cached on/off state keep their current values.
+            // The time span, sort and grid column lists and the prefill flag are read again on the
+            // next use; the cached on/off state keeps its current value.
             mVyberArchivnichDat = null;
             mVyberTrideni = null;
+            mSloupceGridu = null;
+            mAutomatickePredvyplnovani = null;
         }
         /// <summary>
         /// Валидация данных
@@ -641,8 +644,7 @@ namespace Telvovio.Gin.Client
             {
                 return false;
             }
-            // The cached prefill field is stored, not the getter's result.
-            UlozeniParametruIAS(c_NazevPrednastaveniIAS, mAutomatickePredvyplnovani ? "1" : "0");
+            UlozeniParametruIAS(c_NazevPrednastaveniIAS, AutomatickePredvyplnovani ? "1" : "0");
             // Vyber trideni
             UlozKolekciDoDb(c_NazevTrideniIAS, SeznamTrideni);
             // Casove rozliseni
