@@ -154,17 +154,14 @@ namespace Telvovio.Gin.Client
 		private GUsedTip[] m_oTipy;
 
 		/// <summary>
-		/// Read lazily from the context group; stays null until NactiTipy or NactiTipyStartuModulu
-		/// has stored tips.
+		/// Read from the context group on each use, so a new load is seen; stays null until
+		/// NactiTipy or NactiTipyStartuModulu has stored tips.
 		/// </summary>
 		private GUsedTip[] Tipy
 		{
 			get
 			{
-				if (m_oTipy == null)
-				{
-					m_oTipy = (GUsedTip[])UserProcess.Context.GetParam("UzivatelskeTipy", "m_oTipy");
-				}
+				m_oTipy = (GUsedTip[])UserProcess.Context.GetParam("UzivatelskeTipy", "m_oTipy");
 
 				return m_oTipy;
 			}
