@@ -109,6 +109,13 @@ namespace Telvovio.Gin.AppServer
             else
                 row["hodnota"] = (object)value ?? DBNull.Value;
         }
+
+        /// <summary>Tajemství trezoru: tabulka SERVERVAULT (nazev, heslo).</summary>
+        public string GetPasswordSecret(string name, GUserProcess userProcess)
+        {
+            DataRow row = GStore.Find(Table("SERVERVAULT"), "nazev", name);
+            return row == null ? null : row["heslo"].ToString();
+        }
     }
 
     /// <summary>Tabulka úložiště, kterou serverová třída drží jako typovou tabulku smlouvy.</summary>

@@ -19,6 +19,9 @@ namespace Telvovio.General.ApplicationClient
         string GetUserSetting(GUserProcess userProcess, string key, string name);
 
         void SetUserSetting(GUserProcess userProcess, string key, string name, string value);
+
+        /// <summary>Tajemství trezoru serveru, null když neexistuje.</summary>
+        string GetPasswordSecret(string name, GUserProcess userProcess);
     }
 
     /// <summary>Údaje přihlášeného uživatele.</summary>
@@ -164,6 +167,11 @@ namespace Telvovio.General.ApplicationClient
         public T CreateObject<T>() where T : class
         {
             return (T)CreateObject(typeof(T));
+        }
+
+        public GServerVault ServerVault
+        {
+            get { return new GServerVault(this); }
         }
     }
 }
