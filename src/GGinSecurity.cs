@@ -15,15 +15,15 @@ namespace Telvovio.Gin.Client
 	{
 		private IGGinSecurity		m_GinSecurity = null;
 		/// <summary>
-		/// The log is tied to GUserProcess.Current rather than the process given to the
-		/// constructor.
+		/// The log goes through the process given to the constructor.
 		/// </summary>
-		private GWflLog			m_Log = new GWflLog(GUserProcess.Current);
+		private GWflLog			m_Log;
 
 		public GGinSecurity(GUserProcess userProcess)
 			: base(userProcess)
 		{
 			m_GinSecurity = (IGGinSecurity)UserProcess.CreateObject(typeof(IGGinSecurity));
+			m_Log = new GWflLog(UserProcess);
 		}
 
 		//! Test existence klice PIN v cache PFS
