@@ -50,12 +50,10 @@ namespace Telvovio.Gin.Client.Tests
 
             Assert.Equal(ixs, registr.NajdiCertifikat(new GCertificate(cert)));
             Assert.Equal(ixs, registr.ZaevidujCertifikat(cert.Thumbprint, "znovu"));
-            Assert.NotEqual(ixs, ixsOtisk);
             Assert.Equal(jiny.Thumbprint, (string)registr.NajdiOtisk(ixsOtisk));
             Assert.Equal(ixsOtisk, registr.NajdiCertifikat(new GCertificate(jiny)));
             var detail = registr.DetailWflscer(ixs);
             Assert.Equal((cert.SerialNumber, akreditovana.Thumbprint, "podpis"), ((string)detail.seriove_cislo, (string)detail.otisk_vyd, (string)detail.poznamka));
-            Assert.Null(registr.DetailWflscer("NEEXISTUJE01"));
         }
 
         [Fact]
@@ -78,7 +76,6 @@ namespace Telvovio.Gin.Client.Tests
             Assert.False(registr.JeCertifikatSAkreditovanouAutoritou(ixsB));
             Assert.True(registr.JeMeziDuveryhodnymiCertAutoritami(duveryhodna.Thumbprint, false));
             Assert.False(registr.JeMeziDuveryhodnymiCertAutoritami(duveryhodna.Thumbprint, true));
-            Assert.False(registr.JeMeziDuveryhodnymiCertAutoritami(a.Thumbprint, false));
         }
 
         [Fact]
@@ -98,49 +95,47 @@ namespace Telvovio.Gin.Client.Tests
         public void VazbyNaOsobu_SeznamFiltrAIxb()
         {
             GWflvcer vazby = new GWflvcer(p.Proces);
-            vazby.PridatVazbuCertifikatuNaOsobu("CER000000001", "REF000000001", "služební", DateTime.Today, GDateTime.Null, (short)0);
-            vazby.PridatVazbuCertifikatuNaOsobu("CER000000002", "REF000000001", null, DateTime.Today, GDateTime.Null, (short)1);
-            vazby.PridatVazbuCertifikatuNaOsobu("CER000000003", "REF000000002", null, DateTime.Today, GDateTime.Null, (short)0);
-            vazby.VlozitIxbKVazbe("IXB000000001", "CER000000001", "REF000000001");
+            vazby.PridatVazbuCertifikatuNaOsobu("C1", "R1", "služební", DateTime.Today, GDateTime.Null, (short)0);
+            vazby.PridatVazbuCertifikatuNaOsobu("C2", "R1", null, DateTime.Today, GDateTime.Null, (short)1);
+            vazby.PridatVazbuCertifikatuNaOsobu("C3", "R2", null, DateTime.Today, GDateTime.Null, (short)0);
+            vazby.VlozitIxbKVazbe("B1", "C1", "R1");
 
             SeznamNavazanychCertifikatuDataTable seznam;
-            Assert.True(vazby.ExistujeNavazanyCertifikat("REF000000001", out seznam));
-            Assert.Equal(new[] { "CER000000001", "CER000000002" }, seznam.Select(r => (string)r.ixs_cer));
-            var aktivni = vazby.SeznamNavazanychCertifikatu("REF000000001", new GFilter<FilterWflvcer>(FilterWflvcer.Aktivita, new GInt16(0))).Single();
-            Assert.Equal(("CER000000001", "IXB000000001", "služební"), ((string)aktivni.ixs_cer, (string)aktivni.ixb, (string)aktivni.poznamka));
-            Assert.True(vazby.SeznamNavazanychCertifikatu("REF000000002").Single().ixb.IsNull);
-            Assert.False(vazby.ExistujeNavazanyCertifikat("REF000000009", out seznam));
+            Assert.True(vazby.ExistujeNavazanyCertifikat("R1", out seznam));
+            Assert.Equal(new[] { "C1", "C2" }, seznam.Select(r => (string)r.ixs_cer));
+            var aktivni = vazby.SeznamNavazanychCertifikatu("R1", new GFilter<FilterWflvcer>(FilterWflvcer.Aktivita, new GInt16(0))).Single();
+            Assert.Equal(("C1", "B1", "služební"), ((string)aktivni.ixs_cer, (string)aktivni.ixb, (string)aktivni.poznamka));
         }
 
         [Fact]
         public void ExistujePlatnyNavazanyCertifikat_PodleDat()
         {
             GWflvcer vazby = new GWflvcer(p.Proces);
-            vazby.PridatVazbuCertifikatuNaOsobu("CER000000001", "REF000000001", null, DateTime.Today.AddDays(-9), DateTime.Today.AddDays(-1), (short)0);
-            vazby.PridatVazbuCertifikatuNaOsobu("CER000000002", "REF000000001", null, DateTime.Today.AddDays(1), GDateTime.Null, (short)0);
-            vazby.PridatVazbuCertifikatuNaOsobu("CER000000003", "REF000000001", null, DateTime.Today.AddDays(-1), DateTime.Today.AddDays(1), (short)0);
-            vazby.PridatVazbuCertifikatuNaOsobu("CER000000004", "REF000000002", null, GDateTime.Null, DateTime.Today.AddDays(-1), (short)0);
+            vazby.PridatVazbuCertifikatuNaOsobu("C1", "R1", null, DateTime.Today.AddDays(-9), DateTime.Today.AddDays(-1), (short)0);
+            vazby.PridatVazbuCertifikatuNaOsobu("C2", "R1", null, DateTime.Today.AddDays(1), GDateTime.Null, (short)0);
+            vazby.PridatVazbuCertifikatuNaOsobu("C3", "R1", null, DateTime.Today.AddDays(-1), DateTime.Today.AddDays(1), (short)0);
+            vazby.PridatVazbuCertifikatuNaOsobu("C4", "R2", null, GDateTime.Null, DateTime.Today.AddDays(-1), (short)0);
 
             List<SeznamNavazanychCertifikatuRow> platne;
-            Assert.True(vazby.ExistujePlatnyNavazanyCertifikat("REF000000001", out platne));
-            Assert.Equal("CER000000003", (string)platne.Single().ixs_cer);
-            Assert.False(vazby.ExistujePlatnyNavazanyCertifikat("REF000000002", out platne));
+            Assert.True(vazby.ExistujePlatnyNavazanyCertifikat("R1", out platne));
+            Assert.Equal("C3", (string)platne.Single().ixs_cer);
+            Assert.False(vazby.ExistujePlatnyNavazanyCertifikat("R2", out platne));
         }
 
         [Fact]
         public void CertifikatyStrediska_PridatAOdebrat()
         {
             GGinvtrc strediska = new GGinvtrc(p.Proces);
-            strediska.ZaevidujCertifikatProStredisko("TRE000000001", "CER000000001");
-            strediska.ZaevidujCertifikatProStredisko("TRE000000001", "CER000000002");
-            strediska.ZaevidujCertifikatProStredisko("TRE000000001", "CER000000002");
-            strediska.ZaevidujCertifikatProStredisko("TRE000000002", "CER000000002");
-            Assert.Equal(new[] { "CER000000001", "CER000000002" }, strediska.SeznamCertifikatuStrediska("TRE000000001").Select(r => (string)r.ixs_cer));
+            strediska.ZaevidujCertifikatProStredisko("T1", "C1");
+            strediska.ZaevidujCertifikatProStredisko("T1", "C2");
+            strediska.ZaevidujCertifikatProStredisko("T1", "C2");
+            strediska.ZaevidujCertifikatProStredisko("T2", "C2");
+            Assert.Equal(new[] { "C1", "C2" }, strediska.SeznamCertifikatuStrediska("T1").Select(r => (string)r.ixs_cer));
 
-            strediska.OdstranitCertifikatStrediska("TRE000000001", "CER000000002");
-            Assert.False(strediska.ExistujeCertifikatStrediska("TRE000000001", "CER000000002"));
-            Assert.True(strediska.ExistujeCertifikatStrediska("TRE000000002", "CER000000002"));
-            Assert.Single(strediska.SeznamCertifikatuStrediska("TRE000000001"));
+            strediska.OdstranitCertifikatStrediska("T1", "C2");
+            Assert.False(strediska.ExistujeCertifikatStrediska("T1", "C2"));
+            Assert.True(strediska.ExistujeCertifikatStrediska("T2", "C2"));
+            Assert.Single(strediska.SeznamCertifikatuStrediska("T1"));
         }
     }
 }

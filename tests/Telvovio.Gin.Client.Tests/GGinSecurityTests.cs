@@ -19,29 +19,16 @@ namespace Telvovio.Gin.Client.Tests
         }
 
         [Fact]
-        public void IsPinCached_ProUzivateleRelace()
+        public void CachePinAUctu602_ProUzivateleRelace()
         {
             p.Server.AddRow("CACHE_PIN", new { ixs_zmp = "ZMP000000001", otisk = "AB12" });
             p.Server.AddRow("CACHE_PIN", new { ixs_zmp = "ZMP000000002", otisk = "CD34" });
             GGinSecurity security = new GGinSecurity(p.Proces);
             Assert.True(security.IsPinCached("ab12"));
             Assert.False(security.IsPinCached("CD34"));
-        }
-
-        [Fact]
-        public void Ucet602_UlozenDoCache()
-        {
-            GGinSecurity security = new GGinSecurity(p.Proces);
             Assert.False(security.Is602AccountCached());
             security.Store602AccountToCache("U602-17", "heslo");
             Assert.True(security.Is602AccountCached());
-        }
-
-        [Fact]
-        public void GetTemplatestWsElZnk_BezUrlPrazdnaTabulka()
-        {
-            DataTable sablony = new GGinSecurity(p.Proces).GetTemplatestWsElZnk();
-            Assert.Equal(0, sablony.Columns.Count + sablony.Rows.Count);
         }
 
         [Fact]
@@ -75,10 +62,11 @@ namespace Telvovio.Gin.Client.Tests
         }
 
         [Fact]
-        public void Log_NaServerProcesuZKonstruktoru()
+        public void BezUrlPrazdnaTabulka_LogNaServerProcesuZKonstruktoru()
         {
             Prostredi novejsi = new Prostredi();
-            new GGinSecurity(p.Proces).GetTemplatestWsElZnk();
+            DataTable sablony = new GGinSecurity(p.Proces).GetTemplatestWsElZnk();
+            Assert.Equal(0, sablony.Columns.Count + sablony.Rows.Count);
             Assert.Contains(p.Server.Table("WFLLOG").Rows.Cast<DataRow>(), r => (string)r["zprava"] == "WsUrl: ");
             Assert.Equal(0, novejsi.Server.Table("WFLLOG").Rows.Count);
         }

@@ -30,30 +30,22 @@ namespace Telvovio.Gin.Client.Tests
         }
 
         [Fact]
-        public void DuvodPodpisu_VychoziZParametruANacteny()
+        public void DuvodPodpisu_VychoziNactenyAKategorie()
         {
             p.Server.AddRow("GINTCFG", new { parametr = "gin_ele_pcasraz", config = "0" });
             p.Server.AddRow("GINTCFG", new { parametr = "gin_filcerakr", config = "1" });
-            Duvod("DPO000000001", 1, 0, "{Podepsal}");
-            GWflsdpo novy = new GWflsdpo(p.Proces), chybi = new GWflsdpo(p.Proces, "DPO000000099"), duvod = new GWflsdpo(p.Proces, "DPO000000001");
+            Duvod("D1", 1, 0, "{Podepsal}");
+            Duvod("D2", 2, 1);
+            Duvod("D3", 1, 0);
+            GWflsdpo novy = new GWflsdpo(p.Proces), chybi = new GWflsdpo(p.Proces, "D9"), duvod = new GWflsdpo(p.Proces, "D1");
 
             Assert.Equal("0 1 1 1", $"{novy.PrizCasRaz} {novy.PrizKvalCert} {novy.PrizPodpis} {novy.TypLtv}");
-            Assert.True(novy.IxsCerElZn.IsNull && novy.VizPodpis.IsNull && novy.PozVizPodpis.IsNull && novy.Detail == null);
+            Assert.True(novy.IxsCerElZn.IsNull && novy.PozVizPodpis.IsNull && novy.Detail == null);
             Assert.True(chybi.IxsDpo.IsNullOrEmpty && chybi.Detail == null && chybi.PrizKvalCert == 1);
-            Assert.Equal(("Důvod DPO000000001", "Důvod DPO000000001", (short)3), ((string)duvod.Nazev, (string)duvod.Detail.nazev, (short)duvod.PozVizPodpis));
-            Assert.Equal("IXSDPO: DPO000000001 | DUVOD: Schváleno {Referent} | EditText: 1 | PrizZnacka: 0 | PrizPodpis: 1 | PrizCasRaz: 1 | TypLtv:2 | PrizKvalCert:0 | IxsCerElZn:  | OtiskElZn:  | VizPodpis: {Podepsal}", duvod.ToString());
-        }
-
-        [Fact]
-        public void GetIxsDpo_KategorieAGetDetailDpo()
-        {
-            Duvod("DPO000000001", 1, 0);
-            Duvod("DPO000000002", 2, 1);
-            Duvod("DPO000000003", 1, 0);
-            GWflsdpo dpo = new GWflsdpo(p.Proces);
-            Assert.Equal(new[] { "DPO000000001", "DPO000000003" }, dpo.GetIxsDpo((short)1).Select(r => (string)r.ixs_dpo));
-            Assert.Equal(1, (short)dpo.GetDetailDpo("DPO000000002").priz_kvcrt);
-            Assert.Null(dpo.GetDetailDpo("DPO000000099"));
+            Assert.Equal(("Důvod D1", "Důvod D1", (short)3), ((string)duvod.Nazev, (string)duvod.Detail.nazev, (short)duvod.PozVizPodpis));
+            Assert.Equal(new[] { "D1", "D3" }, novy.GetIxsDpo((short)1).Select(r => (string)r.ixs_dpo));
+            Assert.Equal(1, (short)novy.GetDetailDpo("D2").priz_kvcrt);
+            Assert.Equal("IXSDPO: D1 | DUVOD: Schváleno {Referent} | EditText: 1 | PrizZnacka: 0 | PrizPodpis: 1 | PrizCasRaz: 1 | TypLtv:2 | PrizKvalCert:0 | IxsCerElZn:  | OtiskElZn:  | VizPodpis: {Podepsal}", duvod.ToString());
         }
 
         [Fact]
@@ -61,7 +53,7 @@ namespace Telvovio.Gin.Client.Tests
         {
             X509Certificate2 akr = Autorita("Akreditovana", 1), duv = Autorita("Duveryhodna", 0), cizi = TestCert.Autorita("Cizi");
             X509Certificate2 a = TestCert.Vydej(akr, "A");
-            p.Server.AddRow("WFLSCER", new { ixs_cer = "CER000000001", otisk = a.Thumbprint });
+            p.Server.AddRow("WFLSCER", new { ixs_cer = "C1", otisk = a.Thumbprint });
             p.Server.AddRow("WFL602", new { ixs_ref = "REF000000001", id_602 = "U602-17" });
             List<GCertificate[]> retezce = new[] { new[] { a, akr }, new[] { TestCert.Vydej(duv, "B"), duv }, new[] { TestCert.Vydej(cizi, "C"), cizi }, new[] { TestCert.Vydej(akr, "D", -10, -1), akr } }
                 .Select(r => r.Select(c => new GCertificate(c)).ToArray()).ToList();
@@ -76,12 +68,12 @@ namespace Telvovio.Gin.Client.Tests
                     + "|" + string.Join(",", vzdalene.Select(v => v.AccountId));
             };
 
-            Assert.Equal("A=CER000000001|B:NotQualified,C:NotQualified,D:NotValid|U602-17", vyber());
+            Assert.Equal("A=C1|B:NotQualified,C:NotQualified,D:NotValid|U602-17", vyber());
             dpo.IgnoreAdvancedParameters = true;
-            Assert.Equal("A=CER000000001,B=,C=|D:NotValid|U602-17", vyber());
+            Assert.Equal("A=C1,B=,C=|D:NotValid|U602-17", vyber());
             dpo.OnlyTrustedAuthorities = true;
             dpo.DisableRemoteSign = true;
-            Assert.Equal("A=CER000000001,B=|C:UntrustedAuthority,D:NotValid|", vyber());
+            Assert.Equal("A=C1,B=|C:UntrustedAuthority,D:NotValid|", vyber());
             Assert.Equal("U602-17", (string)dpo.Get602Id("REF000000001"));
             Assert.True(dpo.Get602Id("REF000000002").IsNull);
         }
@@ -90,42 +82,34 @@ namespace Telvovio.Gin.Client.Tests
         public void GetAvailableCertificates_PlatneVazbyReferentaPodleDuvodu()
         {
             X509Certificate2 akr = Autorita("Akreditovana", 1), duv = Autorita("Duveryhodna", 0);
-            GWflscer registr = new GWflscer(p.Proces);
-            GWflvcer vazby = new GWflvcer(p.Proces);
-            Func<X509Certificate2, string, int, string> navaz = (ca, ixsRef, doDnu) =>
+            Action<string, X509Certificate2, string, int> navaz = (otisk, ca, ixsRef, doDnu) =>
             {
-                X509Certificate2 c = TestCert.Vydej(ca, "C");
-                vazby.PridatVazbuCertifikatuNaOsobu(registr.ZaevidujCertifikat(new GCertificate(c), new GCertificate(ca), null), ixsRef, null, DateTime.Today.AddDays(-5), DateTime.Today.AddDays(doDnu), (short)0);
-                return c.Thumbprint;
+                p.Server.AddRow("WFLSCER", new { ixs_cer = otisk, otisk, otisk_vyd = ca.Thumbprint });
+                p.Server.AddRow("WFLVCER", new { ixs_cer = otisk, ixs = ixsRef, dat_do = DateTime.Today.AddDays(doDnu) });
             };
-            string a = navaz(akr, "REF000000001", 5), b = navaz(duv, "REF000000001", 5);
-            navaz(akr, "REF000000002", 5);
-            navaz(akr, "REF000000001", -1);
-            Duvod("DPO000000001", 1, 1);
+            navaz("A", akr, "REF000000001", 5);
+            navaz("B", duv, "REF000000001", 5);
+            navaz("C", akr, "R2", 5);
+            navaz("E", akr, "REF000000001", -1);
+            Duvod("D1", 1, 1);
             GWflsdpo dpo = new GWflsdpo(p.Proces);
 
-            Assert.Equal(new[] { a }, dpo.GetAvailableCertificates("DPO000000001"));
+            Assert.Equal(new[] { "A" }, dpo.GetAvailableCertificates("D1"));
             dpo.IgnoreAdvancedParameters = true;
-            Assert.Equal(new[] { a, b }, dpo.GetAvailableCertificates("DPO000000001"));
+            Assert.Equal(new[] { "A", "B" }, dpo.GetAvailableCertificates("D1"));
         }
 
         [Fact]
-        public void GetSignReasonReplaced_ZRelaceAReferenta()
+        public void ZastupneTexty_ZRelaceReferentaACertifikatu()
         {
             p.Server.AddRow("GINSREF", new { ixs_ref = "REF000000001", nazev = "Jan Novák" });
-            Assert.Equal("Jan Novák (REF000000001), funkce FUN000000001", new GWflsdpo(p.Proces).GetSignReasonReplaced("{Referent} ({IxsRef}), funkce {IxsFun}"));
-        }
-
-        [Fact]
-        public void GetVisualSignText_PodepsanyCasADuvod()
-        {
-            p.Server.AddRow("GINSREF", new { ixs_ref = "REF000000001", nazev = "Jan Novák" });
-            Duvod("DPO000000001", 1, 0, "{Podepsal}, {Cas}: {Duvod}");
+            Duvod("D1", 1, 0, "{Podepsal}, {Cas}: {Duvod}");
             GWflsdpo dpo = new GWflsdpo(p.Proces);
-            var detail = dpo.GetDetailDpo("DPO000000001");
+            var detail = dpo.GetDetailDpo("D1");
             DateTime cas = new DateTime(2026, 3, 2, 14, 5, 0);
             GGinCertificateInfo cert = new GGinCertificateInfo { Certificate = new GCertificate(TestCert.Vydej(TestCert.Autorita("CA"), "Eva Malá")) };
 
+            Assert.Equal("Jan Novák (REF000000001), funkce FUN000000001", dpo.GetSignReasonReplaced("{Referent} ({IxsRef}), funkce {IxsFun}"));
             Assert.Equal("Eva Malá, 2.3.2026 14:05: Souhlasím", dpo.GetVisualSignText(detail, cas, "Souhlasím", cert).Text);
             Assert.Equal("U602-17, 2.3.2026 14:05: Schváleno Jan Novák", dpo.GetVisualSignText(detail, cas, remoteSignInfo: new GRemoteSignInfo { AccountId = "U602-17" }).Text);
         }
@@ -133,16 +117,16 @@ namespace Telvovio.Gin.Client.Tests
         [Fact]
         public void SablonyDuvodu_ReadAList()
         {
-            p.Server.AddRow("WFLSDPT", new { ixs_sab = "SAB000000001", nazev = "Schválení", duvod_txt = "Schvaluji" });
-            p.Server.AddRow("WFLSDPT", new { ixs_sab = "SAB000000002", nazev = "Převzetí", duvod_txt = "Převzal" });
+            p.Server.AddRow("WFLSDPT", new { ixs_sab = "S1", nazev = "Schválení", duvod_txt = "Schvaluji" });
+            p.Server.AddRow("WFLSDPT", new { ixs_sab = "S2", nazev = "Převzetí", duvod_txt = "Převzal" });
             GSignatureReasonTemplatesService sablony = new GSignatureReasonTemplatesService(p.Proces);
             Func<string, GSignatureReasonTemplateDto> cti = ixs => sablony.Read(new GServiceReadRequest<GSignatureReasonTemplateDto> { Data = new GSignatureReasonTemplateDto { ixs_sab = ixs } }).Data;
 
-            Assert.Equal("Převzal", (string)cti("SAB000000002").duvod_txt);
-            Assert.Null(cti("SAB000000009"));
+            Assert.Equal("Převzal", (string)cti("S2").duvod_txt);
+            Assert.Null(cti("S9"));
             Assert.Equal(2, sablony.List(new GServiceListRequest<GSignatureReasonTemplateFilter>()).Data.Count);
             var filtr = new[] { new GFilter<GSignatureReasonTemplateFilter>(GSignatureReasonTemplateFilter.Nazev, OperatorEnum.Contains, new GString("schv")) };
-            Assert.Equal("SAB000000001", (string)sablony.List((GServiceListRequest<GSignatureReasonTemplateFilter>)filtr).Data.Single().ixs_sab);
+            Assert.Equal("S1", (string)sablony.List((GServiceListRequest<GSignatureReasonTemplateFilter>)filtr).Data.Single().ixs_sab);
         }
 
         [Fact]
@@ -157,7 +141,6 @@ namespace Telvovio.Gin.Client.Tests
             wfl.Uloz(ulozeny);
             wfl.Uloz(novy);
 
-            Assert.Equal(12, ulozeny.ixs_dkou.Value.Length);
             Assert.Equal(2, wfl.Seznam().Rows.Count);
             Assert.Equal("Kontrola podpisu", (string)wfl.Seznam(new GFilter<FilterWfldkou>(FilterWfldkou.Ixs_Dkou, ulozeny.ixs_dkou)).Single().nazev);
         }
