@@ -32,6 +32,9 @@ namespace Telvovio.General.ApplicationClient
         GEkoParams GetEkoParams(GUserProcess userProcess);
 
         bool StoredProcedureExists(string name, GUserProcess userProcess);
+
+        /// <summary>Tajemství trezoru serveru, null když neexistuje.</summary>
+        string GetPasswordSecret(string name, GUserProcess userProcess);
     }
 
     /// <summary>Údaje přihlášeného uživatele.</summary>
@@ -212,6 +215,11 @@ namespace Telvovio.General.ApplicationClient
             if (minima.Length == 0)
                 return Array.TrueForAll(minVersions, v => string.CompareOrdinal(verze, 0, v, 0, 3) > 0);
             return Array.Exists(minima, v => string.CompareOrdinal(verze, v) >= 0);
+        }
+
+        public GServerVault ServerVault
+        {
+            get { return new GServerVault(this); }
         }
     }
 }
