@@ -81,9 +81,8 @@ namespace Telvovio.Gin.Client
             SeznamExtUctuDataSet.SeznamExtUctuDataTable tab = m_oExtPrihlUcet.NactiSeznamUctu(filters);
             foreach (SeznamExtUctuDataSet.SeznamExtUctuRow sez in tab.Rows)
             {
-                // Collapses one level of double spaces in the display text. Runs of three or more
-                // spaces are only partly reduced.
-                sez.ixs_esu_zobr = (GString)(sez.ixs_esu_zobr.ToString().Replace("  ", " "));
+                // Collapses every run of spaces in the display text to one space.
+                sez.ixs_esu_zobr = (GString)Regex.Replace(sez.ixs_esu_zobr.ToString(), " {2,}", " ");
             }
             return tab;
         }
@@ -169,13 +168,13 @@ namespace Telvovio.Gin.Client
             {
                 while (login.Length < delka) login += "0";
             }
-            // The numeric suffix is added after truncation, so the result can be longer than
-            // delka. For example, "xnovakja" becomes "xnovakja0".
+            // The numeric counter replaces the last characters, so the result keeps delka. For
+            // example, "xnovakja" becomes "xnovakj0".
             if (!LoginJeUnikatni(login))
             {
                 int nCounter = 0;
-                while (!LoginJeUnikatni(login + nCounter.ToString())) nCounter++;
-                login += nCounter.ToString();    
+                while (!LoginJeUnikatni(login.Remove(login.Length - nCounter.ToString().Length) + nCounter.ToString())) nCounter++;
+                login = login.Remove(login.Length - nCounter.ToString().Length) + nCounter.ToString();
             }
             return login;
         }
@@ -200,8 +199,8 @@ namespace Telvovio.Gin.Client
             if (!LoginJeUnikatni(login))
             {
                 int nCounter = 0;
-                while (!LoginJeUnikatni(login + nCounter.ToString())) nCounter++;
-                login += nCounter.ToString();
+                while (!LoginJeUnikatni(login.Remove(login.Length - nCounter.ToString().Length) + nCounter.ToString())) nCounter++;
+                login = login.Remove(login.Length - nCounter.ToString().Length) + nCounter.ToString();
             }
             return login;
         }

@@ -145,6 +145,7 @@ namespace Telvovio.Gin.Client
 		/// </summary>
 		public void SetDefaults()
 		{
+			m_oIxsRzd.IsNull = true;
 			m_oNazev.IsNull = true;
 			m_oIxsVlastnik.IsNull = true;
 			m_oTypRzd.Value = (short)0;
@@ -189,9 +190,9 @@ namespace Telvovio.Gin.Client
 		/// <param name="ixsRzd">identifikace rozdelovniku</param>
 		public void NactiDetailRozdelovnikuEsu(GString ixsRzd)
 		{
-			// The caller's instance is stored by reference; the ref call then replaces the
+			// The caller's value is copied into the held instance; the ref call then replaces the
 			// attribute fields with the values read from the server.
-			m_oIxsRzd = ixsRzd;
+			CopyGValue(m_oIxsRzd, ixsRzd);
 			m_oAppLogic.NactiDetailRozdelovnikuEsu( ixsRzd, ref m_oNazev, ref m_oPoznamka, ref m_oTypRzd, ref m_oIxsVlastnik, ref m_oDatZmena, ref m_oZmenuProv, ref m_oAktivita);
 			m_bInitialized = true;
 		}
@@ -214,9 +215,9 @@ namespace Telvovio.Gin.Client
 			}
 			else
 			{
-				// The identifier the server actually uses may differ from IxsRzd, but the returned
-				// value is dropped here.
-				m_oAppLogic.ZalozNovyRozdelovnikEsu(IxsRzd, Nazev, Poznamka, TypRzd, IxsVlastnik);
+				// The identifier the server actually uses may differ from IxsRzd, so the returned
+				// value is kept.
+				CopyGValue(m_oIxsRzd, m_oAppLogic.ZalozNovyRozdelovnikEsu(IxsRzd, Nazev, Poznamka, TypRzd, IxsVlastnik));
 			}
 		}
 

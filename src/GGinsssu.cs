@@ -26,7 +26,7 @@ namespace Telvovio.Gin.Client
 
 		/// <summary>
 		/// False means the detail row holds new defaults, so saving creates a group; true means it
-		/// was loaded, so saving updates it.
+		/// was loaded or saved, so saving updates it.
 		/// </summary>
 		protected bool m_bInitialized;
 
@@ -155,6 +155,7 @@ namespace Telvovio.Gin.Client
 					Detail.zkratka,
 					Detail.nazev,
 					Detail.poznamka);
+				m_bInitialized = true;
 			}
 			else
 			{
