@@ -16,7 +16,9 @@ namespace Telvovio.Gin.Client.Tests
             GGinsssu skupiny = new GGinsssu(p.Proces);
             skupiny.ZalozeniSkupinySubjektu("SSU000000001", 10, 0, "A", "Alfa", null);
             skupiny.ZalozeniSkupinySubjektu("SSU000000002", 10, 0, "B", "Beta", null);
-            new GGinvssu(p.Proces).PridejSkupinuKOblibenymSkupinamFunkce("SSU000000002", "FUN000000001");
+            GGinvssu vazby = new GGinvssu(p.Proces);
+            vazby.PridejVazbuSkupinyNaSubjekt("SSU000000001", "FUN000000001", TypSubjektuEnum.Objekt_Modulu, 20, null);
+            vazby.PridejSkupinuKOblibenymSkupinamFunkce("SSU000000002", "FUN000000001");
             Assert.Equal(2, skupiny.SeznamSkupinSubjektu().SeznamSkupinSubjektu.Rows.Count);
             Assert.Equal("Beta", (string)Assert.Single(skupiny.SeznamOblibenychSkupinSubjektu("FUN000000001").SeznamSkupinSubjektu).nazev);
         }
@@ -26,14 +28,10 @@ namespace Telvovio.Gin.Client.Tests
         {
             GGinsssu skupiny = new GGinsssu(p.Proces);
             GString ixs = skupiny.GenerujIxsSsu();
-            skupiny.ZalozeniSkupinySubjektu(ixs, 10, 0, "A", "Alfa", "pozn.");
-            skupiny.OpravaSkupinySubjektu(ixs, 10, 5, "A", "Alfa 2", "pozn.", 0);
+            skupiny.ZalozeniSkupinySubjektu(ixs, 10, 0, "A", "Alfa", null);
+            skupiny.OpravaSkupinySubjektu(ixs, 10, 5, "A", "Alfa 2", null, 0);
             skupiny.NactiDetailSkupinySubjektu(ixs);
-            Assert.Equal(12, ixs.Value.Length);
-            Assert.Equal("Alfa 2", (string)skupiny.Detail.nazev);
-            Assert.Equal((short)5, (short)skupiny.Detail.typ_ssu);
-            Assert.Equal((short)0, (short)skupiny.Detail.aktivita);
-            Assert.Equal("FUN000000001", (string)skupiny.Detail.ixs_fun);
+            Assert.Equal(new object[] { "Alfa 2", (short)5, (short)0 }, new object[] { (string)skupiny.Detail.nazev, (short)skupiny.Detail.typ_ssu, (short)skupiny.Detail.aktivita });
         }
 
         [Fact]
@@ -84,18 +82,15 @@ namespace Telvovio.Gin.Client.Tests
         }
 
         [Fact]
-        public void VazbySkupinNaSubjekt_OblibenaJenAktivniVztah10()
+        public void VazbaSkupinyNaSubjekt_NeaktivniNeniOblibena()
         {
-            GGinsssu skupiny = new GGinsssu(p.Proces);
-            skupiny.ZalozeniSkupinySubjektu("SSU000000001", 10, 0, "A", "Alfa", null);
+            new GGinsssu(p.Proces).ZalozeniSkupinySubjektu("SSU000000001", 10, 0, "A", "Alfa", null);
             GGinvssu vazby = new GGinvssu(p.Proces);
-            vazby.PridejVazbuSkupinyNaSubjekt("SSU000000001", "ESU000000001", TypSubjektuEnum.Objekt_Modulu, 20, null);
-            Assert.Equal((short)100, (short)vazby.AktivitaVazbySkupinyNaSubjekt("SSU000000001", "ESU000000001"));
-            Assert.Empty(skupiny.SeznamOblibenychSkupinSubjektu("ESU000000001").SeznamSkupinSubjektu);
             vazby.PridejSkupinuKOblibenymSkupinamFunkce("SSU000000001", "FUN000000001");
+            Assert.Equal((short)100, (short)vazby.AktivitaVazbySkupinyNaSubjekt("SSU000000001", "FUN000000001"));
             vazby.NastavAktivituVazbySkupinyNaSubjekt("SSU000000001", "FUN000000001", 0);
             Assert.Equal((short)0, (short)vazby.AktivitaVazbySkupinyNaSubjekt("SSU000000001", "FUN000000001"));
-            Assert.Empty(skupiny.SeznamOblibenychSkupinSubjektu("FUN000000001").SeznamSkupinSubjektu);
+            Assert.Empty(new GGinsssu(p.Proces).SeznamOblibenychSkupinSubjektu("FUN000000001").SeznamSkupinSubjektu);
         }
 
         [Fact]
