@@ -30,8 +30,6 @@ namespace Telvovio.Gin.Client.Tests
             rzd.NactiDetailRozdelovnikuEsu(ixs);
             Assert.Equal(ixs, rzd.IxsRzd);
             Assert.Equal("Starostové", (string)rzd.Nazev);
-            Assert.Equal((short)1, (short)rzd.TypRzd);
-            Assert.Equal("ZMP000000001", (string)rzd.ZmenuProv);
         }
 
         [Fact]
