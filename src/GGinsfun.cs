@@ -476,9 +476,7 @@ namespace Telvovio.Gin.Client
     /// </summary>
     public void ReadGinsfunDetail(GString ixsFun)
     {
-      // Stores the caller's own instance, not a copy, so later changes the caller makes to ixsFun
-      // also show through IxsFun.
-      m_oIxsFun=ixsFun;
+      CopyGValue(m_oIxsFun,ixsFun);
       // Every out argument replaces the matching field object, so the null-marked defaults from
       // SetDefaults are discarded rather than filled in, and the flag is only set once the call
       // returns without throwing.

@@ -338,7 +338,8 @@ namespace Telvovio.Gin.Client
             this.m_oAppLogic.ReadGinspodDetail(ixsSu, ref this.m_oLic, ref this.m_oAktivita, ref this.m_oPoznamka, ref this.m_oDatOd, ref this.m_oDatDo, ref this.m_oDatZmena, ref this.m_oZmenuProv, ref this.m_oZkratka, ref this.m_oNazev, ref this.m_oPrizPod, ref this.m_oPrizVyp, ref this.m_oIxsNad, ref this.m_oLicAdr, ref this.m_oOficNazev, ref this.m_oCsNazev, ref this.m_oNumPod, ref this.m_oMail, ref this.m_oTel, ref this.m_oUrl, ref this.m_oPrizKur, ref this.m_oIxsFun, ref this.m_oIxsTre);
             // IxsSu and the initialized flag are set only after the remote call returns. If that
             // call throws, the object keeps its earlier IxsSu and initialized state.
-            this.m_oIxsSu = ixsSu;
+            CopyGValue(this.m_oIxsSu, ixsSu);
+            this.m_gnPocetUzluNaStredisku.IsNull = true;
             this.m_bInitialized = true;
         }
 

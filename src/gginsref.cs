@@ -384,7 +384,7 @@ namespace Telvovio.Gin.Client
         /// </summary>
         public void ReadGinsrefDetail(GString ixsRef)
         {
-            this.m_oIxsRef = ixsRef;
+            CopyGValue(this.m_oIxsRef, ixsRef);
             // One remote call fills about thirty fields by ref. The argument order has to match
             // the service interface exactly, because many neighbouring parameters share the same
             // type and a swap would not be caught at compile time.

@@ -1,0 +1,127 @@
+using System;
+using System.Data;
+using System.Linq;
+using Telvovio.General;
+using Telvovio.Gin.Interface;
+using Xunit;
+
+namespace Telvovio.Gin.Client.Tests
+{
+    /// <summary>GGinsfun: functions, their clerks, substitutions and hierarchy.</summary>
+    public class FunkceTests
+    {
+        private readonly Prostredi p = new Prostredi();
+        private readonly GGinsfun fun;
+
+        public FunkceTests()
+        {
+            p.Server.AddRow("GINSPOD", new { ixs_su = "SU1", nazev = "Odbor výstavby", zkratka = "OV" });
+            p.Server.AddRow("GINSORJ", new { ixs_orj = "ORJ1", nazev = "Stavební úřad" });
+            p.Server.AddRow("GINSREF", new { ixs_ref = "REF1", nazev = "Jan Novák", login_name = "novak", heslo = "tajne" });
+            p.Server.AddRow("GINSREF", new { ixs_ref = "REF2", nazev = "Eva Malá", login_name = "mala", heslo = "jine" });
+            p.Server.AddRow("GINSFUN", new { ixs_fun = "FUN1", nazev = "Vedoucí", ixs_su = "SU1", ixs_ref = "REF1", ixs_orj = "ORJ1", ido = "IDO1", lic = "L1", aktivita = 100, dat_od = new DateTime(2020, 1, 1), poradi_log = 5 });
+            p.Server.AddRow("GINSFUN", new { ixs_fun = "FUN2", nazev = "Referent", ixs_su = "SU1", ixs_ref = "REF2", ixs_nad = "FUN1", ido = "IDO2", lic = "L1" });
+            p.Server.AddRow("GINSFUN", new { ixs_fun = "FUN3", nazev = "Asistent", ixs_su = "SU1", ixs_ref = "REF2", ixs_nad = "FUN2", ido = "IDO3", lic = "L2" });
+            fun = new GGinsfun(p.Proces);
+        }
+
+        private void Zastup(string ixsFun, string ixsRef, int odDnes, int doDnes)
+        {
+            p.Server.AddRow("GINVZAS", new { ixs_fun = ixsFun, ixs_ref = ixsRef, aktivita = 100, dat_od = DateTime.Today.AddDays(odDnes), dat_do = DateTime.Today.AddDays(doDnes), faze = "SPIS" });
+        }
+
+        [Fact]
+        public void ReadGinsfunDetail_FunkceSeJmenyUzluReferentaAOrj()
+        {
+            fun.ReadGinsfunDetail("FUN1");
+            Assert.Equal("FUN1", (string)fun.IxsFun);
+            Assert.Equal("Vedoucí", (string)fun.Nazev);
+            Assert.Equal("Odbor výstavby", (string)fun.NazevSu);
+            Assert.Equal("OV", (string)fun.ZkratkaSu);
+            Assert.Equal("Jan Novák", (string)fun.NazevRef);
+            Assert.Equal("Stavební úřad", (string)fun.NazevOrj);
+            Assert.Equal((short)100, (short)fun.Aktivita);
+            Assert.Equal(new DateTime(2020, 1, 1), fun.DatOd.Value);
+            Assert.Equal(5, (int)fun.PoradiLog);
+            Assert.True(fun.Tel.IsNull);
+        }
+
+        [Fact]
+        public void ReferentVeFunkci_LoginJmenoIdANazvy()
+        {
+            Assert.Equal("mala", (string)fun.LoginReferentaVeFunkci("FUN2"));
+            Assert.Equal("Eva Malá, Referent", (string)fun.JmenoReferentaVeFunkciANazevFunkce("FUN2"));
+            Assert.Equal("REF2", (string)fun.IxsRefReferentaNaFunkci("FUN2"));
+            Assert.Equal("Referent", (string)fun.NazevFunkce("FUN2"));
+            GString nazevRef, nazevFun, nazevOrj, nazevSu;
+            fun.NazvyReferentaFunkceUzluOrj("FUN1", out nazevRef, out nazevFun, out nazevOrj, out nazevSu);
+            Assert.Equal(new[] { "Jan Novák", "Vedoucí", "Stavební úřad", "Odbor výstavby" }, new[] { nazevRef, nazevFun, nazevOrj, nazevSu }.Select(n => (string)n));
+        }
+
+        [Fact]
+        public void Zastupy_PlatnostADatumyALoginZastupce()
+        {
+            Zastup("FUN2", "REF1", -1, 1);
+            Zastup("FUN3", "REF1", -10, -1);
+            bool platny;
+            fun.TestPlatnyZastupFunkce("FUN2", "REF1", out platny);
+            Assert.True(platny);
+            fun.TestPlatnyZastupFunkce("FUN3", "REF1", out platny);
+            Assert.False(platny);
+            fun.TestPlatnyZastupFunkce("FUN2", "REF2", out platny);
+            Assert.False(platny);
+            Assert.Equal("REF1", (string)fun.TestPlatnyLoginZastupuProFunkci("FUN2", "novak", "tajne"));
+            Assert.True(fun.TestPlatnyLoginZastupuProFunkci("FUN2", "novak", "TAJNE").IsNull);
+            Assert.True(fun.TestPlatnyLoginZastupuProFunkci("FUN3", "novak", "tajne").IsNull);
+        }
+
+        [Fact]
+        public void FunDleIdo_FunkceReferentaAZastupovane()
+        {
+            Zastup("FUN1", "REF2", 0, 0);
+            Assert.Equal("FUN3", (string)fun.VratFunDleIdo("IDO3", "FUN2", false));
+            Assert.True(fun.VratFunDleIdo("IDO1", "FUN2", false).IsNull);
+            Assert.Equal("FUN1", (string)fun.VratFunDleIdo("IDO1", "FUN2", true));
+            Assert.Equal("FUN1", (string)fun.TestFunDleIdo("FUN2", "IDO1", true));
+        }
+
+        [Fact]
+        public void Hierarchie_NadrizeneAPodrizene()
+        {
+            Assert.Equal("FUN2", (string)fun.IxsNadrizeneFunkce("FUN3"));
+            Assert.Equal(new[] { "FUN2", "FUN1" }, fun.IxpNadrizenychFunkci("FUN3").Select(f => (string)f));
+            Assert.Equal(new[] { "FUN2", "FUN3" }, fun.IxpPodrizenychFunkci("FUN1").Select(f => (string)f));
+            Assert.Empty(fun.IxpNadrizenychFunkci("FUN1"));
+        }
+
+        [Fact]
+        public void SeznamExistenceADetailFunkce()
+        {
+            SeznamFunkciDataSet.SeznamFunkciDataTable seznam = fun.SeznamFunkci(new GFilter<FilGinsfun>(FilGinsfun.ixs_ref, new GString("REF2")));
+            Assert.Equal(new[] { "FUN2", "FUN3" }, seznam.Select(r => (string)r.ixs_fun));
+            Assert.True(fun.ExistujeFunkce("FUN1"));
+            Assert.False(fun.ExistujeFunkce("FUN9"));
+            Assert.Equal("FUN1", (string)fun.GetDetailFunkce("FUN2").ixs_nad);
+        }
+
+        [Fact]
+        public void GetUserList_FunkceLicenceSPravemNaFazi()
+        {
+            p.Server.AddRow("GINVFAZ", new { ixs_fun = "FUN1", faze = "SPIS" });
+            p.Server.AddRow("GINVFAZ", new { ixs_fun = "FUN3", faze = "SPIS" });
+            p.Server.AddRow("GINVFAZ", new { ixs_fun = "FUN2", faze = "ARCH" });
+            DataTable uzivatele = fun.GetUserList("SPIS", "L1");
+            Assert.Single(uzivatele.Rows);
+            Assert.Equal("novak", uzivatele.Rows[0]["login_name"]);
+        }
+
+        [Fact]
+        public void ReadGinsfunDetail_SetDefaultsNenuliIxsFunRelace()
+        {
+            fun.ReadGinsfunDetail(p.Proces.SessionInfo.IxsFun);
+            fun.SetDefaults();
+            Assert.True(fun.IxsFun.IsNull);
+            Assert.Equal("FUN000000001", (string)p.Proces.SessionInfo.IxsFun);
+        }
+    }
+}
