@@ -37,7 +37,7 @@ namespace Telvovio.Gin.Interface
 
         bool ExistujeFunkce(GString ixsFun);
 
-        /// <summary>Funkce licence lic s právem na fázi faze a jejich referenti.</summary>
+        /// <summary>Funkce licence lic s právem na fázi faze (tabulka GINVFAZ).</summary>
         DataTable GetUserList(GString faze, GString lic);
 
         DetailFunkceDataSet.DetailFunkceTableRow GetDetailFunkce(GString ixsFun);
@@ -61,29 +61,14 @@ namespace Telvovio.Gin.Interface
             get { return Table; }
         }
 
-        public class SeznamFunkciDataTable : GDataTable<SeznamFunkciRow>
+        /// <summary>Řádky mají sloupce detailu funkce.</summary>
+        public class SeznamFunkciDataTable : GDataTable<DetailFunkceDataSet.DetailFunkceTableRow>
         {
-        }
-
-        public class SeznamFunkciRow : GDataRow
-        {
-            protected internal SeznamFunkciRow(DataRowBuilder builder) : base(builder) { }
-
-            public GString ixs_fun { get { return Str(); } set { Set(value); } }
-            public GString nazev { get { return Str(); } set { Set(value); } }
-            public GString ixs_su { get { return Str(); } set { Set(value); } }
-            public GString ixs_ref { get { return Str(); } set { Set(value); } }
-            public GInt16 aktivita { get { return I16(); } set { Set(value); } }
         }
     }
 
     public class DetailFunkceDataSet : GDataSet<DetailFunkceDataSet.DetailFunkceTableDataTable>
     {
-        public DetailFunkceTableDataTable DetailFunkceTable
-        {
-            get { return Table; }
-        }
-
         public class DetailFunkceTableDataTable : GDataTable<DetailFunkceTableRow>
         {
         }

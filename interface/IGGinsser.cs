@@ -38,11 +38,6 @@ namespace Telvovio.Gin.Interface
 
     public class DetailIxsSerDataSet : GDataSet<DetailIxsSerDataSet.DetailIxsSerDataTable>
     {
-        public DetailIxsSerDataTable DetailIxsSer
-        {
-            get { return Table; }
-        }
-
         public class DetailIxsSerDataTable : GDataTable<DetailIxsSerRow>
         {
         }

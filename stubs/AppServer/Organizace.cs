@@ -46,11 +46,6 @@ namespace Telvovio.Gin.AppServer
             return GInt16.Parse(Cell(row, column));
         }
 
-        protected static GInt32 I32(DataRow row, string column)
-        {
-            return GInt32.Parse(Cell(row, column));
-        }
-
         protected static GDateTime DT(DataRow row, string column)
         {
             return GDateTime.Parse(Cell(row, column));
@@ -66,7 +61,7 @@ namespace Telvovio.Gin.AppServer
         }
     }
 
-    /// <summary>Funkce (GINSFUN) se jmény z GINSPOD, GINSREF a GINSORJ, zástupy z GINVZAS, práva na fáze z GINVFAZ.</summary>
+    /// <summary>Funkce (GINSFUN) se jmény z GINSPOD, GINSREF a GINSORJ; zástupy z GINVZAS, práva na fáze z GINVFAZ.</summary>
     public class GGinsfunLogic : GOrganizaceLogic, IGGinsfun
     {
         public void ReadGinsfunDetail(GString ixsFun, out GString lic, out GInt16 aktivita, out GInt16 arw, out GString poznamka, out GDateTime datOd, out GDateTime datDo, out GDateTime datZmena, out GString zmenuProv, out GString ixsSu, out GString nazevSu, out GString zkratka, out GString nazev, out GInt16 urovenFun, out GInt16 prioritaMax, out GString fc, out GString ixsNad, out GString ixsRef, out GString nazevRef, out GString ixsOrj, out GString nazevOrj, out GString ixsUsr, out GString mistnostKod, out GString urHod, out GString tel, out GString mail, out GString fax, out GString oficNazev, out GInt16 statusFun, out GInt16 priFun, out GString ixsZmp, out GString csNazev, out GInt16 numPod, out GDateTime datMpd, out GString nazevRf, out GString zkratkaSu, out GString url, out GInt16 zInt, out GInt16 aktuz, out GInt32 poradiLog, out GString ixsOse)
@@ -81,7 +76,7 @@ namespace Telvovio.Gin.AppServer
             mistnostKod = Str(r, "mistnost_kod"); urHod = Str(r, "ur_hod"); tel = Str(r, "tel"); mail = Str(r, "mail"); fax = Str(r, "fax");
             oficNazev = Str(r, "ofic_nazev"); statusFun = I16(r, "status_fun"); priFun = I16(r, "pri_fun"); ixsZmp = Str(r, "ixs_zmp");
             csNazev = Str(r, "cs_nazev"); numPod = I16(r, "num_pod"); datMpd = DT(r, "dat_mpd"); nazevRf = Str(r, "nazev_rf"); url = Str(r, "url");
-            zInt = I16(r, "z_int"); aktuz = I16(r, "aktuz"); poradiLog = I32(r, "poradi_log"); ixsOse = Str(r, "ixs_ose");
+            zInt = I16(r, "z_int"); aktuz = I16(r, "aktuz"); poradiLog = GInt32.Parse(Cell(r, "poradi_log")); ixsOse = Str(r, "ixs_ose");
         }
 
         public GString LoginReferentaVeFunkci(GString ixsFun)
@@ -89,21 +84,15 @@ namespace Telvovio.Gin.AppServer
             return Str(Radek("GINSREF", "ixs_ref", Cell(Fun(ixsFun), "ixs_ref")), "login_name");
         }
 
-        /// <summary>Zástup platí, když má aktivitu 100 a dnešek leží mezi dat_od a dat_do.</summary>
         public void TestPlatnyZastupFunkce(GString ixsFun, GString ixsRef, out bool zastupFunkce)
         {
-            DateTime dnes = DateTime.Today;
-            zastupFunkce = GStore.Where(Server.Table("GINVZAS"), "ixs_fun", ixsFun, "ixs_ref", ixsRef, "aktivita", 100)
-                .Cast<DetailZastupuDataSet.DetailZastupuRow>().Any(z => z.dat_od.Value <= dnes && dnes <= z.dat_do.Value);
+            zastupFunkce = Zastupuje(ixsFun, ixsRef);
         }
 
         public GString TestPlatnyLoginZastupuProFunkci(GString ixsFun, GString loginName, GString passwd)
         {
             GString ixsRef = Str(Prihlaseni(loginName, passwd), "ixs_ref");
-            bool platny = false;
-            if (!ixsRef.IsNull)
-                TestPlatnyZastupFunkce(ixsFun, ixsRef, out platny);
-            return platny ? ixsRef : GString.Null;
+            return !ixsRef.IsNull && Zastupuje(ixsFun, ixsRef) ? ixsRef : GString.Null;
         }
 
         /// <summary>Funkce s ido = idk mezi funkcemi referenta funkce ixsFun a, je-li zastup, funkcemi, které platně zastupuje.</summary>
@@ -178,12 +167,8 @@ namespace Telvovio.Gin.AppServer
 
         public DataTable GetUserList(GString faze, GString lic)
         {
-            DataTable result = new DataTable("UserList");
-            foreach (string column in new[] { "ixs_fun", "nazev", "ixs_ref", "login_name" })
-                result.Columns.Add(column, typeof(string));
-            foreach (DataRow f in GStore.Where(Server.Table("GINSFUN"), "lic", lic).Where(f => GStore.Find(Server.Table("GINVFAZ"), "ixs_fun", f["ixs_fun"], "faze", faze) != null))
-                result.Rows.Add(f["ixs_fun"], Cell(f, "nazev"), Cell(f, "ixs_ref"), Cell(Radek("GINSREF", "ixs_ref", Cell(f, "ixs_ref")), "login_name"));
-            return result;
+            DataTable fun = Server.Table("GINSFUN");
+            return GStore.Copy(fun, GStore.Where(fun, "lic", lic).Where(f => GStore.Find(Server.Table("GINVFAZ"), "ixs_fun", f["ixs_fun"], "faze", faze) != null));
         }
 
         public DetailFunkceDataSet.DetailFunkceTableRow GetDetailFunkce(GString ixsFun)
@@ -197,11 +182,12 @@ namespace Telvovio.Gin.AppServer
             return Radek("GINSFUN", "ixs_fun", ixsFun);
         }
 
+        /// <summary>Zástup (GINVZAS) platí, když má aktivitu 100 a dnešek leží mezi dat_od a dat_do.</summary>
         private bool Zastupuje(GString ixsFun, GString ixsRef)
         {
-            bool platny;
-            TestPlatnyZastupFunkce(ixsFun, ixsRef, out platny);
-            return platny;
+            DateTime dnes = DateTime.Today;
+            return GStore.Where(Server.Table("GINVZAS"), "ixs_fun", ixsFun, "ixs_ref", ixsRef, "aktivita", 100)
+                .Cast<DetailZastupuDataSet.DetailZastupuRow>().Any(z => z.dat_od.Value <= dnes && dnes <= z.dat_do.Value);
         }
     }
 

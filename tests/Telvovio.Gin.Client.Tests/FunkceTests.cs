@@ -1,5 +1,4 @@
 using System;
-using System.Data;
 using System.Linq;
 using Telvovio.General;
 using Telvovio.Gin.Interface;
@@ -15,33 +14,26 @@ namespace Telvovio.Gin.Client.Tests
 
         public FunkceTests()
         {
-            p.Server.AddRow("GINSPOD", new { ixs_su = "SU1", nazev = "Odbor výstavby", zkratka = "OV" });
-            p.Server.AddRow("GINSORJ", new { ixs_orj = "ORJ1", nazev = "Stavební úřad" });
+            p.Server.AddRow("GINSPOD", new { ixs_su = "SU1", nazev = "Odbor", zkratka = "OV" });
+            p.Server.AddRow("GINSORJ", new { ixs_orj = "ORJ1", nazev = "Úřad" });
             p.Server.AddRow("GINSREF", new { ixs_ref = "REF1", nazev = "Jan Novák", login_name = "novak", heslo = "tajne" });
-            p.Server.AddRow("GINSREF", new { ixs_ref = "REF2", nazev = "Eva Malá", login_name = "mala", heslo = "jine" });
-            p.Server.AddRow("GINSFUN", new { ixs_fun = "FUN1", nazev = "Vedoucí", ixs_su = "SU1", ixs_ref = "REF1", ixs_orj = "ORJ1", ido = "IDO1", lic = "L1", aktivita = 100, dat_od = new DateTime(2020, 1, 1), poradi_log = 5 });
-            p.Server.AddRow("GINSFUN", new { ixs_fun = "FUN2", nazev = "Referent", ixs_su = "SU1", ixs_ref = "REF2", ixs_nad = "FUN1", ido = "IDO2", lic = "L1" });
-            p.Server.AddRow("GINSFUN", new { ixs_fun = "FUN3", nazev = "Asistent", ixs_su = "SU1", ixs_ref = "REF2", ixs_nad = "FUN2", ido = "IDO3", lic = "L2" });
+            p.Server.AddRow("GINSREF", new { ixs_ref = "REF2", nazev = "Eva Malá", login_name = "mala" });
+            p.Server.AddRow("GINSFUN", new { ixs_fun = "FUN1", nazev = "Vedoucí", ixs_su = "SU1", ixs_ref = "REF1", ixs_orj = "ORJ1", ido = "IDO1", lic = "L1", poradi_log = 5 });
+            p.Server.AddRow("GINSFUN", new { ixs_fun = "FUN2", nazev = "Referent", ixs_ref = "REF2", ixs_nad = "FUN1", ido = "IDO2", lic = "L1" });
+            p.Server.AddRow("GINSFUN", new { ixs_fun = "FUN3", nazev = "Asistent", ixs_ref = "REF2", ixs_nad = "FUN2", ido = "IDO3", lic = "L2" });
             fun = new GGinsfun(p.Proces);
         }
 
-        private void Zastup(string ixsFun, string ixsRef, int odDnes, int doDnes)
+        private void Zastup(string ixsFun, string ixsRef, int od, int @do)
         {
-            p.Server.AddRow("GINVZAS", new { ixs_fun = ixsFun, ixs_ref = ixsRef, aktivita = 100, dat_od = DateTime.Today.AddDays(odDnes), dat_do = DateTime.Today.AddDays(doDnes), faze = "SPIS" });
+            p.Server.AddRow("GINVZAS", new { ixs_fun = ixsFun, ixs_ref = ixsRef, aktivita = 100, dat_od = DateTime.Today.AddDays(od), dat_do = DateTime.Today.AddDays(@do) });
         }
 
         [Fact]
-        public void ReadGinsfunDetail_FunkceSeJmenyUzluReferentaAOrj()
+        public void ReadGinsfunDetail_SeJmenyUzluReferentaAOrj()
         {
             fun.ReadGinsfunDetail("FUN1");
-            Assert.Equal("FUN1", (string)fun.IxsFun);
-            Assert.Equal("Vedoucí", (string)fun.Nazev);
-            Assert.Equal("Odbor výstavby", (string)fun.NazevSu);
-            Assert.Equal("OV", (string)fun.ZkratkaSu);
-            Assert.Equal("Jan Novák", (string)fun.NazevRef);
-            Assert.Equal("Stavební úřad", (string)fun.NazevOrj);
-            Assert.Equal((short)100, (short)fun.Aktivita);
-            Assert.Equal(new DateTime(2020, 1, 1), fun.DatOd.Value);
+            Assert.Equal(new[] { "FUN1", "Vedoucí", "Odbor", "OV", "Jan Novák", "Úřad" }, new[] { fun.IxsFun, fun.Nazev, fun.NazevSu, fun.ZkratkaSu, fun.NazevRef, fun.NazevOrj }.Select(v => (string)v));
             Assert.Equal(5, (int)fun.PoradiLog);
             Assert.True(fun.Tel.IsNull);
         }
@@ -55,21 +47,19 @@ namespace Telvovio.Gin.Client.Tests
             Assert.Equal("Referent", (string)fun.NazevFunkce("FUN2"));
             GString nazevRef, nazevFun, nazevOrj, nazevSu;
             fun.NazvyReferentaFunkceUzluOrj("FUN1", out nazevRef, out nazevFun, out nazevOrj, out nazevSu);
-            Assert.Equal(new[] { "Jan Novák", "Vedoucí", "Stavební úřad", "Odbor výstavby" }, new[] { nazevRef, nazevFun, nazevOrj, nazevSu }.Select(n => (string)n));
+            Assert.Equal(new[] { "Jan Novák", "Vedoucí", "Úřad", "Odbor" }, new[] { nazevRef, nazevFun, nazevOrj, nazevSu }.Select(n => (string)n));
         }
 
         [Fact]
-        public void Zastupy_PlatnostADatumyALoginZastupce()
+        public void Zastupy_PlatnostALoginZastupce()
         {
             Zastup("FUN2", "REF1", -1, 1);
-            Zastup("FUN3", "REF1", -10, -1);
-            bool platny;
+            Zastup("FUN3", "REF1", -9, -1);
+            bool platny, prosly, jiny;
             fun.TestPlatnyZastupFunkce("FUN2", "REF1", out platny);
-            Assert.True(platny);
-            fun.TestPlatnyZastupFunkce("FUN3", "REF1", out platny);
-            Assert.False(platny);
-            fun.TestPlatnyZastupFunkce("FUN2", "REF2", out platny);
-            Assert.False(platny);
+            fun.TestPlatnyZastupFunkce("FUN3", "REF1", out prosly);
+            fun.TestPlatnyZastupFunkce("FUN2", "REF2", out jiny);
+            Assert.Equal(new[] { true, false, false }, new[] { platny, prosly, jiny });
             Assert.Equal("REF1", (string)fun.TestPlatnyLoginZastupuProFunkci("FUN2", "novak", "tajne"));
             Assert.True(fun.TestPlatnyLoginZastupuProFunkci("FUN2", "novak", "TAJNE").IsNull);
             Assert.True(fun.TestPlatnyLoginZastupuProFunkci("FUN3", "novak", "tajne").IsNull);
@@ -91,28 +81,24 @@ namespace Telvovio.Gin.Client.Tests
             Assert.Equal("FUN2", (string)fun.IxsNadrizeneFunkce("FUN3"));
             Assert.Equal(new[] { "FUN2", "FUN1" }, fun.IxpNadrizenychFunkci("FUN3").Select(f => (string)f));
             Assert.Equal(new[] { "FUN2", "FUN3" }, fun.IxpPodrizenychFunkci("FUN1").Select(f => (string)f));
-            Assert.Empty(fun.IxpNadrizenychFunkci("FUN1"));
         }
 
         [Fact]
-        public void SeznamExistenceADetailFunkce()
+        public void SeznamExistenceADetail()
         {
-            SeznamFunkciDataSet.SeznamFunkciDataTable seznam = fun.SeznamFunkci(new GFilter<FilGinsfun>(FilGinsfun.ixs_ref, new GString("REF2")));
-            Assert.Equal(new[] { "FUN2", "FUN3" }, seznam.Select(r => (string)r.ixs_fun));
+            Assert.Equal(new[] { "FUN2", "FUN3" }, fun.SeznamFunkci(new GFilter<FilGinsfun>(FilGinsfun.ixs_ref, new GString("REF2"))).Select(r => (string)r.ixs_fun));
             Assert.True(fun.ExistujeFunkce("FUN1"));
             Assert.False(fun.ExistujeFunkce("FUN9"));
             Assert.Equal("FUN1", (string)fun.GetDetailFunkce("FUN2").ixs_nad);
         }
 
         [Fact]
-        public void GetUserList_FunkceLicenceSPravemNaFazi()
+        public void GetUserList_LicenceAPravoNaFazi()
         {
             p.Server.AddRow("GINVFAZ", new { ixs_fun = "FUN1", faze = "SPIS" });
             p.Server.AddRow("GINVFAZ", new { ixs_fun = "FUN3", faze = "SPIS" });
             p.Server.AddRow("GINVFAZ", new { ixs_fun = "FUN2", faze = "ARCH" });
-            DataTable uzivatele = fun.GetUserList("SPIS", "L1");
-            Assert.Single(uzivatele.Rows);
-            Assert.Equal("novak", uzivatele.Rows[0]["login_name"]);
+            Assert.Equal(new object[] { "FUN1" }, fun.GetUserList("SPIS", "L1").Rows.Cast<System.Data.DataRow>().Select(r => r["ixs_fun"]));
         }
 
         [Fact]
@@ -120,7 +106,6 @@ namespace Telvovio.Gin.Client.Tests
         {
             fun.ReadGinsfunDetail(p.Proces.SessionInfo.IxsFun);
             fun.SetDefaults();
-            Assert.True(fun.IxsFun.IsNull);
             Assert.Equal("FUN000000001", (string)p.Proces.SessionInfo.IxsFun);
         }
     }

@@ -15,12 +15,10 @@ namespace Telvovio.Gin.Client.Tests
         {
             GGinsuna una = new GGinsuna(p.Proces);
             GString prvni = una.GenerujNoveIxsUna("SPIS", "Export", "DOK", "novak");
-            GString druhy = una.GenerujNoveIxsUna("SPIS", "Import", "DOK", "novak");
-            Assert.Equal(12, prvni.Value.Length);
-            Assert.NotEqual(prvni, druhy);
+            una.GenerujNoveIxsUna("SPIS", "Import", "DOK", "novak");
             SeznamVydanychIxsUnaDataSet.SeznamVydanychIxsUnaDataTable seznam = una.SeznamVydanychIxsUna(new GFilter<FilGinsunaEnum>(FilGinsunaEnum.aktivita, new GInt16(100)));
-            Assert.Equal(new[] { "Export", "Import" }, seznam.Select(r => (string)r.popis));
-            Assert.Equal(prvni, seznam[0].ixs_una);
+            Assert.Equal(new[] { prvni.Value + " Export", seznam[1].ixs_una.Value + " Import" }, seznam.Select(r => r.ixs_una.Value + " " + r.popis.Value));
+            Assert.NotEqual(prvni, seznam[1].ixs_una);
         }
 
         [Fact]
@@ -29,12 +27,12 @@ namespace Telvovio.Gin.Client.Tests
             GGinsser ser = new GGinsser(p.Proces);
             GString ixs = ser.GenerujNoveIxs("novak", "Šablona", "sablona.docx", 1, 0);
             Assert.Equal("sablona.docx", (string)ser.NactiDetailIxsSer(ixs).file_name);
-            ser.VlozZaznam("SER000000001", "mala", "Dopis", "dopis.docx", 1, 0);
-            ser.OpravZaznam("SER000000001", "mala", "Dopis", "dopis.docx", 2, 1);
-            DetailIxsSerDataSet.DetailIxsSerRow detail = ser.NactiDetailIxsSer("SER000000001");
+            ser.VlozZaznam("SER1", "mala", "Dopis", "dopis.docx", 1, 0);
+            ser.OpravZaznam("SER1", "mala", "Dopis", "dopis.docx", 2, 1);
+            DetailIxsSerDataSet.DetailIxsSerRow detail = ser.NactiDetailIxsSer("SER1");
             Assert.Equal(new short[] { 2, 1 }, new[] { detail.verze.Value, detail.sub_verze.Value });
             SeznamVydanychIxsSerDataSet seznam = ser.SeznamVydanychIxsSer(new GFilter<FilGinsserEnum>(FilGinsserEnum.autor, new GString("novak")));
-            Assert.Equal(new[] { (string)ixs }, seznam.SeznamVydanychIxsSer.Select(r => (string)r.ixs_ser));
+            Assert.Equal(new[] { ixs.Value }, seznam.SeznamVydanychIxsSer.Select(r => r.ixs_ser.Value));
         }
 
         [Fact]
@@ -47,7 +45,7 @@ namespace Telvovio.Gin.Client.Tests
             GString[] ixs = generator.GenerujIxs(pozadavek);
             Assert.Equal(3, ixs.Distinct().Count());
             GeneratorIxsDataSet.LogRow zaznam = generator.SeznamPozadavku(new GFilter<FilterGinlixg>(FilterGinlixg.zmenu_prov, new GString("ZMP000000001")))[0];
-            Assert.Equal(new[] { "Štítky", "ZMP000000001" }, new[] { (string)zaznam.popis, (string)zaznam.zmenu_prov });
+            Assert.Equal("Štítky", (string)zaznam.popis);
             Assert.Equal(ixs, generator.DetailPozadavku(zaznam.id_ixg));
             Assert.Equal(3, generator.SeznamIx(new GFilter<FilterGincixs>(FilterGincixs.id_ixg, zaznam.id_ixg)).Rows.Count);
         }

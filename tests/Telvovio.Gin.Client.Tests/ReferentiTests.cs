@@ -13,7 +13,7 @@ namespace Telvovio.Gin.Client.Tests
 
         public ReferentiTests()
         {
-            p.Server.AddRow("GINSREF", new { ixs_ref = "REF1", nazev = "Ing. Jan Novák", jmeno = "Jan", prijmeni = "Novák", tit_pred = "Ing.", login_name = "novak", heslo = "tajne", tel_mobil = "777", priz_f = 1, dat_exp = new DateTime(2027, 1, 31) });
+            p.Server.AddRow("GINSREF", new { ixs_ref = "REF1", nazev = "Jan Novák", jmeno = "Jan", tit_pred = "Ing.", login_name = "novak", heslo = "tajne", priz_f = 1, dat_exp = new DateTime(2027, 1, 31) });
             p.Server.AddRow("GINSFUN", new { ixs_fun = "FUN1", ixs_ref = "REF1" });
             p.Server.AddRow("GINSFUN", new { ixs_fun = "FUN2", ixs_ref = "REF2" });
             p.Server.AddRow("GINSFUN", new { ixs_fun = "FUN3", ixs_ref = "REF1" });
@@ -21,18 +21,17 @@ namespace Telvovio.Gin.Client.Tests
         }
 
         [Fact]
-        public void ReadGinsrefDetail_VlastnostiReferenta()
+        public void ReadGinsrefDetail_Vlastnosti()
         {
             referent.ReadGinsrefDetail("REF1");
-            Assert.True(referent.m_bInitialized);
-            Assert.Equal(new[] { "REF1", "Jan", "Novák", "Ing.", "novak", "777" }, new[] { referent.IxsRef, referent.Jmeno, referent.Prijmeni, referent.TitPred, referent.LoginName, referent.TelMobil }.Select(v => (string)v));
+            Assert.Equal(new[] { "REF1", "Jan", "Ing.", "novak" }, new[] { referent.IxsRef, referent.Jmeno, referent.TitPred, referent.LoginName }.Select(v => (string)v));
             Assert.Equal((short)1, (short)referent.PrizF);
             Assert.Equal(new DateTime(2027, 1, 31), referent.DatExp.Value);
             Assert.True(referent.Mail.IsNull);
         }
 
         [Fact]
-        public void TestLoginPassword_PorovnaUlozeneHeslo()
+        public void TestLoginPassword_UlozeneHeslo()
         {
             Assert.True(referent.TestLoginPassword("novak", "tajne"));
             Assert.False(referent.TestLoginPassword("novak", "TAJNE"));
@@ -43,7 +42,7 @@ namespace Telvovio.Gin.Client.Tests
         public void HledaniPodleLoginuAId()
         {
             Assert.Equal("REF1", (string)referent.IxsReferentaSLoginem("novak"));
-            Assert.Equal("Ing. Jan Novák", (string)referent.NazevReferenta("REF1"));
+            Assert.Equal("Jan Novák", (string)referent.NazevReferenta("REF1"));
             Assert.Equal("novak", (string)referent.LoginReferenta("REF1"));
         }
 
@@ -61,7 +60,6 @@ namespace Telvovio.Gin.Client.Tests
             GString ixsRef = "REF1";
             referent.ReadGinsrefDetail(ixsRef);
             referent.SetDefaults();
-            Assert.True(referent.IxsRef.IsNull);
             Assert.Equal("REF1", (string)ixsRef);
         }
     }

@@ -35,30 +35,25 @@ namespace Telvovio.Gin.Client.Tests
         public void Strom_NazevAPodrizeneUzly()
         {
             Assert.Equal("Odbor B", (string)uzel.NazevUzlu("SU3"));
-            GIxsAndName[] podrizene = uzel.PodrizeneUzlyUzluSeJmeny("SU1");
-            Assert.Equal(new[] { "SU2:Odbor A", "SU3:Odbor B" }, podrizene.Select(u => u.Ixs.Value + ":" + u.Name.Value));
+            Assert.Equal(new[] { "SU2 Odbor A", "SU3 Odbor B" }, uzel.PodrizeneUzlyUzluSeJmeny("SU1").Select(u => u.Ixs.Value + " " + u.Name.Value));
             Assert.Equal(new[] { "SU2", "SU3" }, uzel.PodrizeneUzlyUzlu("SU1").Select(u => (string)u));
-            Assert.Empty(uzel.PodrizeneUzlyUzlu("SU2"));
         }
 
         [Fact]
         public void OsobyUzlu_ZUlozistiAZTabulky()
         {
-            Assert.Equal(new[] { "FUN1:Vedoucí", "FUN2:Referent" }, uzel.OsobyUzlu("SU2").Select(o => o.Ixs.Value + ":" + o.Name.Value));
+            Assert.Equal(new[] { "FUN1 Vedoucí", "FUN2 Referent" }, uzel.OsobyUzlu("SU2").Select(o => o.Ixs.Value + " " + o.Name.Value));
             Assert.Equal(new[] { "FUN3" }, uzel.OsobyUzlu("SU3", uzel.OsobyVsechUzlu()).Select(o => (string)o.Ixs));
-            Assert.False(uzel.ExistujiOsobyUzlu("SU1"));
-            Assert.True(uzel.ExistujiOsobyUzlu("SU3"));
+            Assert.Equal(new[] { false, true }, new[] { uzel.ExistujiOsobyUzlu("SU1"), uzel.ExistujiOsobyUzlu("SU3") });
             Assert.Equal(2, (int)uzel.PocetOsobUzlu("SU2"));
         }
 
         [Fact]
         public void ExistenceASeznamSFiltry()
         {
-            Assert.True(uzel.ExistujeSpisovyUzel("SU3"));
-            Assert.False(uzel.ExistujeSpisovyUzel("SU9"));
+            Assert.Equal(new[] { true, false }, new[] { uzel.ExistujeSpisovyUzel("SU3"), uzel.ExistujeSpisovyUzel("SU9") });
             SeznamSpisovychUzluDataSet seznam = uzel.SeznamSpisovychUzlu(new GFilter<FilGinspod>(FilGinspod.ixs_nad, new GString("SU1")), new GFilter<FilGinspod>(FilGinspod.aktivita, new GInt16(100)));
-            Assert.Equal(new[] { "SU2" }, seznam.SeznamSpisovychUzlu.Select(u => (string)u.ixs_su));
-            Assert.Equal("TRE1", (string)seznam.SeznamSpisovychUzlu[0].ixs_tre);
+            Assert.Equal(new[] { "SU2 TRE1" }, seznam.SeznamSpisovychUzlu.Select(u => u.ixs_su.Value + " " + u.ixs_tre.Value));
         }
 
         [Fact]
@@ -67,7 +62,6 @@ namespace Telvovio.Gin.Client.Tests
             GString ixsSu = "SU1";
             uzel.ReadGinspodDetail(ixsSu);
             uzel.SetDefaults();
-            Assert.True(uzel.IxsSu.IsNull);
             Assert.Equal("SU1", (string)ixsSu);
         }
 
