@@ -25,7 +25,7 @@ namespace Telvovio.Gin.Client.Tests
             p.Server.AddRow("GINSZMP", new { ixs_zmp = "ZMP000000001", ixs_fun = "FUN000000001", ixs_ref = "REF1", typ_zmp = 10 });
             GGinszmp zmp = new GGinszmp(p.Proces);
             DetailGinszmpDataSet.DetailGinszmpRow detail = zmp.NactiDetailGinszmp("ZMP000000001");
-            Assert.Equal(new[] { "10", " Jan Novák ", "Notář " }, new[] { detail.typ_zmp.ToString(), detail.nazev_ref, detail.nazev_fun });
+            Assert.Equal(new[] { "10", " Jan Novák ", "Notář " }, new string[] { detail.typ_zmp.ToString(), detail.nazev_ref, detail.nazev_fun });
             Assert.Equal("Jan Novák, Notář", zmp.GetUzivatelNazevRfFull());
             p.Server.Table("GINSZMP").Rows[0]["typ_zmp"] = 20;
             Assert.Equal("Jan Novák 21900021 - Notář (Notářství)", zmp.GetUzivatelNazevRfFull());
@@ -45,7 +45,7 @@ namespace Telvovio.Gin.Client.Tests
         {
             DetailStrediskaDataSet.DetailStrediskaRow detail = new GGinstre(p.Proces).Detail;
             Assert.Equal(new[] { DateTime.Today, DateTime.Today.AddDays(30) }, new[] { detail.dat_od.Value, detail.dat_do.Value });
-            Assert.Equal(new[] { "100", "ZMP000000001" }, new[] { detail.aktivita.ToString(), detail.zmenu_prov });
+            Assert.Equal(new[] { "100", "ZMP000000001" }, new string[] { detail.aktivita.ToString(), detail.zmenu_prov });
             Parametr("gin_maxdelzast", "10");
             Assert.Equal(DateTime.Today.AddDays(10), new GGinstre(p.Proces).Detail.dat_do.Value);
         }
@@ -86,7 +86,7 @@ namespace Telvovio.Gin.Client.Tests
             zas.NactiDetailZastupu("FUN1", "REF1", "SPIS").aktivita = 0;
             zas.OpravZastup();
             DetailZastupuDataSet.DetailZastupuRow detail = zas.NactiDetailZastupu("FUN1", "REF1", "SPIS");
-            Assert.Equal(new[] { "0", "ZMP000000001" }, new[] { detail.aktivita.ToString(), detail.zmenu_prov });
+            Assert.Equal(new[] { "0", "ZMP000000001" }, new string[] { detail.aktivita.ToString(), detail.zmenu_prov });
             Assert.Equal(DateTime.Today.AddDays(9), detail.dat_do.Value);
         }
     }
