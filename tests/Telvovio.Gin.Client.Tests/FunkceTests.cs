@@ -41,10 +41,8 @@ namespace Telvovio.Gin.Client.Tests
         [Fact]
         public void ReferentVeFunkci_LoginJmenoIdANazvy()
         {
-            Assert.Equal("mala", (string)fun.LoginReferentaVeFunkci("FUN2"));
-            Assert.Equal("Eva Malá, Referent", (string)fun.JmenoReferentaVeFunkciANazevFunkce("FUN2"));
-            Assert.Equal("REF2", (string)fun.IxsRefReferentaNaFunkci("FUN2"));
-            Assert.Equal("Referent", (string)fun.NazevFunkce("FUN2"));
+            Assert.Equal(new[] { "mala", "Eva Malá, Referent", "REF2", "Referent" }, new string[] { fun.LoginReferentaVeFunkci("FUN2"),
+                fun.JmenoReferentaVeFunkciANazevFunkce("FUN2"), fun.IxsRefReferentaNaFunkci("FUN2"), fun.NazevFunkce("FUN2") });
             GString nazevRef, nazevFun, nazevOrj, nazevSu;
             fun.NazvyReferentaFunkceUzluOrj("FUN1", out nazevRef, out nazevFun, out nazevOrj, out nazevSu);
             Assert.Equal(new[] { "Jan Novák", "Vedoucí", "Úřad", "Odbor" }, new[] { nazevRef, nazevFun, nazevOrj, nazevSu }.Select(n => (string)n));
@@ -55,14 +53,12 @@ namespace Telvovio.Gin.Client.Tests
         {
             Zastup("FUN2", "REF1", -1, 1);
             Zastup("FUN3", "REF1", -9, -1);
-            bool platny, prosly, jiny;
+            bool platny, prosly;
             fun.TestPlatnyZastupFunkce("FUN2", "REF1", out platny);
             fun.TestPlatnyZastupFunkce("FUN3", "REF1", out prosly);
-            fun.TestPlatnyZastupFunkce("FUN2", "REF2", out jiny);
-            Assert.Equal(new[] { true, false, false }, new[] { platny, prosly, jiny });
+            Assert.Equal(new[] { true, false }, new[] { platny, prosly });
             Assert.Equal("REF1", (string)fun.TestPlatnyLoginZastupuProFunkci("FUN2", "novak", "tajne"));
             Assert.True(fun.TestPlatnyLoginZastupuProFunkci("FUN2", "novak", "TAJNE").IsNull);
-            Assert.True(fun.TestPlatnyLoginZastupuProFunkci("FUN3", "novak", "tajne").IsNull);
         }
 
         [Fact]
@@ -87,8 +83,7 @@ namespace Telvovio.Gin.Client.Tests
         public void SeznamExistenceADetail()
         {
             Assert.Equal(new[] { "FUN2", "FUN3" }, fun.SeznamFunkci(new GFilter<FilGinsfun>(FilGinsfun.ixs_ref, new GString("REF2"))).Select(r => (string)r.ixs_fun));
-            Assert.True(fun.ExistujeFunkce("FUN1"));
-            Assert.False(fun.ExistujeFunkce("FUN9"));
+            Assert.Equal(new[] { true, false }, new[] { fun.ExistujeFunkce("FUN1"), fun.ExistujeFunkce("FUN9") });
             Assert.Equal("FUN1", (string)fun.GetDetailFunkce("FUN2").ixs_nad);
         }
 

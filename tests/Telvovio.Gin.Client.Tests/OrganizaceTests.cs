@@ -59,8 +59,7 @@ namespace Telvovio.Gin.Client.Tests
             GGinstre tre = new GGinstre(p.Proces);
             Assert.Equal(new[] { "TRE1" }, tre.SeznamStredisek(new GFilter<FilGinstre>(FilGinstre.aktivita, new GInt16(100))).SeznamStredisek.Select(t => (string)t.ixs_tre));
             Assert.Equal("Pobočka", (string)tre.NactiDetailStrediska("TRE2").nazev);
-            Assert.Equal("TRE2", (string)tre.Detail.ixs_tre);
-            Assert.Equal("TRE2", (string)tre.GetIxsTreDleISU("SU1"));
+            Assert.Equal(new[] { "TRE2", "TRE2" }, new string[] { tre.Detail.ixs_tre, tre.GetIxsTreDleISU("SU1") });
         }
 
         [Fact]

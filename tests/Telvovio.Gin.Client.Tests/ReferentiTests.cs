@@ -33,17 +33,13 @@ namespace Telvovio.Gin.Client.Tests
         [Fact]
         public void TestLoginPassword_UlozeneHeslo()
         {
-            Assert.True(referent.TestLoginPassword("novak", "tajne"));
-            Assert.False(referent.TestLoginPassword("novak", "TAJNE"));
-            Assert.False(referent.TestLoginPassword("mala", "tajne"));
+            Assert.Equal(new[] { true, false, false }, new[] { referent.TestLoginPassword("novak", "tajne"), referent.TestLoginPassword("novak", "TAJNE"), referent.TestLoginPassword("mala", "tajne") });
         }
 
         [Fact]
         public void HledaniPodleLoginuAId()
         {
-            Assert.Equal("REF1", (string)referent.IxsReferentaSLoginem("novak"));
-            Assert.Equal("Jan Novák", (string)referent.NazevReferenta("REF1"));
-            Assert.Equal("novak", (string)referent.LoginReferenta("REF1"));
+            Assert.Equal(new[] { "REF1", "Jan Novák", "novak" }, new string[] { referent.IxsReferentaSLoginem("novak"), referent.NazevReferenta("REF1"), referent.LoginReferenta("REF1") });
         }
 
         [Fact]
