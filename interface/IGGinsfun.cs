@@ -79,11 +79,8 @@ namespace Telvovio.Gin.Interface
 
             public GString ixs_fun { get { return Str(); } set { Set(value); } }
             public GString nazev { get { return Str(); } set { Set(value); } }
-            public GString zkratka { get { return Str(); } set { Set(value); } }
-            public GString ixs_su { get { return Str(); } set { Set(value); } }
             public GString ixs_nad { get { return Str(); } set { Set(value); } }
             public GString ixs_ref { get { return Str(); } set { Set(value); } }
-            public GInt16 aktivita { get { return I16(); } set { Set(value); } }
         }
     }
 }
