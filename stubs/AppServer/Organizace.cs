@@ -28,7 +28,7 @@ namespace Telvovio.Gin.AppServer
         protected DataRow Prihlaseni(GString login, GString heslo)
         {
             DataRow row = Radek("GINSREF", "login_name", login);
-            return row != null && Equals(Cell(row, "heslo"), (string)heslo) ? row : null;
+            return row != null && (string)heslo != null && Equals(Cell(row, "heslo"), (string)heslo) ? row : null;
         }
 
         protected static object Cell(DataRow row, string column)
