@@ -30,13 +30,36 @@ namespace Telvovio.Gin.AppServer
         /// <summary>Řádky, jejichž sloupce mají dané hodnoty (dvojice jméno, hodnota).</summary>
         public static IEnumerable<DataRow> Where(DataTable table, params object[] columnValues)
         {
-            return table.Rows.Cast<DataRow>().Where(r => Enumerable.Range(0, columnValues.Length / 2).All(i =>
-                table.Columns.Contains((string)columnValues[2 * i]) && Compare(r[(string)columnValues[2 * i]], GDataRow.Cell(columnValues[2 * i + 1]), false) == 0)).ToList();
+            return Matching(table, columnValues).ToList();
         }
 
+        /// <summary>První řádek s danými hodnotami; podle primárního klíče tabulky, hledá-li se jen podle něj.</summary>
         public static DataRow Find(DataTable table, params object[] columnValues)
         {
-            return Where(table, columnValues).FirstOrDefault();
+            if (columnValues.Length == 2 && table.PrimaryKey.Length == 1 && table.PrimaryKey[0].ColumnName == (string)columnValues[0])
+                return GDataRow.Cell(columnValues[1]) == DBNull.Value ? null : table.Rows.Find(GDataRow.Cell(columnValues[1]));
+            return Matching(table, columnValues).FirstOrDefault();
+        }
+
+        private static IEnumerable<DataRow> Matching(DataTable table, object[] columnValues)
+        {
+            int count = columnValues.Length / 2;
+            DataColumn[] columns = new DataColumn[count];
+            object[] values = new object[count];
+            for (int i = 0; i < count; i++)
+            {
+                columns[i] = table.Columns[(string)columnValues[2 * i]];
+                if (columns[i] == null)
+                    return Enumerable.Empty<DataRow>();
+                values[i] = GDataRow.Cell(columnValues[2 * i + 1]);
+            }
+            return table.Rows.Cast<DataRow>().Where(r =>
+            {
+                for (int i = 0; i < count; i++)
+                    if (Compare(r[columns[i]], values[i], false) != 0)
+                        return false;
+                return true;
+            });
         }
 
         /// <summary>Sloupec tabulky pro člena výčtu sloupců: jméno bez ohledu na velikost písmen a podtržítka.</summary>
@@ -77,6 +100,8 @@ namespace Telvovio.Gin.AppServer
         /// <summary>Porovná hodnotu buňky s hodnotou: čísla jako čísla, data jako data, jinak text.</summary>
         public static int Compare(object cell, object value, bool caseSensitive)
         {
+            if (cell is string && value is string)
+                return string.Compare((string)cell, (string)value, caseSensitive ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase);
             if (cell == DBNull.Value || cell == null || value == DBNull.Value || value == null)
                 return (cell == DBNull.Value || cell == null ? 0 : 1) - (value == DBNull.Value || value == null ? 0 : 1);
             if (cell is Enum) cell = Convert.ToInt64(cell);

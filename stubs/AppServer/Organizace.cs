@@ -302,9 +302,13 @@ namespace Telvovio.Gin.AppServer
             return new SeznamSpisovychUzluDataSet(Into<SeznamSpisovychUzluDataSet.SeznamSpisovychUzluDataTable>(GStore.Select(Server.Table("GINSPOD"), filtry).Rows.Cast<DataRow>()));
         }
 
+        /// <summary>Uzel podle klíče ixs_su, který tabulka drží jako primární klíč.</summary>
         private DataRow Pod(GString ixsSu)
         {
-            return Radek("GINSPOD", "ixs_su", ixsSu);
+            DataTable table = Server.Table("GINSPOD");
+            if (table.PrimaryKey.Length == 0 && table.Columns.Contains("ixs_su"))
+                table.PrimaryKey = new[] { table.Columns["ixs_su"] };
+            return GStore.Find(table, "ixs_su", ixsSu);
         }
     }
 
