@@ -79,6 +79,8 @@ namespace Telvovio.Gin.Client
                 isActive = dto.aktivita == 100,
                 isOwn = _permissions.IsOwn(dto),
                 Permissions = _permissions.GetNotePermission(dto),
+                porCislo = dto.por_cislo,
+                uzo = dto.uzo,
                 sxs = dto.sxs,
                 text = dto.poznamka,
                 typObj = dto.typ_obj

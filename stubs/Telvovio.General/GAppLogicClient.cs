@@ -34,5 +34,11 @@ namespace Telvovio.General.ApplicationClient
         {
             return GFilter<T>.JoinFilters(filters, additional);
         }
+
+        /// <summary>Text hledaný podle čísla.</summary>
+        protected string GetResourceText(int id)
+        {
+            return GResources.GetResourceText(id);
+        }
     }
 }
