@@ -24,8 +24,7 @@ namespace Telvovio.Gin.AppServer
         public GString VytvoritGraf(GGrafyDS.GinsgrfRow zaznam)
         {
             GString ixsGrf = Server.NewId();
-            Data().ImportRow(zaznam);
-            Data()[Data().Rows.Count - 1].ixs_grf = ixsGrf;
+            Data().AddRow(zaznam.ItemArray).ixs_grf = ixsGrf;
             return ixsGrf;
         }
 
