@@ -90,7 +90,6 @@ namespace Telvovio.Gin.Interface
         {
         }
 
-        /// <summary>Hodnota grafu v úseku, s údaji úseku.</summary>
         public class GindgrfRow : GDataRow
         {
             protected internal GindgrfRow(DataRowBuilder builder) : base(builder) { }

@@ -7,7 +7,6 @@ namespace Telvovio.Gin.Interface
     {
         GGrafyDS.GindgrtDataTable SeznamUseku(GString ixsGrt, params GFilter<GGrafyDS.ColGindgrt>[] filtry);
 
-        /// <summary>Rozdělí měřítko na úseky.</summary>
         void NaplnitUsekyMeritka(GString ixsGrt);
     }
 }

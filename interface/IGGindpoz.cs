@@ -9,7 +9,6 @@ namespace Telvovio.Gin.Interface
         /// <summary>Nejvyšší por_cislo poznámek objektu, 0 bez poznámek; fromBySxs počítá přes všechny typy objektu se sxs.</summary>
         int LastPorCislo(string sxs, short typObj, bool fromBySxs);
 
-        /// <summary>Nová poznámka funkčního místa volajícího.</summary>
         void Add(string sxs, short typObj, bool isPrivate, string text);
 
         IEnumerable<GGindpozDto> List(string sxs, short typObj, bool activeOnly);
@@ -19,7 +18,6 @@ namespace Telvovio.Gin.Interface
 
         void Edit(string sxs, short typObj, int porCislo, bool isPrivate, string text);
 
-        /// <summary>Počet smazaných poznámek.</summary>
         int Delete(string sxs, short typObj, int porCislo);
 
         void ChangeColor(string sxs, short typObj, int porCislo, string color);

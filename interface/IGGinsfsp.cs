@@ -8,7 +8,6 @@ namespace Telvovio.Gin.Interface
     {
         GGinsfspDataSet.GinsfspDataTable SeznamFormatu(params GFilter<ColGinsfsp>[] filters);
 
-        /// <summary>Formát bez archivního typu MIME.</summary>
         void VlozitZaznam(GInt16 pronom_id, GString puid, GString nazev, GString verze, GString mimetype, GString koncovky, GInt16 aktivita);
 
         void VlozitZaznam(GInt16 pronom_id, GString puid, GString nazev, GString verze, GString mimetype, GString mimetypeArch, GString koncovky, GInt16 aktivita);

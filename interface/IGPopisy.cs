@@ -8,7 +8,6 @@ namespace Telvovio.Gin.Interface
     {
         PopisyDataSet SeznamPopisu(params GFilter<FilterPopisy>[] filtry);
 
-        /// <summary>Id nového řádku.</summary>
         GInt32 VytvoreniPopisu(GString ixpDen, GString ixsFun, GString popis, GInt16 aktivita);
 
         void EditacePopisu(GInt32 radek, GString ixpDen, GString ixsFun, GString popis, GInt16 aktivita);
@@ -23,7 +22,6 @@ namespace Telvovio.Gin.Interface
         /// <summary>Id řádku se zadanými hodnotami, prázdná hodnota když není.</summary>
         GInt32 ExistujePopis(GString popis, GString ixpDen, GString ixsFun);
 
-        /// <summary>Zvýší četnost a zapíše datum přístupu.</summary>
         void ZaznamenejPouziti(GInt32 radek);
     }
 

@@ -3,111 +3,84 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using System.Reflection;
 using Telvovio.General;
 using Telvovio.Gin.Interface;
 
 namespace Telvovio.Gin.AppServer
 {
-    /// <summary>Poznámky v tabulce GINDPOZ; jméno funkčního místa se čte z GINSFUN (ixs_fun, nazev), je-li tam.</summary>
-    [GStoreTable("GINDPOZ", typeof(GGindpozLogic.PoznamkyDataTable))]
+    /// <summary>Poznámky v tabulce GINDPOZ se sloupci GGindpozDto.</summary>
     public class GGindpozLogic : GServerObject, IGGindpoz
     {
-        public class PoznamkyDataTable : GDataTable<PoznamkaRow>
+        private List<DataRow> Poznamky(string sxs, short typObj, bool fromBySxs = false)
         {
+            return GStore.Where(Server.Table("GINDPOZ"), "sxs", sxs).Where(r => fromBySxs || GStore.Compare(r["typ_obj"], typObj, false) == 0)
+                .OrderBy(r => Convert.ToInt32(r["por_cislo"])).ToList();
         }
 
-        public class PoznamkaRow : GDataRow
+        private DataRow Poznamka(string sxs, short typObj, int porCislo)
         {
-            protected internal PoznamkaRow(DataRowBuilder builder) : base(builder) { }
-
-            public string sxs { get { return Get<string>(); } set { Set(value); } }
-            public short typ_obj { get { return Get<short>(); } set { Set(value); } }
-            public int por_cislo { get { return Get<int>(); } set { Set(value); } }
-            public string ixs_fun { get { return Get<string>(); } set { Set(value); } }
-            public string ixs_fun_txt { get { return Get<string>(); } set { Set(value); } }
-            public short verejna { get { return Get<short>(); } set { Set(value); } }
-            public short aktivita { get { return Get<short>(); } set { Set(value); } }
-            public string poznamka { get { return Get<string>(); } set { Set(value); } }
-            public string uzo { get { return Get<string>(); } set { Set(value); } }
-            public DateTime? dat_mpd { get { return Get<DateTime?>(); } set { Set(value); } }
-            public DateTime? dat_zmena { get { return Get<DateTime?>(); } set { Set(value); } }
-            public string zmenu_prov_txt { get { return Get<string>(); } set { Set(value); } }
+            return Poznamky(sxs, typObj).FirstOrDefault(r => Convert.ToInt32(r["por_cislo"]) == porCislo);
         }
 
-        private PoznamkyDataTable Data()
+        private static GGindpozDto Dto(DataRow r)
         {
-            return Server.Table<PoznamkyDataTable>("GINDPOZ");
+            GGindpozDto dto = new GGindpozDto();
+            foreach (PropertyInfo p in typeof(GGindpozDto).GetProperties().Where(p => r.Table.Columns.Contains(p.Name) && r[p.Name] != DBNull.Value))
+                p.SetValue(dto, Convert.ChangeType(r[p.Name], Nullable.GetUnderlyingType(p.PropertyType) ?? p.PropertyType));
+            return dto;
         }
 
-        private IEnumerable<PoznamkaRow> Poznamky(string sxs, short? typObj)
+        /// <summary>Zapíše hodnotu; sloupec, který tabulka nemá, doplní.</summary>
+        private void Zmen(DataRow r, string sloupec, object hodnota)
         {
-            return Data().Where(r => r.sxs == sxs && (typObj == null || r.typ_obj == typObj)).OrderBy(r => r.por_cislo).ToList();
-        }
-
-        private PoznamkaRow Poznamka(string sxs, short typObj, int porCislo)
-        {
-            return Poznamky(sxs, typObj).FirstOrDefault(r => r.por_cislo == porCislo);
-        }
-
-        private string NazevFunkce(string ixsFun)
-        {
-            DataTable funkce = Server.Table("GINSFUN");
-            DataRow r = GStore.Find(funkce, "ixs_fun", ixsFun);
-            return r != null && funkce.Columns.Contains("nazev") ? r["nazev"] as string : null;
-        }
-
-        private static GGindpozDto Dto(PoznamkaRow r)
-        {
-            return new GGindpozDto
-            {
-                sxs = r.sxs, typ_obj = r.typ_obj, por_cislo = r.por_cislo, ixs_fun = r.ixs_fun, ixs_fun_txt = r.ixs_fun_txt, verejna = r.verejna,
-                aktivita = r.aktivita, poznamka = r.poznamka, uzo = r.uzo, dat_mpd = r.dat_mpd, dat_zmena = r.dat_zmena, zmenu_prov_txt = r.zmenu_prov_txt
-            };
+            if (!r.Table.Columns.Contains(sloupec))
+                r.Table.Columns.Add(sloupec, typeof(object));
+            r[sloupec] = hodnota ?? DBNull.Value;
         }
 
         public int LastPorCislo(string sxs, short typObj, bool fromBySxs)
         {
-            return Poznamky(sxs, fromBySxs ? (short?)null : typObj).Select(r => r.por_cislo).DefaultIfEmpty().Max();
+            return Poznamky(sxs, typObj, fromBySxs).Select(r => Convert.ToInt32(r["por_cislo"])).LastOrDefault();
         }
 
         /// <summary>Veřejná poznámka má verejna 20, soukromá 0.</summary>
         public void Add(string sxs, short typObj, bool isPrivate, string text)
         {
-            string fun = UserProcess.SessionInfo.IxsFun;
-            Data().AddRow(sxs, typObj, LastPorCislo(sxs, typObj, true) + 1, fun, NazevFunkce(fun), isPrivate ? 0 : 20, 100, text, null, DateTime.Now, null, null);
+            Server.AddRow("GINDPOZ", new GGindpozDto { sxs = sxs, typ_obj = typObj, por_cislo = LastPorCislo(sxs, typObj, true) + 1, ixs_fun = UserProcess.SessionInfo.IxsFun,
+                verejna = (short)(isPrivate ? 0 : 20), aktivita = 100, poznamka = text, dat_mpd = DateTime.Now });
         }
 
         public IEnumerable<GGindpozDto> List(string sxs, short typObj, bool activeOnly)
         {
-            return Poznamky(sxs, typObj).Where(r => !activeOnly || r.aktivita == 100).Select(Dto).ToList();
+            return Poznamky(sxs, typObj).Where(r => !activeOnly || Convert.ToInt32(r["aktivita"]) == 100).Select(Dto).ToList();
         }
 
         public GGindpozDto One(string sxs, short typObj, int porCislo)
         {
-            PoznamkaRow r = Poznamka(sxs, typObj, porCislo);
+            DataRow r = Poznamka(sxs, typObj, porCislo);
             return r == null ? null : Dto(r);
         }
 
         public void Edit(string sxs, short typObj, int porCislo, bool isPrivate, string text)
         {
-            PoznamkaRow r = Poznamka(sxs, typObj, porCislo);
-            r.verejna = (short)(isPrivate ? 0 : 20);
-            r.poznamka = text;
-            r.dat_zmena = DateTime.Now;
-            r.zmenu_prov_txt = NazevFunkce(UserProcess.SessionInfo.IxsFun);
+            DataRow r = Poznamka(sxs, typObj, porCislo);
+            r["verejna"] = isPrivate ? 0 : 20;
+            r["poznamka"] = text;
+            Zmen(r, "dat_zmena", DateTime.Now);
         }
 
         public int Delete(string sxs, short typObj, int porCislo)
         {
-            PoznamkaRow r = Poznamka(sxs, typObj, porCislo);
+            DataRow r = Poznamka(sxs, typObj, porCislo);
             if (r != null)
-                Data().Rows.Remove(r);
+                r.Table.Rows.Remove(r);
             return r == null ? 0 : 1;
         }
 
         public void ChangeColor(string sxs, short typObj, int porCislo, string color)
         {
-            Poznamka(sxs, typObj, porCislo).uzo = color;
+            Zmen(Poznamka(sxs, typObj, porCislo), "uzo", color);
         }
     }
 

@@ -6,37 +6,38 @@ using System.Globalization;
 using System.Linq;
 using Telvovio.General;
 using Telvovio.Gin.Interface;
-using Vlastnost = Telvovio.Gin.Interface.SeznamVlastnostiDataset.SeznamVlastnostiRow;
+using Radek = Telvovio.Gin.Interface.SeznamVlastnostiDataset.SeznamVlastnostiRow;
+using Tabulka = Telvovio.Gin.Interface.SeznamVlastnostiDataset.SeznamVlastnostiDataTable;
+using Vazby = Telvovio.Gin.Interface.SeznamVazebVlaNaTypDokDataSet.SeznamVazebVlaNaTypDokDataTable;
 
 namespace Telvovio.Gin.AppServer
 {
     /// <summary>
-    /// Vlastnosti objektů v tabulce GINDVLA (archivní databáze ARCH_GINDVLA); katalog profilů
-    /// GINSPRO a struktur GINSSTV plní volající. Hodnota se ukládá jako dvojice textů: hovla
-    /// v invariantním tvaru, hovla_txt k zobrazení.
+    /// Profily, struktury a vlastnosti objektů v GINDVLA (archiv ARCH_GINDVLA); katalogy GINSPRO
+    /// a GINSSTV plní volající. Hodnota je dvojice hovla (invariantní text) a hovla_txt (k zobrazení).
     /// </summary>
-    [GStoreTable("GINDVLA", typeof(SeznamVlastnostiDataset.SeznamVlastnostiDataTable))]
-    [GStoreTable("ARCH_GINDVLA", typeof(SeznamVlastnostiDataset.SeznamVlastnostiDataTable))]
+    [GStoreTable("GINDVLA", typeof(Tabulka))]
+    [GStoreTable("ARCH_GINDVLA", typeof(Tabulka))]
     public class GGinVlastnostiLogic : GServerObject, IGGinVlastnosti
     {
-        private SeznamVlastnostiDataset.SeznamVlastnostiDataTable Data(bool archiv = false)
+        private Tabulka Data()
         {
-            return Server.Table<SeznamVlastnostiDataset.SeznamVlastnostiDataTable>(archiv ? "ARCH_GINDVLA" : "GINDVLA");
+            return Server.Table<Tabulka>("GINDVLA");
         }
 
-        private IEnumerable<Vlastnost> Objekt(GString ixx, bool archiv)
+        private IEnumerable<Radek> Objekt(GString ixx, bool archiv)
         {
             IEnumerable<DataRow> rows = GStore.Where(Data(), "ixx", ixx);
-            return (archiv ? rows.Concat(GStore.Where(Data(true), "ixx", ixx)) : rows).Cast<Vlastnost>();
+            return (archiv ? rows.Concat(GStore.Where(Server.Table("ARCH_GINDVLA"), "ixx", ixx)) : rows).Cast<Radek>();
         }
 
-        /// <summary>Výskyty položky (profil, struktura nebo vlastnost; prázdné klíče nižších úrovní).</summary>
-        private IEnumerable<Vlastnost> Vyskyty(GString ixx, GString ixsPro, GString ixsStv, GString ixsVla)
+        /// <summary>Výskyty profilu, struktury nebo vlastnosti (klíče nižších úrovní prázdné).</summary>
+        private IEnumerable<Radek> Vyskyty(GString ixx, GString ixsPro, GString ixsStv, GString ixsVla)
         {
-            return GStore.Where(Data(), "ixx", ixx, "ixs_pro", ixsPro, "ixs_stv", ixsStv, "ixs_vla", ixsVla).Cast<Vlastnost>();
+            return GStore.Where(Data(), "ixx", ixx, "ixs_pro", ixsPro, "ixs_stv", ixsStv, "ixs_vla", ixsVla).Cast<Radek>();
         }
 
-        private Vlastnost Polozka(GString ixx, GString ixsPro, GString ixsStv, GString ixsVla, GInt16 porCislo)
+        private Radek Polozka(GString ixx, GString ixsPro, GString ixsStv, GString ixsVla, GInt16 porCislo)
         {
             return Vyskyty(ixx, ixsPro, ixsStv, ixsVla).FirstOrDefault(r => r.por_cislo == porCislo);
         }
@@ -45,9 +46,9 @@ namespace Telvovio.Gin.AppServer
         private GInt16 Pridej(GString ixp, GString ixsPro, GString ixsStv, GString ixsVla, GString hovla, GString hovlaTxt, GInt16 porCislo, GInt32 poradi)
         {
             if (porCislo == null || porCislo.IsNull)
-                porCislo = (short)(Vyskyty(ixp, ixsPro, ixsStv, ixsVla).Select(r => (short)r.por_cislo).DefaultIfEmpty().Max() + 1);
+                porCislo = (short)(Vyskyty(ixp, ixsPro, ixsStv, ixsVla).Max(r => (short?)r.por_cislo) + 1 ?? 1);
             if (poradi == null || poradi.IsNull)
-                poradi = Objekt(ixp, false).Select(r => (int)r.poradi).DefaultIfEmpty().Max() + 1;
+                poradi = Objekt(ixp, false).Max(r => (int?)r.poradi) + 1 ?? 1;
             Data().AddRow(ixp, ixsPro, ixsStv, ixsVla, porCislo, poradi, hovla, hovlaTxt);
             return porCislo;
         }
@@ -80,24 +81,24 @@ namespace Telvovio.Gin.AppServer
 
         public void PridejVlastnostiKDokumentu(GString ixp, VlastnostiDataSet vlastnostiDataSet)
         {
-            foreach (Vlastnost r in vlastnostiDataSet.Vlastnosti)
+            foreach (Radek r in vlastnostiDataSet.Vlastnosti)
                 Pridej(ixp, r.ixs_pro, r.ixs_stv, r.ixs_vla, r.hovla, r.hovla_txt, r.por_cislo, r.poradi);
         }
 
         public void KopirujVlastnostiDokumentu(GString ixpOd, GString ixpDo)
         {
-            foreach (Vlastnost r in Objekt(ixpOd, false).ToList())
+            foreach (Radek r in Objekt(ixpOd, false).ToList())
                 Data().AddRow(ixpDo, r.ixs_pro, r.ixs_stv, r.ixs_vla, r.por_cislo, r.poradi, r.hovla, r.hovla_txt);
         }
 
         public void SmazaniProfiluUDokumentu(GString ixp, GString ixsPro, GInt16 porCislo)
         {
-            Data().Rows.Remove(Polozka(ixp, ixsPro, null, null, porCislo));
+            SmazaniVlastnostiUDokumentu(ixp, ixsPro, null, null, porCislo);
         }
 
         public void SmazaniStrukturyUDokumentu(GString ixp, GString ixsPro, GString ixsStv, GInt16 porCislo)
         {
-            Data().Rows.Remove(Polozka(ixp, ixsPro, ixsStv, null, porCislo));
+            SmazaniVlastnostiUDokumentu(ixp, ixsPro, ixsStv, null, porCislo);
         }
 
         public void SmazaniVlastnostiUDokumentu(GString ixp, GString ixsPro, GString ixsStv, GString ixsVla, GInt16 porCislo)
@@ -107,19 +108,19 @@ namespace Telvovio.Gin.AppServer
 
         public void OpravVlastnostUDokumentu(GString ixp, GString ixsPro, GString ixsStv, GString ixsVla, GInt16 porCislo, GString hovla, GString hovltxt)
         {
-            Vlastnost r = Polozka(ixp, ixsPro, ixsStv, ixsVla, porCislo);
+            Radek r = Polozka(ixp, ixsPro, ixsStv, ixsVla, porCislo);
             r.hovla = hovla;
             r.hovla_txt = hovltxt;
         }
 
         public void HodnotaVlastnosti(GString ixx, GString ixsPro, GString ixsStv, GString ixsVla, GInt16 porCislo, out GString hovla, out GString hovlaTxt)
         {
-            Vlastnost r = Polozka(ixx, ixsPro, ixsStv, ixsVla, porCislo);
+            Radek r = Polozka(ixx, ixsPro, ixsStv, ixsVla, porCislo);
             hovla = r == null ? GString.Null : r.hovla;
             hovlaTxt = r == null ? GString.Null : r.hovla_txt;
         }
 
-        /// <summary>Datum jako yyyy-MM-dd, datum a čas jako yyyy-MM-dd HH:mm:ss, čísla invariantně; text k zobrazení v kultuře volajícího.</summary>
+        /// <summary>Datum jako yyyy-MM-dd, datum s časem yyyy-MM-dd HH:mm:ss, čísla invariantně; text v kultuře volajícího.</summary>
         public void PretypujGTypeNaHovla(IGDbType hovlaGType, out GString hovla, out GString hovlaTxt)
         {
             object v = hovlaGType == null ? null : hovlaGType.DbValue;
@@ -129,10 +130,10 @@ namespace Telvovio.Gin.AppServer
             hovlaTxt = f == null ? GString.Parse(v) : new GString(f.ToString(datum ? "d" : null, CultureInfo.CurrentCulture));
         }
 
-        /// <summary>Odkaz na subjekt: ixs_esu|por_zast|lic_zast, text je esuTxt.</summary>
+        /// <summary>Odkaz na subjekt jako ixs_esu|por_zast|lic_zast, text je esuTxt.</summary>
         public void PretypujEsuNaHovla(GString ixsEsu, GInt16 porZast, GString licZast, GString esuTxt, out GString hovla, out GString hovlaTxt)
         {
-            hovla = string.Join("|", (string)ixsEsu, Convert.ToString(porZast == null ? null : porZast.DbValue, CultureInfo.InvariantCulture), (string)licZast);
+            hovla = string.Join("|", (string)ixsEsu, porZast == null ? null : porZast.ToString(), (string)licZast);
             hovlaTxt = GString.Parse(esuTxt);
         }
 
@@ -144,30 +145,15 @@ namespace Telvovio.Gin.AppServer
             licZast = GString.Parse(casti.ElementAtOrDefault(2));
         }
 
-        public GInt16 PretypujHovlaNaInt16(GString hovla)
-        {
-            return GInt16.Parse(hovla);
-        }
+        public GInt16 PretypujHovlaNaInt16(GString hovla) { return GInt16.Parse(hovla); }
 
-        public GInt32 PretypujHovlaNaInt32(GString hovla)
-        {
-            return GInt32.Parse(hovla);
-        }
+        public GInt32 PretypujHovlaNaInt32(GString hovla) { return GInt32.Parse(hovla); }
 
-        public GDecimal PretypujHovlaNaDecimal(GString hovla)
-        {
-            return GDecimal.Parse(hovla);
-        }
+        public GDecimal PretypujHovlaNaDecimal(GString hovla) { return GDecimal.Parse(hovla); }
 
-        public GDate PretypujHovlaNaDate(GString hovla)
-        {
-            return GDate.Parse(hovla);
-        }
+        public GDate PretypujHovlaNaDate(GString hovla) { return GDate.Parse(hovla); }
 
-        public GDateTime PretypujHovlaNaDateTime(GString hovla)
-        {
-            return GDateTime.Parse(hovla);
-        }
+        public GDateTime PretypujHovlaNaDateTime(GString hovla) { return GDateTime.Parse(hovla); }
 
         public GString GetNazevProfilStruktura(GString ixsProStv, bool prizPro)
         {
@@ -189,23 +175,23 @@ namespace Telvovio.Gin.AppServer
             return GStore.Where(Data(), "ixx", ixx, "ixs_vla", ixsVla).Count();
         }
 
-        /// <summary>Přidá vlastnosti typu dokumentu (GINVTVL), které dokument ještě nemá; true, když nějakou přidal.</summary>
+        /// <summary>Přidá vlastnosti typu dokumentu (GINVTVL), které dokument nemá; true, když nějakou přidal.</summary>
         public bool ZalozVlastnostiDleTypuDokumentu(GString ixp, GString ixsTyp)
         {
-            List<SeznamVazebVlaNaTypDokDataSet.SeznamVazebVlaNaTypDokRow> chybejici = GStore.Where(Server.Table("GINVTVL"), "ixs_typ", ixsTyp)
-                .Cast<SeznamVazebVlaNaTypDokDataSet.SeznamVazebVlaNaTypDokRow>().Where(v => !Vyskyty(ixp, null, null, v.ixs_vla).Any()).ToList();
-            foreach (SeznamVazebVlaNaTypDokDataSet.SeznamVazebVlaNaTypDokRow v in chybejici)
+            var chybejici = GStore.Where(Server.Table<Vazby>("GINVTVL"), "ixs_typ", ixsTyp).Cast<SeznamVazebVlaNaTypDokDataSet.SeznamVazebVlaNaTypDokRow>()
+                .Where(v => !Vyskyty(ixp, null, null, v.ixs_vla).Any()).ToList();
+            foreach (var v in chybejici)
                 Pridej(ixp, null, null, v.ixs_vla, null, null, null, v.poradi);
             return chybejici.Count > 0;
         }
     }
 
-    [GStoreTable("GINVTVL", typeof(SeznamVazebVlaNaTypDokDataSet.SeznamVazebVlaNaTypDokDataTable))]
+    [GStoreTable("GINVTVL", typeof(Vazby))]
     public class GGinvtvlLogic : GServerObject, IGGinvtvl
     {
         public SeznamVazebVlaNaTypDokDataSet Seznam(params GFilter<FilGinvtvl>[] filters)
         {
-            return new SeznamVazebVlaNaTypDokDataSet(GStore.Select(Server.Table<SeznamVazebVlaNaTypDokDataSet.SeznamVazebVlaNaTypDokDataTable>("GINVTVL"), filters));
+            return new SeznamVazebVlaNaTypDokDataSet(GStore.Select(Server.Table<Vazby>("GINVTVL"), filters));
         }
     }
 }

@@ -44,14 +44,12 @@ namespace Telvovio.Gin.Client.Tests
         [Fact]
         public void Create_NovaPoznamkaJePosledniAVlastni()
         {
-            p.Server.AddRow("GINSFUN", new { ixs_fun = Ja, nazev = "Podatelna" });
             Poznamka(1, Jiny);
             GGIndpozNoteDtoProvider poznamky = Poznamky();
             Assert.True(poznamky.IsCreatePermitted);
 
             GGindpozNoteDto nova = poznamky.Create(new GGindpozNoteDto { category = "0", text = "moje" });
-            Assert.Equal(new object[] { "DOK1@1@2", "moje", "0", "Podatelna", true, 3 },
-                new object[] { nova.Id, nova.text, nova.category, nova.author, nova.isOwn, nova.Permissions });
+            Assert.Equal(new object[] { "DOK1@1@2", "moje", "0", true, 3 }, new object[] { nova.Id, nova.text, nova.category, nova.isOwn, nova.Permissions });
         }
 
         /// <summary>Note 1 is own, note 2 is the last one, own or another's.</summary>

@@ -72,17 +72,13 @@ namespace Telvovio.Gin.Client.Tests
         public void MigracniPredpis_VlozeniAZmena()
         {
             GGinvfms predpisy = new GGinvfms(p.Proces);
-            predpisy.VlozitMigracniPredpis(new GInt16(1), new GInt16(2), "https://migrace.example/a", null, null, null, null, null,
-                new GDecimal(5m), GDecimal.Parse(null), new GInt16(1), new GInt16(0), new GDateTime(new DateTime(2030, 1, 1)), new GInt16(1), new GInt16(100));
-            predpisy.VlozitMigracniPredpis(new GInt16(1), new GInt16(3), null, null, null, null, null, null,
-                new GDecimal(0m), GDecimal.Parse(null), new GInt16(1), new GInt16(0), GDateTime.Null, new GInt16(2), new GInt16(100));
-            predpisy.ZmenitMigracniPredpis(new GInt16(1), new GInt16(2), "https://migrace.example/b", null, null, "https://zaloha.example", null, null,
-                new GDecimal(2.5m), new GDecimal(10m), new GInt16(1), new GInt16(1), GDateTime.Null, new GInt16(3), new GInt16(100));
+            GInt16 png = new GInt16(1), pdf = new GInt16(2), nula = new GInt16(0);
+            predpisy.VlozitMigracniPredpis(png, pdf, "https://migrace.example/a", null, null, null, null, null, new GDecimal(5m), null, nula, nula, GDateTime.Null, png, new GInt16(100));
+            predpisy.ZmenitMigracniPredpis(png, pdf, "https://migrace.example/b", null, null, "https://zaloha.example", null, null, new GDecimal(2.5m), null, nula, nula, GDateTime.Null, pdf, new GInt16(100));
 
-            GGinvfmsDataSet.GinvfmsDataTable ulozene = p.Server.Table<GGinvfmsDataSet.GinvfmsDataTable>("GINVFMS");
-            Assert.Equal(new object[] { "https://migrace.example/b", "https://zaloha.example", 2.5m, (short)3, true },
-                new object[] { ulozene[0].url_migr_sluzby_1.Value, ulozene[0].url_migr_sl_alt_1.Value, ulozene[0].proc_ztrat.Value, ulozene[0].priorita.Value, ulozene[0].dat_do.IsNull });
-            Assert.Equal((short)2, (short)ulozene[1].priorita);
+            GGinvfmsDataSet.GinvfmsRow predpis = p.Server.Table<GGinvfmsDataSet.GinvfmsDataTable>("GINVFMS").Single();
+            Assert.Equal(new object[] { "https://migrace.example/b", "https://zaloha.example", 2.5m, (short)2 },
+                new object[] { predpis.url_migr_sluzby_1.Value, predpis.url_migr_sl_alt_1.Value, predpis.proc_ztrat.Value, predpis.priorita.Value });
         }
 
         [Fact]

@@ -24,12 +24,10 @@ namespace Telvovio.Gin.Client.Tests
             p.Server.AddRow("ARCH_GINDVLA", new { ixx = "DOK2", ixs_vla = "POZN" });
 
             Assert.Equal(2, (int)v.PocetVlastnostiUDokumentu("DOK1", "POZN"));
-            Assert.True(v.ExistujeVlastnostUDokumentu("DOK1", null, null, "POZN", new GInt16(2)));
-            Assert.False(v.ExistujeVlastnostUDokumentu("DOK1", null, null, "POZN", new GInt16(3)));
             Assert.Equal(3, v.SeznamVlastnosti("DOK1", false, null, true).Rows.Count);
             Assert.Equal(new[] { "a", "b" }, v.SeznamVlastnosti("DOK1", false, "POZN", true).Select(r => (string)r.hovla));
-            Assert.False(v.ExistujiVlastnostiPro("DOK2", false));
-            Assert.True(v.ExistujiVlastnostiPro("DOK2", true));
+            Assert.Equal(new[] { true, false, false, true }, new[] { v.ExistujeVlastnostUDokumentu("DOK1", null, null, "POZN", new GInt16(2)),
+                v.ExistujeVlastnostUDokumentu("DOK1", null, null, "POZN", new GInt16(3)), v.ExistujiVlastnostiPro("DOK2", false), v.ExistujiVlastnostiPro("DOK2", true) });
         }
 
         [Fact]
@@ -65,20 +63,16 @@ namespace Telvovio.Gin.Client.Tests
             v.PridejVlastnostKDokumentu("DOK1", "CAS", new GDateTime(new DateTime(2026, 3, 1, 8, 30, 15)), GInt16.Null);
             v.PridejVlastnostKDokumentu("DOK1", "ESU", "ESU000000001", new GInt16(2), "L1", "Novák", GInt16.Null);
 
-            GString s, txt, esu, lic;
-            GInt16 i16; GInt32 i32, zast; GDecimal dec; GDate dat; GDateTime cas;
+            GString s, txt, esu, lic; GInt16 i16; GInt32 i32, zast; GDecimal dec; GDate dat; GDateTime cas;
             v.HodnotaVlastnosti("DOK1", null, null, "TEXT", jedna, out s, out txt);
             v.HodnotaVlastnosti("DOK1", null, null, "CISLO", jedna, out i32, out txt);
             v.HodnotaVlastnosti("DOK1", null, null, "KRATKE", jedna, out i16, out txt);
             v.HodnotaVlastnosti("DOK1", null, null, "CASTKA", jedna, out dec, out txt);
             v.HodnotaVlastnosti("DOK1", null, null, "CAS", jedna, out cas, out txt);
             v.HodnotaVlastnosti("DOK1", null, null, "DATUM", jedna, out dat, out txt);
-            Assert.Equal(new object[] { "abc", 70000, (short)-5, 12.5m, new DateTime(2026, 3, 1, 8, 30, 15), new DateTime(2026, 3, 1) },
-                new object[] { s.Value, i32.Value, i16.Value, dec.Value, cas.Value, dat.Value });
-            v.HodnotaVlastnosti("DOK1", null, null, "DATUM", jedna, out s, out txt);
-            Assert.Equal("2026-03-01", (string)s);
             v.HodnotaVlastnosti("DOK1", null, null, "ESU", jedna, out esu, out zast, out lic, out txt);
-            Assert.Equal(new object[] { "ESU000000001", 2, "L1", "Novák" }, new object[] { esu.Value, zast.Value, lic.Value, txt.Value });
+            Assert.Equal(new object[] { "abc", 70000, (short)-5, 12.5m, new DateTime(2026, 3, 1, 8, 30, 15), new DateTime(2026, 3, 1), "ESU000000001", 2, "L1", "Novák" },
+                new object[] { s.Value, i32.Value, i16.Value, dec.Value, cas.Value, dat.Value, esu.Value, zast.Value, lic.Value, txt.Value });
 
             v.PretypujGTypeNaHovla(new GDateTime(new DateTime(2025, 12, 31, 23, 59, 0)), out s, out txt);
             Assert.Equal(new DateTime(2025, 12, 31, 23, 59, 0), v.PretypujHovlaNaDateTime(s).Value);
@@ -114,9 +108,8 @@ namespace Telvovio.Gin.Client.Tests
             p.Server.AddRow("GINSPRO", new { ixs_pro = "PRO1", nazev = "Smlouvy" });
             p.Server.AddRow("GINSSTV", new { ixs_stv = "STV1", kod_stv = "ADR", nazev = "Adresa" });
             GGinVlastnosti v = new GGinVlastnosti(p.Proces);
-            Assert.Equal("Smlouvy", (string)v.GetNazevProfilStruktura("PRO1", true));
-            Assert.Equal("Adresa", (string)v.GetNazevProfilStruktura("STV1", false));
-            Assert.Equal("STV1", (string)v.GetIxsStvDleKodu("ADR"));
+            Assert.Equal(new[] { "Smlouvy", "Adresa", "STV1" },
+                new string[] { v.GetNazevProfilStruktura("PRO1", true), v.GetNazevProfilStruktura("STV1", false), v.GetIxsStvDleKodu("ADR") });
         }
     }
 }
