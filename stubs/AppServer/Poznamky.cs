@@ -12,9 +12,18 @@ namespace Telvovio.Gin.AppServer
     /// <summary>Poznámky v tabulce GINDPOZ se sloupci GGindpozDto.</summary>
     public class GGindpozLogic : GServerObject, IGGindpoz
     {
+        /// <summary>Tabulka úložiště, doplněná o sloupce, které řádky volajícího nemají.</summary>
+        private DataTable Data()
+        {
+            DataTable t = Server.Table("GINDPOZ");
+            foreach (PropertyInfo p in typeof(GGindpozDto).GetProperties().Where(p => !t.Columns.Contains(p.Name)))
+                t.Columns.Add(p.Name, typeof(object));
+            return t;
+        }
+
         private List<DataRow> Poznamky(string sxs, short typObj, bool fromBySxs = false)
         {
-            return GStore.Where(Server.Table("GINDPOZ"), "sxs", sxs).Where(r => fromBySxs || GStore.Compare(r["typ_obj"], typObj, false) == 0)
+            return GStore.Where(Data(), "sxs", sxs).Where(r => fromBySxs || GStore.Compare(r["typ_obj"], typObj, false) == 0)
                 .OrderBy(r => Convert.ToInt32(r["por_cislo"])).ToList();
         }
 
@@ -26,17 +35,9 @@ namespace Telvovio.Gin.AppServer
         private static GGindpozDto Dto(DataRow r)
         {
             GGindpozDto dto = new GGindpozDto();
-            foreach (PropertyInfo p in typeof(GGindpozDto).GetProperties().Where(p => r.Table.Columns.Contains(p.Name) && r[p.Name] != DBNull.Value))
+            foreach (PropertyInfo p in typeof(GGindpozDto).GetProperties().Where(p => r[p.Name] != DBNull.Value))
                 p.SetValue(dto, Convert.ChangeType(r[p.Name], Nullable.GetUnderlyingType(p.PropertyType) ?? p.PropertyType));
             return dto;
-        }
-
-        /// <summary>Zapíše hodnotu; sloupec, který tabulka nemá, doplní.</summary>
-        private void Zmen(DataRow r, string sloupec, object hodnota)
-        {
-            if (!r.Table.Columns.Contains(sloupec))
-                r.Table.Columns.Add(sloupec, typeof(object));
-            r[sloupec] = hodnota ?? DBNull.Value;
         }
 
         public int LastPorCislo(string sxs, short typObj, bool fromBySxs)
@@ -67,7 +68,7 @@ namespace Telvovio.Gin.AppServer
             DataRow r = Poznamka(sxs, typObj, porCislo);
             r["verejna"] = isPrivate ? 0 : 20;
             r["poznamka"] = text;
-            Zmen(r, "dat_zmena", DateTime.Now);
+            r["dat_zmena"] = DateTime.Now;
         }
 
         public int Delete(string sxs, short typObj, int porCislo)
@@ -80,7 +81,7 @@ namespace Telvovio.Gin.AppServer
 
         public void ChangeColor(string sxs, short typObj, int porCislo, string color)
         {
-            Zmen(Poznamka(sxs, typObj, porCislo), "uzo", color);
+            Poznamka(sxs, typObj, porCislo)["uzo"] = (object)color ?? DBNull.Value;
         }
     }
 
