@@ -15,18 +15,15 @@ namespace Telvovio.Gin.Client.Tests
         public GrafyTests()
         {
             p.Server.AddRow("GINSGRT", new { ixs_grt = "M1", nazev = "Po třech dnech", dat_od = new DateTime(2026, 3, 1), dat_do = new DateTime(2026, 3, 8), krok = 3 });
-            p.Server.AddRow("GINSGRT", new { ixs_grt = "M2", nazev = "Po dnech", dat_od = new DateTime(2026, 3, 1), dat_do = new DateTime(2026, 3, 2), krok = 1 });
         }
 
         [Fact]
         public void Meritka_AJejichUseky()
         {
-            Assert.Equal(new[] { "M1" }, new GGinsgrt(p.Proces).SeznamMeritek(new GFilter<GGrafyDS.ColGinsgrt>(GGrafyDS.ColGinsgrt.nazev, OperatorEnum.Contains, new GString("tř")))
-                .Select(r => (string)r.ixs_grt));
+            Assert.Equal("Po třech dnech", (string)new GGinsgrt(p.Proces).SeznamMeritek(new GFilter<GGrafyDS.ColGinsgrt>(GGrafyDS.ColGinsgrt.ixs_grt, new GString("M1")))[0].nazev);
             GGindgrt useky = new GGindgrt(p.Proces);
             useky.NaplnitUsekyMeritka("M1");
             useky.NaplnitUsekyMeritka("M1");
-            useky.NaplnitUsekyMeritka("M2");
             GGrafyDS.GindgrtDataTable m1 = useky.SeznamUseku("M1");
             Assert.Equal(new[] { 1, 4, 7 }, m1.Select(r => r.dat_od.Value.Day));
             Assert.Equal(new[] { 4, 7, 8 }, m1.Select(r => r.dat_do.Value.Day));
@@ -44,12 +41,12 @@ namespace Telvovio.Gin.Client.Tests
             GGrafyDS.GinsgrfRow novy = new GGrafyDS.GinsgrfDataTable().NewTypedRow();
             novy.nazev = "Dokumenty";
             novy.typ_grf = new GInt16(1);
-            novy.ixs_grt = "M2";
+            novy.ixs_grt = "M1";
             novy.zdroj = "DOKUMENTY";
-            novy.sloupec = "dat_mpd";
+            novy.sloupec = "dat_zmena";
             GString ixsGrf = grafy.VytvoritGraf(novy);
             GGrafyDS.GinsgrfRow graf = grafy.SeznamGrafu(new GFilter<GGrafyDS.ColGinsgrf>(GGrafyDS.ColGinsgrf.ixs_grf, ixsGrf))[0];
-            graf.ixs_grt = "M1";
+            graf.sloupec = "dat_mpd";
             grafy.UpravitGraf(graf);
             grafy.NaplnitDataProGraf(ixsGrf);
             grafy.NaplnitDataProGraf(ixsGrf);

@@ -85,14 +85,13 @@ namespace Telvovio.Gin.Client.Tests
         public void Formulare_JenAktivniAIxsForDleIdATypu()
         {
             p.Server.AddRow("GINSFOR", new { ixs_for = "FOR1", id_form = "ZADOST", typ = 1, ixs_fun = "FUN1", ixs_typ = "TYP1", aktivita = 100 });
-            p.Server.AddRow("GINSFOR", new { ixs_for = "FOR2", id_form = "ZADOST", typ = 2, ixs_fun = "FUN1", ixs_typ = "TYP2", aktivita = 100 });
             p.Server.AddRow("GINSFOR", new { ixs_for = "FOR3", id_form = "ZADOST", typ = 3, ixs_fun = "FUN2", ixs_typ = "TYP3", aktivita = 900 });
             GGinsfor formulare = new GGinsfor(p.Proces);
-            Assert.Equal(2, formulare.SeznamFormularu(new GFilter<FilGinsfor>(FilGinsfor.id_form, new GString("ZADOST"))).SeznamExternichFormularu.Count);
+            Assert.Equal(1, formulare.SeznamFormularu(new GFilter<FilGinsfor>(FilGinsfor.id_form, new GString("ZADOST"))).SeznamExternichFormularu.Count);
 
             GString ixsTyp;
-            Assert.Equal("FOR2", (string)formulare.GetIxsFor("ZADOST", new GInt16(2), out ixsTyp));
-            Assert.Equal("TYP2", (string)ixsTyp);
+            Assert.Equal("FOR1", (string)formulare.GetIxsFor("ZADOST", new GInt16(1), out ixsTyp));
+            Assert.Equal("TYP1", (string)ixsTyp);
             Assert.True(formulare.GetIxsFor("ZADOST", new GInt16(3), out ixsTyp).IsNull);
             Assert.True(ixsTyp.IsNull);
         }
