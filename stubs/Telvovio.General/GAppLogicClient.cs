@@ -39,5 +39,11 @@ namespace Telvovio.General.ApplicationClient
         {
             get { return UserProcess.EkoParams; }
         }
+
+        /// <summary>Text hledaný podle čísla.</summary>
+        protected string GetResourceText(int id)
+        {
+            return GResources.GetResourceText(id);
+        }
     }
 }
