@@ -18,9 +18,7 @@ namespace Telvovio.Gin.Client
     public class GFilterStorageServiceClient
     {
         /// <summary>
-        /// Filled by Rozeber as leaf path/value pairs. It is an instance field that is never
-        /// cleared, so reusing one client for a second ParsujFilter also re-adds the earlier
-        /// tokens.
+        /// Filled by Rozeber as leaf path/value pairs; ParsujFilter clears it before each parse.
         /// </summary>
         private readonly List<KeyValuePair<string, JToken>> ListTokenu = new List<KeyValuePair<string, JToken>>();
 
@@ -343,9 +341,10 @@ namespace Telvovio.Gin.Client
             GDtoValidator.Validate(sezMaskDto);
 
             //implementace// pokud se bude jednat o jinou masku,so musime inicializovat ji do nove masky
-            var filtry = new GMaskFilters<GFilter<Enum>>(filterableId: "HledaniDlePoznamky");
+            var filtry = new GMaskFilters<GFilter<Enum>>(key: "HledaniDlePoznamky");
 
             //Plní List tak aby mohlo být použita ve Foreach namísto Rekurzivní funkce
+            ListTokenu.Clear();
             Rozeber(filterCopy);
 
             foreach (var item in ListTokenu)
@@ -382,9 +381,9 @@ namespace Telvovio.Gin.Client
             if (ixs_mask == null)
             {
                 // nenačetla se maska, založíme novou
-                var newMaskGuid = ixs_mask = logikaServeru.ZalozNovouMasku(ixf: ixsFun, nazev: sezMaskDto.gfilterpanel_name, tema: sezMaskDto.tema, typMasky: sezMaskDto.typ_masky, poznamka: sezMaskDto.gfilterpanel_poznamka);
+                var newMaskGuid = ixs_mask = logikaServeru.ZalozNovouMasku(ixsMas: GString.Null, ixsVlastnika: ixsFun, nazev: sezMaskDto.gfilterpanel_name, tema: sezMaskDto.tema, typMasky: sezMaskDto.typ_masky, poznamka: sezMaskDto.gfilterpanel_poznamka);
                 // Only newly created masks get an owner, which is the session user.
-                logikaServeru.NastavVlastnikaMasky(ixsMas: newMaskGuid, Ixsu: sessionInfo.IxsSu);
+                logikaServeru.NastavVlastnikaMasky(ixs_mas: newMaskGuid, vlastnik: sessionInfo.IxsSu);
             }
 
             // Runs for both new and updated masks once ixs_mask is known.
@@ -612,11 +611,11 @@ namespace Telvovio.Gin.Client
 
         void Rozeber(JObject token)
         {
-            // Nested objects are flattened; keys are full JSON paths such as "a.b" or "c[1]",
-            // which FindAndSetByPath later expands again.
+            // Nested objects are flattened, except {o, v} operator objects, which stay one leaf;
+            // keys are full JSON paths such as "a.b" or "c[1]", which FindAndSetByPath later expands again.
             foreach (var item in token)
             {
-                if (item.Value.Type == JTokenType.Object)
+                if (item.Value.Type == JTokenType.Object && (item.Value["o"] == null || item.Value["v"] == null))
                 {
                     Rozeber(item.Value as JObject);
                 }

@@ -140,7 +140,7 @@ namespace Telvovio.Gin.Client
             GMaskFilters<TFilter> m_filters = new GMaskFilters<TFilter>();
             for (int i = 0; i < filtry.Length; ++i)
             {
-                m_filters.PridejFiltr(filtry[i].FilterId, filtry[i].Operator, filtry[i].Value);
+                m_filters.PridejFiltry(filtry[i]);
             }
             UlozFiltryMasky(ixsMas, m_filters);
         }

@@ -135,9 +135,8 @@ namespace Telvovio.Gin.Client {
         /// </summary>
         /// <param name="ixsMas">Identifikator masky</param>
         public void NactiDetailMasky(GString ixsMas) {
-            // The caller's instance is stored by reference, not copied, unlike values passed to
-            // the property setters.
-            m_oIxsMas=ixsMas;
+            // Copied into the held instance, like values passed to the property setters.
+            CopyGValue(m_oIxsMas, ixsMas);
             // An identifier starting with "*" is not read from the server; only its activity is
             // set to 100. An empty identifier makes Substring throw.
             if(m_oIxsMas.ToString().Substring(0,1) != "*") {
@@ -161,9 +160,8 @@ namespace Telvovio.Gin.Client {
             if(isnew) {
                 m_oAppLogic.OpravMasku(IxsMas, Nazev, Tema, TypMasky, Poznamka, Aktivita);
             } else {
-                // The identifier returned by the create call is discarded, so the held IxsMas is
-                // not updated if the server assigns a different one.
-                m_oAppLogic.ZalozNovouMasku(IxsMas, Nazev, Tema, TypMasky, Poznamka);
+                // The server may assign another identifier; the one it returns is kept.
+                CopyGValue(m_oIxsMas, m_oAppLogic.ZalozNovouMasku(IxsMas, Nazev, Tema, TypMasky, Poznamka));
             } // if
         }
 

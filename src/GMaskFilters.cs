@@ -300,7 +300,7 @@ namespace Telvovio.Gin.Client
 					}
 				}
 			}
-			catch (FormatException e)
+			catch (ArgumentException e)
 			{
 				throw new GException(23200027, 23200014, ThisAssembly, e);
 			}
@@ -383,6 +383,7 @@ namespace Telvovio.Gin.Client
 			foreach(GOperatorValue<IGDbType> ov in filterColumn.OperatorValueList)
 			{
 				GMaskFilter mf = new GMaskFilter(key + filterColumn.FilterId.ToString(), ov.Operator, ov.Value);
+				mf.CaseSensitive = filterColumn.CaseSensitive;
 				// Only filters with more than one value get the current group number; single-value
 				// entries keep whatever Group GMaskFilter assigns by default.
 				if (filterColumn.OperatorValueList.Length > 1)

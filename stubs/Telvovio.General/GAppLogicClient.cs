@@ -34,5 +34,11 @@ namespace Telvovio.General.ApplicationClient
         {
             return GFilter<T>.JoinFilters(filters, additional);
         }
+
+        /// <summary>Filtr čtečky; null nahradí prázdným filtrem.</summary>
+        public static GBaseFilter<T> CheckNullFilter<T>(GBaseFilter<T> filter) where T : IGDbType
+        {
+            return filter ?? new GBaseFilter<T>();
+        }
     }
 }

@@ -1,0 +1,79 @@
+using System.ComponentModel.DataAnnotations;
+using System.Linq;
+using Newtonsoft.Json.Linq;
+using Telvovio.General;
+using Telvovio.Gin.Interface;
+using Xunit;
+
+namespace Telvovio.Gin.Client.Tests
+{
+    /// <summary>The JSON filter store of the filter panel (GFilterStorageServiceClient).</summary>
+    public class FilterStorageTests
+    {
+        private readonly Prostredi p = new Prostredi();
+        private readonly GFilterStorageServiceClient klient = new GFilterStorageServiceClient();
+
+        private JObject Uloz(string json)
+        {
+            return (JObject)klient.SetFilter(JObject.Parse(json), p.Proces);
+        }
+
+        [Fact]
+        public void SetFilter_UlozMaskuSVlastnikyAVratJiZnovuNactenou()
+        {
+            JObject maska = Uloz("{gfilterpanel_name:'Moje', tema:'SPIS', vec:'abc', spis:{rok:2024, uzavreny:true}}");
+            string ixs = (string)maska["ixs_mas"];
+            Assert.Equal(new object[] { "Moje", "SPIS", (long)TypMaskyEnum.Ostatni, 100L },
+                new object[] { (string)maska["gfilterpanel_name"], (string)maska["tema"], (long)maska["typ_masky"], (long)maska["gfilterpanel_aktivita"] });
+            Assert.True(JToken.DeepEquals(JObject.Parse("{vec:'abc', spis:{rok:2024, uzavreny:true}}"), maska["dataInFilter"]));
+            GGinMasky<GFilter<ColGinsmas>> masky = new GGinMasky<GFilter<ColGinsmas>>(p.Proces);
+            Assert.Equal(OperatorEnum.Contains, masky.NactiFiltryMasky(ixs)["vec"].Operator);
+            Assert.Equal(new short[] { 100, 100 }, new[] { masky.AktivitaVazbyMaskyNaVlastnika(ixs, "FUN000000001").Value, masky.AktivitaVazbyMaskyNaVlastnika(ixs, "SU0000000001").Value });
+
+            maska = Uloz("{ixs_mas:'" + ixs + "', gfilterpanel_name:'Opravená', tema:'SPIS', vec:'xyz'}");
+            Assert.Equal(new[] { ixs, "Opravená" }, new[] { (string)maska["ixs_mas"], (string)maska["gfilterpanel_name"] });
+            Assert.True(JToken.DeepEquals(JObject.Parse("{vec:'xyz'}"), maska["dataInFilter"]));
+            Assert.Throws<ValidationException>(() => Uloz("{tema:'SPIS', vec:'abc'}"));
+        }
+
+        [Fact]
+        public void SetFilter_OperatorSeVratiSPodminkou()
+        {
+            JObject maska = Uloz("{gfilterpanel_name:'Větší', tema:'SPIS', pocet:{o:'>', v:5}, nazev:{o:'=', v:'Praha'}}");
+            Assert.True(JToken.DeepEquals(JObject.Parse("{pocet:{o:'>', v:5}, nazev:{o:'=', v:'Praha'}}"), maska["dataInFilter"]));
+            GMaskFilters<GFilter<ColGinsmas>> ulozene = new GGinMasky<GFilter<ColGinsmas>>(p.Proces).NactiFiltryMasky((string)maska["ixs_mas"]);
+            Assert.Equal(new[] { ("pocet", OperatorEnum.Větší, "5"), ("nazev", OperatorEnum.Rovno, "Praha") }, ulozene.Filtry.Select(f => (f.FilterId, f.Operator, f.Value.ToString())));
+        }
+
+        [Fact]
+        public void SetFilter_DruheVolaniUkladaJenSvePodminky()
+        {
+            Uloz("{gfilterpanel_name:'První', tema:'SPIS', a:1}");
+            JObject druha = Uloz("{gfilterpanel_name:'Druhá', tema:'SPIS', b:2}");
+            Assert.True(JToken.DeepEquals(JObject.Parse("{b:2}"), druha["dataInFilter"]));
+        }
+
+        [Fact]
+        public void GetFiltersARemoveFilter_SeznamAktivnichMasekFunkce()
+        {
+            string prvni = (string)Uloz("{gfilterpanel_name:'První', tema:'SPIS', a:1}")["ixs_mas"];
+            Uloz("{gfilterpanel_name:'Druhá', tema:'SPIS', a:2}");
+            Uloz("{gfilterpanel_name:'Jiné téma', tema:'DOK', a:3}");
+            GSeznamMasekDto spis = new GSeznamMasekDto { tema = "SPIS" };
+            Assert.Equal(new[] { "Druhá", "První" }, klient.GetFilters(spis, p.Proces).Select(o => (string)((JObject)o)["gfilterpanel_name"]).OrderBy(n => n));
+            object[] zbyle = klient.RemoveFilter(new GSeznamMasekDto { ixs_mas = prvni, tema = "SPIS" }, p.Proces);
+            Assert.Equal("Druhá", (string)((JObject)zbyle.Single())["gfilterpanel_name"]);
+            Assert.Equal((short)500, new GGinsmas(p.Proces).AktivitaMasky(prvni).Value);
+        }
+
+        [Fact]
+        public void ParseAndRemoveTypeDefinitions_VyjmeDefinice()
+        {
+            JObject data = JObject.Parse("{a:1, _filterTypeDefinitions:[{key:'a', type:'Short'}, {key:'b.c', type:'Date'}]}");
+            GMaskaTypeDefinitionDto[] definice = klient.ParseAndRemoveTypeDefinitions(data);
+            Assert.Equal(new[] { "a:Short", "b.c:Date" }, definice.Select(d => d.Key + ":" + d.Type));
+            Assert.True(JToken.DeepEquals(JObject.Parse("{a:1}"), data));
+            Assert.Empty(klient.ParseAndRemoveTypeDefinitions(data));
+        }
+    }
+}

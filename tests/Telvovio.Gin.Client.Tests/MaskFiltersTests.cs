@@ -1,0 +1,58 @@
+using System.Linq;
+using Telvovio.General;
+using Telvovio.Gin.Interface;
+using Xunit;
+
+namespace Telvovio.Gin.Client.Tests
+{
+    /// <summary>The in-memory filter collection of a mask (GMaskFilters).</summary>
+    public class MaskFiltersTests
+    {
+        private static GFilter<ColGinsmas> Filtr(ColGinsmas sloupec, params string[] hodnoty)
+        {
+            GFilter<ColGinsmas> filtr = new GFilter<ColGinsmas>(sloupec, OperatorEnum.Nerovné, new GString(hodnoty[0]));
+            foreach (string h in hodnoty.Skip(1))
+                filtr.AddFilterValue(new GOperatorValue<IGDbType>(OperatorEnum.Nerovné, new GString(h)));
+            return filtr;
+        }
+
+        [Fact]
+        public void Sestaveni_VyhledaniAPole()
+        {
+            GMaskFilters<GFilter<ColGinsmas>> filtry = new GMaskFilters<GFilter<ColGinsmas>>("F", new[] { Filtr(ColGinsmas.Nazev, "A") },
+                new GMaskFilter("X", new GInt32(5)));
+            filtry.PridejFiltr("Y", OperatorEnum.Větší, new GInt16(3));
+            filtry.PridejPole("P", new GString("p0"), new GString("p1"));
+            filtry.PridejFiltr("P3", new GString("p3"));
+            Assert.Equal(new[] { "F1", "X", "Y", "P0", "P1", "P3" }, filtry.Filtry.Select(f => f.FilterId));
+            Assert.Equal(OperatorEnum.Větší, filtry["Y"].Operator);
+            Assert.Same(filtry[1], filtry.NajdiFiltr("X"));
+            Assert.Equal("A", filtry.HodnotaFiltru("F1").ToString());
+            Assert.Null(filtry.HodnotaFiltru("Z"));
+            Assert.Equal(new[] { "p0", "p1" }, filtry.HodnotaPoleFiltruGString("P").Select(h => h.Value));
+            Assert.Equal(23200009, Assert.Throws<GArgumentNullException>(() => filtry[""]).MsgId);
+            filtry.SmazFiltry();
+            Assert.Empty(filtry.Filtry);
+        }
+
+        [Fact]
+        public void DynamickeFiltry_PodleKliceAPodleVyctu()
+        {
+            GFilter<ColGinsmas> vice = Filtr(ColGinsmas.Nazev, "A", "B");
+            vice.CaseSensitive = true;
+            GMaskFilters<GFilter<ColGinsmas>> filtry = new GMaskFilters<GFilter<ColGinsmas>>("F", vice, Filtr(ColGinsmas.Aktivita, "100"));
+            GFilter<ColGinsmas>[] zpet = filtry.DynamickeFiltry("F");
+            Assert.Equal(new[] { (int)ColGinsmas.Nazev, (int)ColGinsmas.Aktivita }, zpet.Select(f => f.FilterId));
+            Assert.Equal(2, zpet[0].OperatorValueList.Length);
+            Assert.Equal(new[] { true, false }, zpet.Select(f => f.CaseSensitive));
+            filtry.PridejFiltr("Fx", new GString("?"));
+            Assert.Equal(23200014, Assert.Throws<GException>(() => filtry.DynamickeFiltry("F")).LogId);
+
+            GMaskFilters<GFilter<ColGinsmas>> podleJmen = new GMaskFilters<GFilter<ColGinsmas>>(new GMaskFilter("Nazev", new GString("A")), new GMaskFilter("Tema", new GString("B")));
+            Assert.Equal(23200027, Assert.Throws<GException>(() => podleJmen.DynamickeFiltry<ColGinsmas>()).LogId);
+            podleJmen.SmazFiltry();
+            podleJmen.PridejFiltr("IxsTema", new GString("SPIS"));
+            Assert.Equal((int)ColGinsmas.IxsTema, podleJmen.DynamickeFiltry<ColGinsmas>().Single().FilterId);
+        }
+    }
+}
