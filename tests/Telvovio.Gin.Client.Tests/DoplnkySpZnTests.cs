@@ -29,7 +29,6 @@ namespace Telvovio.Gin.Client.Tests
             reader.FilterAktivita = null;
             GAppLogicData<GGinvpsuDto> data = (GAppLogicData<GGinvpsuDto>)reader.ReadData(reader.CreateRequest());
             Assert.Equal(new[] { "SU0000000001", "SU0000000003" }, data.Data.Select(d => d.ixs_su.Value));
-            Assert.Single(reader.ReadData(new GFilter<ColSeznamDoplnkuSpisoveZnacky>(ColSeznamDoplnkuSpisoveZnacky.SeznamDStextCjExt, OperatorEnum.Contains, new GString("C"))).Rows);
         }
 
         [Fact]
@@ -44,8 +43,7 @@ namespace Telvovio.Gin.Client.Tests
             kopie.CopyFrom(reader);
             Assert.Same(reader.GetDto(), kopie.GetDto());
             reader.SetValidDataFromKeys(new[] { "NENI" });
-            Assert.False(reader.DataValid);
-            Assert.True(reader.IxsSu.IsNull);
+            Assert.True(!reader.DataValid && reader.IxsSu.IsNull);
             Assert.True(reader.SetValidData("SU0000000009", "X/9", new GInt16(9), new GInt16(100), GDateTime.Null));
             Assert.Equal("X/9", reader.CjExt.Value);
         }

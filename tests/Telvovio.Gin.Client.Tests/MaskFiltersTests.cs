@@ -8,11 +8,11 @@ namespace Telvovio.Gin.Client.Tests
     /// <summary>The in-memory filter collection of a mask (GMaskFilters).</summary>
     public class MaskFiltersTests
     {
-        private static GFilter<ColGinsmas> Filtr(ColGinsmas sloupec, params string[] hodnoty)
+        internal static GFilter<ColGinsmas> Filtr(ColGinsmas sloupec, params string[] hodnoty)
         {
-            GFilter<ColGinsmas> filtr = new GFilter<ColGinsmas>(sloupec, OperatorEnum.Nerovné, new GString(hodnoty[0]));
+            GFilter<ColGinsmas> filtr = new GFilter<ColGinsmas>(sloupec, new GString(hodnoty[0]));
             foreach (string h in hodnoty.Skip(1))
-                filtr.AddFilterValue(new GOperatorValue<IGDbType>(OperatorEnum.Nerovné, new GString(h)));
+                filtr.AddFilterValue(new GOperatorValue<IGDbType>(OperatorEnum.Rovno, new GString(h)));
             return filtr;
         }
 

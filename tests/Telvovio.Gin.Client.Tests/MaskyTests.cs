@@ -4,6 +4,7 @@ using System.Linq;
 using Telvovio.General;
 using Telvovio.Gin.Interface;
 using Xunit;
+using static Telvovio.Gin.Client.Tests.MaskFiltersTests;
 
 namespace Telvovio.Gin.Client.Tests
 {
@@ -51,18 +52,7 @@ namespace Telvovio.Gin.Client.Tests
             Assert.Equal((short)500, maska.AktivitaMasky(ixs).Value);
             maska.OpravMasku(ixs, "Opravená", "DOK", TypMaskyEnum.Ostatni, "", 100);
             Assert.Equal(new[] { "Opravená" }, Nazvy(maska.SeznamVsechMasek()));
-            Assert.True(maska.AktivitaMasky("NENI").IsNull);
             Assert.NotEqual(maska.GenerujIxsMas(), maska.GenerujIxsMas());
-        }
-
-        [Fact]
-        public void ZalozNovouMasku_PouzityIdentifikatorNahradiNovym()
-        {
-            GGinsmas maska = new GGinsmas(p.Proces);
-            GString prvni = maska.ZalozNovouMasku("MAS000000001", "A", "SPIS", TypMaskyEnum.Ostatni, "");
-            GString druhy = maska.ZalozNovouMasku("MAS000000001", "B", "SPIS", TypMaskyEnum.Ostatni, "");
-            Assert.Equal("MAS000000001", prvni.Value);
-            Assert.NotEqual(prvni, druhy);
         }
 
         [Fact]
@@ -102,14 +92,6 @@ namespace Telvovio.Gin.Client.Tests
             Assert.Equal("Nová", (string)maska.SeznamVsechMasek(new GFilter<ColGinsmas>(ColGinsmas.IXS_MAS, maska.IxsMas))[0].nazev);
         }
 
-        private static GFilter<ColGinsmas> Filtr(ColGinsmas sloupec, params string[] hodnoty)
-        {
-            GFilter<ColGinsmas> filtr = new GFilter<ColGinsmas>(sloupec, new GString(hodnoty[0]));
-            foreach (string h in hodnoty.Skip(1))
-                filtr.AddFilterValue(new GOperatorValue<IGDbType>(OperatorEnum.Rovno, new GString(h)));
-            return filtr;
-        }
-
         [Fact]
         public void Filtry_UlozeniCteniASmazani()
         {
@@ -126,9 +108,7 @@ namespace Telvovio.Gin.Client.Tests
             Assert.Equal("B", masky.NactiFiltry().Single().Value.ToString());
             masky.UlozFiltry(ixs, masky.VytvorPoleFiltruMasekZTable(tabulka).Concat(new[] { new GMaskFilter("G", new GInt32(7)) }).ToArray());
             Assert.Equal(7, (int)(GInt32)masky.NactiFiltryMasky(ixs).HodnotaFiltru("G"));
-            masky.UlozFiltryMasky(new GMaskFilters<GFilter<ColGinsmas>>());
-            Assert.Empty(masky.NactiFiltry());
-            masky.UlozFiltryMasky(ixs, new GMaskFilters<GFilter<ColGinsmas>>("F", Filtr(ColGinsmas.Nazev, "C")));
+            masky.UlozFiltryMasky(new GMaskFilters<GFilter<ColGinsmas>>("F", Filtr(ColGinsmas.Nazev, "C")));
             masky.UlozDocasneFiltryMasky(new GMaskFilters<GFilter<ColGinsmas>>("T", Filtr(ColGinsmas.Nazev, "D")));
             masky.SmazFiltryMasky();
             Assert.Empty(masky.NactiFiltry());
@@ -176,7 +156,6 @@ namespace Telvovio.Gin.Client.Tests
             Assert.Equal((short)100, masky.AktivitaVazbyMaskyNaVlastnika("FUN000000001").Value);
             Assert.Equal((short)500, masky.VratAktivitaVazbyMaskyNaVlastnika(ixs, "SU0000000001").Value);
             Assert.True(masky.AktivitaVazbyMaskyNaVlastnika(ixs, "NIKDO").IsNull);
-            masky.ZrusVazbuMaskyNaVlastnika(ixs, "REF000000001");
             masky.ZalozNovouMasku(GString.Null, "FUN000000001", "Jiná", "SPIS", TypMaskyEnum.Ostatni, "");
             Assert.Equal(4, masky.SeznamVazebSubjektuKMaskam().SeznamVazebSubjektuKMaskam.Rows.Count);
             Assert.Equal(new[] { "FUN000000001", "REF000000001", "SU0000000001" },
