@@ -4,6 +4,8 @@ using Newtonsoft.Json.Linq;
 using Telvovio.General;
 using Telvovio.Gin.Interface;
 using Xunit;
+using Masky = Telvovio.Gin.Client.GGinMasky<Telvovio.General.GFilter<Telvovio.Gin.Interface.ColGinsmas>>;
+using Filtry = Telvovio.Gin.Client.GMaskFilters<Telvovio.General.GFilter<Telvovio.Gin.Interface.ColGinsmas>>;
 
 namespace Telvovio.Gin.Client.Tests
 {
@@ -26,7 +28,7 @@ namespace Telvovio.Gin.Client.Tests
             Assert.Equal(new object[] { "Moje", "SPIS", (long)TypMaskyEnum.Ostatni, 100L },
                 new object[] { (string)maska["gfilterpanel_name"], (string)maska["tema"], (long)maska["typ_masky"], (long)maska["gfilterpanel_aktivita"] });
             Assert.True(JToken.DeepEquals(JObject.Parse("{vec:'abc', spis:{rok:2024, uzavreny:true}}"), maska["dataInFilter"]));
-            GGinMasky<GFilter<ColGinsmas>> masky = new GGinMasky<GFilter<ColGinsmas>>(p.Proces);
+            Masky masky = new Masky(p.Proces);
             Assert.Equal(OperatorEnum.Contains, masky.NactiFiltryMasky(ixs)["vec"].Operator);
             Assert.Equal(new short[] { 100, 100 }, new[] { masky.AktivitaVazbyMaskyNaVlastnika(ixs, "FUN000000001").Value, masky.AktivitaVazbyMaskyNaVlastnika(ixs, "SU0000000001").Value });
 
@@ -41,7 +43,7 @@ namespace Telvovio.Gin.Client.Tests
         {
             JObject maska = Uloz("{gfilterpanel_name:'Větší', tema:'SPIS', pocet:{o:'>', v:5}, nazev:{o:'=', v:'Praha'}}");
             Assert.True(JToken.DeepEquals(JObject.Parse("{pocet:{o:'>', v:5}, nazev:{o:'=', v:'Praha'}}"), maska["dataInFilter"]));
-            GMaskFilters<GFilter<ColGinsmas>> ulozene = new GGinMasky<GFilter<ColGinsmas>>(p.Proces).NactiFiltryMasky((string)maska["ixs_mas"]);
+            Filtry ulozene = new Masky(p.Proces).NactiFiltryMasky((string)maska["ixs_mas"]);
             Assert.Equal(new[] { ("pocet", OperatorEnum.Větší, "5"), ("nazev", OperatorEnum.Rovno, "Praha") }, ulozene.Filtry.Select(f => (f.FilterId, f.Operator, f.Value.ToString())));
         }
 

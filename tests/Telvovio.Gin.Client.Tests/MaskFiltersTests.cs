@@ -2,6 +2,7 @@ using System.Linq;
 using Telvovio.General;
 using Telvovio.Gin.Interface;
 using Xunit;
+using Filtry = Telvovio.Gin.Client.GMaskFilters<Telvovio.General.GFilter<Telvovio.Gin.Interface.ColGinsmas>>;
 
 namespace Telvovio.Gin.Client.Tests
 {
@@ -19,7 +20,7 @@ namespace Telvovio.Gin.Client.Tests
         [Fact]
         public void Sestaveni_VyhledaniAPole()
         {
-            GMaskFilters<GFilter<ColGinsmas>> filtry = new GMaskFilters<GFilter<ColGinsmas>>("F", new[] { Filtr(ColGinsmas.Nazev, "A") },
+            Filtry filtry = new Filtry("F", new[] { Filtr(ColGinsmas.Nazev, "A") },
                 new GMaskFilter("X", new GInt32(5)));
             filtry.PridejFiltr("Y", OperatorEnum.Větší, new GInt16(3));
             filtry.PridejPole("P", new GString("p0"), new GString("p1"));
@@ -40,7 +41,7 @@ namespace Telvovio.Gin.Client.Tests
         {
             GFilter<ColGinsmas> vice = Filtr(ColGinsmas.Nazev, "A", "B");
             vice.CaseSensitive = true;
-            GMaskFilters<GFilter<ColGinsmas>> filtry = new GMaskFilters<GFilter<ColGinsmas>>("F", vice, Filtr(ColGinsmas.Aktivita, "100"));
+            Filtry filtry = new Filtry("F", vice, Filtr(ColGinsmas.Aktivita, "100"));
             GFilter<ColGinsmas>[] zpet = filtry.DynamickeFiltry("F");
             Assert.Equal(new[] { (int)ColGinsmas.Nazev, (int)ColGinsmas.Aktivita }, zpet.Select(f => f.FilterId));
             Assert.Equal(2, zpet[0].OperatorValueList.Length);
@@ -48,7 +49,7 @@ namespace Telvovio.Gin.Client.Tests
             filtry.PridejFiltr("Fx", new GString("?"));
             Assert.Equal(23200014, Assert.Throws<GException>(() => filtry.DynamickeFiltry("F")).LogId);
 
-            GMaskFilters<GFilter<ColGinsmas>> podleJmen = new GMaskFilters<GFilter<ColGinsmas>>(new GMaskFilter("Nazev", new GString("A")), new GMaskFilter("Tema", new GString("B")));
+            Filtry podleJmen = new Filtry(new GMaskFilter("Nazev", new GString("A")), new GMaskFilter("Tema", new GString("B")));
             Assert.Equal(23200027, Assert.Throws<GException>(() => podleJmen.DynamickeFiltry<ColGinsmas>()).LogId);
             podleJmen.SmazFiltry();
             podleJmen.PridejFiltr("IxsTema", new GString("SPIS"));

@@ -4,6 +4,8 @@ using System.Linq;
 using Telvovio.General;
 using Telvovio.Gin.Interface;
 using Xunit;
+using Masky = Telvovio.Gin.Client.GGinMasky<Telvovio.General.GFilter<Telvovio.Gin.Interface.ColGinsmas>>;
+using Filtry = Telvovio.Gin.Client.GMaskFilters<Telvovio.General.GFilter<Telvovio.Gin.Interface.ColGinsmas>>;
 using static Telvovio.Gin.Client.Tests.MaskFiltersTests;
 
 namespace Telvovio.Gin.Client.Tests
@@ -48,10 +50,10 @@ namespace Telvovio.Gin.Client.Tests
                 new object[] { maska.Nazev.Value, maska.Tema.Value, maska.TypMasky.Value, maska.Poznamka.Value, maska.ZmenuProv.Value, maska.AktivitaMasky().Value });
             maska.Nazev = "Přejmenovaná";
             maska.ZapisDetailMasky();
-            maska.NastavAktivituMasky(ixs, 500);
-            Assert.Equal((short)500, maska.AktivitaMasky(ixs).Value);
+            Assert.Equal(new[] { "Přejmenovaná" }, Nazvy(maska.SeznamVsechMasek()));
             maska.OpravMasku(ixs, "Opravená", "DOK", TypMaskyEnum.Ostatni, "", 100);
-            Assert.Equal(new[] { "Opravená" }, Nazvy(maska.SeznamVsechMasek()));
+            maska.NastavAktivituMasky(ixs, 500);
+            Assert.Equal("Opravená", (string)maska.SeznamVsechMasek(new GFilter<ColGinsmas>(ColGinsmas.Aktivita, new GInt16(500)))[0].nazev);
             Assert.NotEqual(maska.GenerujIxsMas(), maska.GenerujIxsMas());
         }
 
@@ -64,11 +66,7 @@ namespace Telvovio.Gin.Client.Tests
             Maska("M4", "Funkce", 10, fun: "FUN000000001");
             Maska("M5", "Smazana", 0, aktivita: 500);
             GGinsmas maska = new GGinsmas(p.Proces);
-            Assert.True(maska.ExistujeMaskaDleNazvu("SPIS", "Systemova"));
-            Assert.True(maska.ExistujeMaskaDleNazvu("SPIS", "Skupiny"));
-            Assert.True(maska.ExistujeMaskaDleNazvu("SPIS", "Funkce"));
-            Assert.False(maska.ExistujeMaskaDleNazvu("SPIS", "Cizi skupiny"));
-            Assert.False(maska.ExistujeMaskaDleNazvu("SPIS", "Smazana"));
+            Assert.Equal(new[] { true, true, true, false, false }, new[] { "Systemova", "Skupiny", "Funkce", "Cizi skupiny", "Smazana" }.Select(n => maska.ExistujeMaskaDleNazvu("SPIS", n)));
             Assert.False(maska.ExistujeMaskaDleNazvu("DOK", "Systemova"));
         }
 
@@ -88,17 +86,16 @@ namespace Telvovio.Gin.Client.Tests
             GGinsmas maska = new GGinsmas(p.Proces);
             maska.Nazev = "Nová";
             maska.ZapisDetailMasky();
-            Assert.False(maska.IxsMas.IsNull);
-            Assert.Equal("Nová", (string)maska.SeznamVsechMasek(new GFilter<ColGinsmas>(ColGinsmas.IXS_MAS, maska.IxsMas))[0].nazev);
+            Assert.Equal("Nová", (string)maska.SeznamVsechMasek(new GFilter<ColGinsmas>(ColGinsmas.IXS_MAS, maska.IxsMas)).Single().nazev);
         }
 
         [Fact]
         public void Filtry_UlozeniCteniASmazani()
         {
-            GGinMasky<GFilter<ColGinsmas>> masky = new GGinMasky<GFilter<ColGinsmas>>(p.Proces);
+            Masky masky = new Masky(p.Proces);
             Assert.Equal(23200003, Assert.Throws<GException>(() => masky.NactiFiltry()).MsgId);
             GString ixs = masky.ZalozNovouMasku(GString.Null, "FUN000000001", "S filtry", "SPIS", TypMaskyEnum.Ostatni, "",
-                new GMaskFilters<GFilter<ColGinsmas>>("F", Filtr(ColGinsmas.Nazev, "A")));
+                new Filtry("F", Filtr(ColGinsmas.Nazev, "A")));
             masky.NactiDetailMasky(ixs);
             Assert.Equal("A", masky.NactiFiltryMasky().HodnotaFiltru("F1").ToString());
             DataTable tabulka = masky.NactiFiltryMaskyTable();
@@ -108,8 +105,8 @@ namespace Telvovio.Gin.Client.Tests
             Assert.Equal("B", masky.NactiFiltry().Single().Value.ToString());
             masky.UlozFiltry(ixs, masky.VytvorPoleFiltruMasekZTable(tabulka).Concat(new[] { new GMaskFilter("G", new GInt32(7)) }).ToArray());
             Assert.Equal(7, (int)(GInt32)masky.NactiFiltryMasky(ixs).HodnotaFiltru("G"));
-            masky.UlozFiltryMasky(new GMaskFilters<GFilter<ColGinsmas>>("F", Filtr(ColGinsmas.Nazev, "C")));
-            masky.UlozDocasneFiltryMasky(new GMaskFilters<GFilter<ColGinsmas>>("T", Filtr(ColGinsmas.Nazev, "D")));
+            masky.UlozFiltryMasky(new Filtry("F", Filtr(ColGinsmas.Nazev, "C")));
+            masky.UlozDocasneFiltryMasky(new Filtry("T", Filtr(ColGinsmas.Nazev, "D")));
             masky.SmazFiltryMasky();
             Assert.Empty(masky.NactiFiltry());
             DataRow docasny = p.Server.Table("GINFTR").Rows.Cast<DataRow>().Single();
@@ -119,10 +116,10 @@ namespace Telvovio.Gin.Client.Tests
         [Fact]
         public void UlozFiltry_ViceHodnotovyFiltrZustaneCely()
         {
-            GGinMasky<GFilter<ColGinsmas>> masky = new GGinMasky<GFilter<ColGinsmas>>(p.Proces);
+            Masky masky = new Masky(p.Proces);
             GFilter<ColGinsmas> filtr = Filtr(ColGinsmas.Nazev, "A", "B");
             filtr.CaseSensitive = true;
-            masky.UlozFiltry("MAS000000001", new GMaskFilters<GFilter<ColGinsmas>>("F", filtr).Filtry);
+            masky.UlozFiltry("MAS000000001", new Filtry("F", filtr).Filtry);
             GFilter<ColGinsmas> zpet = masky.NactiFiltryMasky("MAS000000001").DynamickeFiltry("F").Single();
             Assert.Equal(2, zpet.OperatorValueList.Length);
             Assert.True(zpet.CaseSensitive);
@@ -131,7 +128,7 @@ namespace Telvovio.Gin.Client.Tests
         [Fact]
         public void PevneMasky_FiltryAIdentifikatoryProSubjekt()
         {
-            GGinMasky<GFilter<ColGinsmas>> masky = new GGinMasky<GFilter<ColGinsmas>>(p.Proces);
+            Masky masky = new Masky(p.Proces);
             Maska("M1", "Pevna", 20);
             Maska("M2", "Pevna nenavazana", 20);
             Maska("M3", "Uzivatelska", 10);
@@ -146,7 +143,7 @@ namespace Telvovio.Gin.Client.Tests
         [Fact]
         public void Vlastnici_VazbaZruseniAktivitaASeznam()
         {
-            GGinMasky<GFilter<ColGinsmas>> masky = new GGinMasky<GFilter<ColGinsmas>>(p.Proces);
+            Masky masky = new Masky(p.Proces);
             GString ixs = masky.ZalozNovouMasku(GString.Null, "FUN000000001", "Moje", "SPIS", TypMaskyEnum.Ostatni, "");
             Assert.Equal(23200007, Assert.Throws<GException>(() => masky.NavazMaskuNaVlastnika("SU0000000001")).LogId);
             masky.NactiDetailMasky(ixs);
@@ -165,7 +162,7 @@ namespace Telvovio.Gin.Client.Tests
         [Fact]
         public void SeznamSloupcuASeznamOperatoru()
         {
-            GGinMasky<GFilter<ColGinsmas>> masky = new GGinMasky<GFilter<ColGinsmas>>(p.Proces);
+            Masky masky = new Masky(p.Proces);
             Assert.Equal(Enum.GetNames(typeof(ColGinsmas)), masky.SeznamSloupcu().Rows.Cast<DataRow>().Select(r => (string)r["sloupec"]));
             DataTable operatory = masky.SeznamOperatoru();
             Assert.Equal(new[] { 1, 2, 3, 4, 5, 6, 7, 8 }, operatory.Rows.Cast<DataRow>().Select(r => (int)r["oper"]));
