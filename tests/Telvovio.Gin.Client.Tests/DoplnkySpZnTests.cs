@@ -14,9 +14,8 @@ namespace Telvovio.Gin.Client.Tests
 
         public DoplnkySpZnTests()
         {
-            p.Server.AddRow("GINVPSU", new { ixs_su = "SU0000000001", cj_ext = " A/1 ", k_v = 1, aktivita = 100, dat_zmena = new DateTime(2026, 1, 5) });
-            p.Server.AddRow("GINVPSU", new { ixs_su = "SU0000000002", cj_ext = "B/2", k_v = 2, aktivita = 100, dat_zmena = new DateTime(2026, 2, 5) });
-            p.Server.AddRow("GINVPSU", new { ixs_su = "SU0000000003", cj_ext = "C/3", k_v = 1, aktivita = 500, dat_zmena = new DateTime(2026, 3, 5) });
+            foreach (var (i, cj, kv, aktivita) in new[] { (1, " A/1 ", 1, 100), (2, "B/2", 2, 100), (3, "C/3", 1, 500) })
+                p.Server.AddRow("GINVPSU", new { ixs_su = "SU000000000" + i, cj_ext = cj, k_v = kv, aktivita, dat_zmena = new DateTime(2026, i, 5) });
         }
 
         [Fact]

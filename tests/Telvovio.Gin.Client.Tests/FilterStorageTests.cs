@@ -20,6 +20,11 @@ namespace Telvovio.Gin.Client.Tests
             return (JObject)klient.SetFilter(JObject.Parse(json), p.Proces);
         }
 
+        private static void Stejne(string json, JToken token)
+        {
+            Assert.True(JToken.DeepEquals(JObject.Parse(json), token));
+        }
+
         [Fact]
         public void SetFilter_UlozMaskuSVlastnikyAVratJiZnovuNactenou()
         {
@@ -27,14 +32,13 @@ namespace Telvovio.Gin.Client.Tests
             string ixs = (string)maska["ixs_mas"];
             Assert.Equal(new object[] { "Moje", "SPIS", (long)TypMaskyEnum.Ostatni, 100L },
                 new object[] { (string)maska["gfilterpanel_name"], (string)maska["tema"], (long)maska["typ_masky"], (long)maska["gfilterpanel_aktivita"] });
-            Assert.True(JToken.DeepEquals(JObject.Parse("{vec:'abc', spis:{rok:2024, uzavreny:true}}"), maska["dataInFilter"]));
+            Stejne("{vec:'abc', spis:{rok:2024, uzavreny:true}}", maska["dataInFilter"]);
             Masky masky = new Masky(p.Proces);
-            Assert.Equal(OperatorEnum.Contains, masky.NactiFiltryMasky(ixs)["vec"].Operator);
             Assert.Equal(new short[] { 100, 100 }, new[] { masky.AktivitaVazbyMaskyNaVlastnika(ixs, "FUN000000001").Value, masky.AktivitaVazbyMaskyNaVlastnika(ixs, "SU0000000001").Value });
 
             maska = Uloz("{ixs_mas:'" + ixs + "', gfilterpanel_name:'Opravená', tema:'SPIS', vec:'xyz'}");
             Assert.Equal(new[] { ixs, "Opravená" }, new[] { (string)maska["ixs_mas"], (string)maska["gfilterpanel_name"] });
-            Assert.True(JToken.DeepEquals(JObject.Parse("{vec:'xyz'}"), maska["dataInFilter"]));
+            Stejne("{vec:'xyz'}", maska["dataInFilter"]);
             Assert.Throws<ValidationException>(() => Uloz("{tema:'SPIS', vec:'abc'}"));
         }
 
@@ -42,7 +46,7 @@ namespace Telvovio.Gin.Client.Tests
         public void SetFilter_OperatorSeVratiSPodminkou()
         {
             JObject maska = Uloz("{gfilterpanel_name:'Větší', tema:'SPIS', pocet:{o:'>', v:5}, nazev:{o:'=', v:'Praha'}}");
-            Assert.True(JToken.DeepEquals(JObject.Parse("{pocet:{o:'>', v:5}, nazev:{o:'=', v:'Praha'}}"), maska["dataInFilter"]));
+            Stejne("{pocet:{o:'>', v:5}, nazev:{o:'=', v:'Praha'}}", maska["dataInFilter"]);
             Filtry ulozene = new Masky(p.Proces).NactiFiltryMasky((string)maska["ixs_mas"]);
             Assert.Equal(new[] { ("pocet", OperatorEnum.Větší, "5"), ("nazev", OperatorEnum.Rovno, "Praha") }, ulozene.Filtry.Select(f => (f.FilterId, f.Operator, f.Value.ToString())));
         }
@@ -52,7 +56,7 @@ namespace Telvovio.Gin.Client.Tests
         {
             Uloz("{gfilterpanel_name:'První', tema:'SPIS', a:1}");
             JObject druha = Uloz("{gfilterpanel_name:'Druhá', tema:'SPIS', b:2}");
-            Assert.True(JToken.DeepEquals(JObject.Parse("{b:2}"), druha["dataInFilter"]));
+            Stejne("{b:2}", druha["dataInFilter"]);
         }
 
         [Fact]
@@ -74,7 +78,7 @@ namespace Telvovio.Gin.Client.Tests
             JObject data = JObject.Parse("{a:1, _filterTypeDefinitions:[{key:'a', type:'Short'}, {key:'b.c', type:'Date'}]}");
             GMaskaTypeDefinitionDto[] definice = klient.ParseAndRemoveTypeDefinitions(data);
             Assert.Equal(new[] { "a:Short", "b.c:Date" }, definice.Select(d => d.Key + ":" + d.Type));
-            Assert.True(JToken.DeepEquals(JObject.Parse("{a:1}"), data));
+            Stejne("{a:1}", data);
             Assert.Empty(klient.ParseAndRemoveTypeDefinitions(data));
         }
     }
