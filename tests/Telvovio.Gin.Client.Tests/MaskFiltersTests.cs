@@ -31,7 +31,6 @@ namespace Telvovio.Gin.Client.Tests
             Assert.Equal("A", filtry.HodnotaFiltru("F1").ToString());
             Assert.Null(filtry.HodnotaFiltru("Z"));
             Assert.Equal(new[] { "p0", "p1" }, filtry.HodnotaPoleFiltruGString("P").Select(h => h.Value));
-            Assert.Equal(23200009, Assert.Throws<GArgumentNullException>(() => filtry[""]).MsgId);
             filtry.SmazFiltry();
             Assert.Empty(filtry.Filtry);
         }

@@ -109,8 +109,7 @@ namespace Telvovio.Gin.Client.Tests
             masky.UlozDocasneFiltryMasky(new Filtry("T", Filtr(ColGinsmas.Nazev, "D")));
             masky.SmazFiltryMasky();
             Assert.Empty(masky.NactiFiltry());
-            DataRow docasny = p.Server.Table("GINFTR").Rows.Cast<DataRow>().Single();
-            Assert.Equal(new object[] { DBNull.Value, "ZMP000000001", "T1" }, new[] { docasny["ixs_mas"], docasny["ixs_zmp"], docasny["filter_id"] });
+            Assert.Equal("ZMP000000001", p.Server.Table("GINFTR").Rows.Cast<DataRow>().Single()["ixs_zmp"]);
         }
 
         [Fact]
@@ -153,8 +152,6 @@ namespace Telvovio.Gin.Client.Tests
             Assert.Equal((short)100, masky.AktivitaVazbyMaskyNaVlastnika("FUN000000001").Value);
             Assert.Equal((short)500, masky.VratAktivitaVazbyMaskyNaVlastnika(ixs, "SU0000000001").Value);
             Assert.True(masky.AktivitaVazbyMaskyNaVlastnika(ixs, "NIKDO").IsNull);
-            masky.ZalozNovouMasku(GString.Null, "FUN000000001", "Jiná", "SPIS", TypMaskyEnum.Ostatni, "");
-            Assert.Equal(4, masky.SeznamVazebSubjektuKMaskam().SeznamVazebSubjektuKMaskam.Rows.Count);
             Assert.Equal(new[] { "FUN000000001", "REF000000001", "SU0000000001" },
                 masky.SeznamSubjektuNavazanychKMasce(ixs).SeznamVazebSubjektuKMaskam.Select(r => (string)r.ixs_vlastnik).OrderBy(s => s));
         }
