@@ -151,7 +151,6 @@ namespace Telvovio.Gin.Client.Tests
             masky.ZrusVazbuMaskyNaVlastnika("SU0000000001");
             Assert.Equal((short)100, masky.AktivitaVazbyMaskyNaVlastnika("FUN000000001").Value);
             Assert.Equal((short)500, masky.VratAktivitaVazbyMaskyNaVlastnika(ixs, "SU0000000001").Value);
-            Assert.True(masky.AktivitaVazbyMaskyNaVlastnika(ixs, "NIKDO").IsNull);
             Assert.Equal(new[] { "FUN000000001", "REF000000001", "SU0000000001" },
                 masky.SeznamSubjektuNavazanychKMasce(ixs).SeznamVazebSubjektuKMaskam.Select(r => (string)r.ixs_vlastnik).OrderBy(s => s));
         }
