@@ -26,7 +26,7 @@ namespace Telvovio.Gin.Client.Tests
         }
 
         [Fact]
-        public void SetFilter_UlozMaskuSVlastnikyAVratJiZnovuNactenou()
+        public void SetFilter_UlozAVratZnovuNactenou()
         {
             JObject maska = Uloz("{gfilterpanel_name:'Moje', tema:'SPIS', vec:'abc', spis:{rok:2024, uzavreny:true}}");
             string ixs = (string)maska["ixs_mas"];
@@ -60,7 +60,7 @@ namespace Telvovio.Gin.Client.Tests
         }
 
         [Fact]
-        public void GetFiltersARemoveFilter_SeznamAktivnichMasekFunkce()
+        public void GetFiltersARemoveFilter()
         {
             string prvni = (string)Uloz("{gfilterpanel_name:'První', tema:'SPIS', a:1}")["ixs_mas"];
             Uloz("{gfilterpanel_name:'Druhá', tema:'SPIS', a:2}");
