@@ -414,10 +414,9 @@ namespace Telvovio.Gin.Client
         /// <param name="token"></param>
         void PridejFiltr(GMaskFilters<GFilter<Enum>> kolekce, string key, JToken token, IEnumerable<GMaskaTypeDefinitionDto> typeDefinitions, string scope, OperatorEnum Operatorek = OperatorEnum.None)
         {
-            // A scope is set only on recursion through an {o, v} object, so nested values are
-            // looked up in the definitions as "scope.key".
+            // The definition of a key types the value inside its {o, v} object, not the object itself.
             var keyWithScope = string.IsNullOrWhiteSpace(scope) ? key : scope + "." + key;
-            GMaskaTypeDefinitionDto definition = typeDefinitions?.FirstOrDefault(i => i.Key == keyWithScope);
+            GMaskaTypeDefinitionDto definition = token.Type == JTokenType.Object ? null : typeDefinitions?.FirstOrDefault(i => i.Key == keyWithScope);
             if (definition != null)
             {
                 var operatorek = Operatorek;
@@ -482,7 +481,7 @@ namespace Telvovio.Gin.Client
                 if (token["v"] != null && token["o"] != null)
                 {
                     OperatorEnum @operator = GALUtils.OperatorShortcut2Enum(token["o"].ToString());
-                    PridejFiltr(kolekce, key, token["v"], typeDefinitions, keyWithScope, @operator);
+                    PridejFiltr(kolekce, key, token["v"], typeDefinitions, scope, @operator);
                 }
                 return;
             }

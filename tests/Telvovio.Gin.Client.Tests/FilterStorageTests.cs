@@ -45,10 +45,11 @@ namespace Telvovio.Gin.Client.Tests
         [Fact]
         public void SetFilter_OperatorSeVratiSPodminkou()
         {
-            JObject maska = Uloz("{gfilterpanel_name:'Větší', tema:'SPIS', pocet:{o:'>', v:5}, nazev:{o:'=', v:'Praha'}}");
+            JObject maska = Uloz("{gfilterpanel_name:'Větší', tema:'SPIS', pocet:{o:'>', v:5}, nazev:{o:'=', v:'Praha'}, _filterTypeDefinitions:[{key:'pocet', type:'Short'}]}");
             Stejne("{pocet:{o:'>', v:5}, nazev:{o:'=', v:'Praha'}}", maska["dataInFilter"]);
             Filtry ulozene = new Masky(p.Proces).NactiFiltryMasky((string)maska["ixs_mas"]);
             Assert.Equal(new[] { ("pocet", OperatorEnum.Větší, "5"), ("nazev", OperatorEnum.Rovno, "Praha") }, ulozene.Filtry.Select(f => (f.FilterId, f.Operator, f.Value.ToString())));
+            Assert.IsType<GInt16>(ulozene["pocet"].Value);
         }
 
         [Fact]
