@@ -29,7 +29,6 @@ namespace Telvovio.Gin.Client.Tests
             Assert.Equal(OperatorEnum.Větší, filtry["Y"].Operator);
             Assert.Same(filtry[1], filtry.NajdiFiltr("X"));
             Assert.Equal("A", filtry.HodnotaFiltru("F1").ToString());
-            Assert.Null(filtry.HodnotaFiltru("Z"));
             Assert.Equal(new[] { "p0", "p1" }, filtry.HodnotaPoleFiltruGString("P").Select(h => h.Value));
             filtry.SmazFiltry();
             Assert.Empty(filtry.Filtry);

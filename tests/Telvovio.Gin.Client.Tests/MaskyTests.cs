@@ -10,7 +10,7 @@ using static Telvovio.Gin.Client.Tests.MaskFiltersTests;
 
 namespace Telvovio.Gin.Client.Tests
 {
-    /// <summary>Masks (GGinsmas), their filters and owners (GGinMasky, GGinMaskyA).</summary>
+    /// <summary>Masks, their filters and owners (GGinsmas, GGinMasky, GGinMaskyA).</summary>
     public class MaskyTests
     {
         private readonly Prostredi p = new Prostredi();
