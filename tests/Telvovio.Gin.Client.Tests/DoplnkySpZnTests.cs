@@ -19,7 +19,7 @@ namespace Telvovio.Gin.Client.Tests
         }
 
         [Fact]
-        public void Reader_SeznamSFiltryAVychoziAktivitou()
+        public void Reader_SeznamSFiltry()
         {
             GGinvpsuReader reader = new GGinvpsuReader(p.Proces);
             Assert.Equal(2, reader.ReadData().Rows.Count);

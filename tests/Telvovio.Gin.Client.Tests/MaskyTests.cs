@@ -26,7 +26,7 @@ namespace Telvovio.Gin.Client.Tests
         }
 
         [Fact]
-        public void Seznamy_VsechUzivatelskychAPevnychMasek()
+        public void SeznamyMasek()
         {
             Maska("M1", "Systemova", 0);
             Maska("M2", "Pevna", 20);
@@ -58,7 +58,7 @@ namespace Telvovio.Gin.Client.Tests
         }
 
         [Fact]
-        public void ExistujeMaskaDleNazvu_SystemSkupinaFunkce()
+        public void ExistujeMaskaDleNazvu()
         {
             Maska("M1", "Systemova", 0);
             Maska("M2", "Skupiny", 5, su: "SU0000000001");
