@@ -449,9 +449,7 @@ namespace Telvovio.Gin.Client
                     case GMaskaValueType.DateTime:
                         obj = GDateTime.Parse(token.ToString());
                         break;
-                    // The array case adds its filter here with In as the default and leaves obj
-                    // null. It then falls through to the token-type checks below, which for an
-                    // array add the same filter again.
+                    // The array case adds its filter here with In as the default and returns.
                     case GMaskaValueType.Array:
                         // pole ve databázi je uloženo jako čárkami oddělený text
                         if (token.Children().Any())
@@ -464,7 +462,7 @@ namespace Telvovio.Gin.Client
                             GString value = JsonConvert.SerializeObject(token);
                             kolekce.PridejFiltr(key, Operatorek, value);
                         }
-                        break;
+                        return;
                     case GMaskaValueType.Unknown:
                         break;
                 }

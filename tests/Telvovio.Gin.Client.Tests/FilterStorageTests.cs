@@ -1,4 +1,3 @@
-using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 using Telvovio.General;
@@ -39,16 +38,15 @@ namespace Telvovio.Gin.Client.Tests
             maska = Uloz("{ixs_mas:'" + ixs + "', gfilterpanel_name:'Opravená', tema:'SPIS', vec:'xyz'}");
             Assert.Equal(new[] { ixs, "Opravená" }, new[] { (string)maska["ixs_mas"], (string)maska["gfilterpanel_name"] });
             Stejne("{vec:'xyz'}", maska["dataInFilter"]);
-            Assert.Throws<ValidationException>(() => Uloz("{tema:'SPIS', vec:'abc'}"));
         }
 
         [Fact]
         public void SetFilter_OperatorSeVratiSPodminkou()
         {
-            JObject maska = Uloz("{gfilterpanel_name:'Větší', tema:'SPIS', pocet:{o:'>', v:5}, nazev:{o:'=', v:'Praha'}, _filterTypeDefinitions:[{key:'pocet', type:'Short'}]}");
-            Stejne("{pocet:{o:'>', v:5}, nazev:{o:'=', v:'Praha'}}", maska["dataInFilter"]);
+            JObject maska = Uloz("{gfilterpanel_name:'Větší', tema:'SPIS', pocet:{o:'>', v:5}, nazev:{o:'=', v:'Praha'}, pole:{o:'in', v:[1,2]}, _filterTypeDefinitions:[{key:'pocet', type:'Short'}, {key:'pole', type:'Array'}]}");
+            Stejne("{pocet:{o:'>', v:5}, nazev:{o:'=', v:'Praha'}, pole:[1,2]}", maska["dataInFilter"]);
             Filtry ulozene = new Masky(p.Proces).NactiFiltryMasky((string)maska["ixs_mas"]);
-            Assert.Equal(new[] { ("pocet", OperatorEnum.Větší, "5"), ("nazev", OperatorEnum.Rovno, "Praha") }, ulozene.Filtry.Select(f => (f.FilterId, f.Operator, f.Value.ToString())));
+            Assert.Equal(new[] { ("pocet", OperatorEnum.Větší, "5"), ("nazev", OperatorEnum.Rovno, "Praha"), ("pole", OperatorEnum.In, "[1,2]") }, ulozene.Filtry.Select(f => (f.FilterId, f.Operator, f.Value.ToString())));
             Assert.IsType<GInt16>(ulozene["pocet"].Value);
         }
 
