@@ -18,9 +18,7 @@ namespace Telvovio.Gin.Client
     public class GFilterStorageServiceClient
     {
         /// <summary>
-        /// Filled by Rozeber as leaf path/value pairs. It is an instance field that is never
-        /// cleared, so reusing one client for a second ParsujFilter also re-adds the earlier
-        /// tokens.
+        /// Filled by Rozeber as leaf path/value pairs; ParsujFilter clears it before each parse.
         /// </summary>
         private readonly List<KeyValuePair<string, JToken>> ListTokenu = new List<KeyValuePair<string, JToken>>();
 
@@ -343,9 +341,10 @@ namespace Telvovio.Gin.Client
             GDtoValidator.Validate(sezMaskDto);
 
             //implementace// pokud se bude jednat o jinou masku,so musime inicializovat ji do nove masky
-            var filtry = new GMaskFilters<GFilter<Enum>>(filterableId: "HledaniDlePoznamky");
+            var filtry = new GMaskFilters<GFilter<Enum>>(key: "HledaniDlePoznamky");
 
             //Plní List tak aby mohlo být použita ve Foreach namísto Rekurzivní funkce
+            ListTokenu.Clear();
             Rozeber(filterCopy);
 
             foreach (var item in ListTokenu)
@@ -382,9 +381,9 @@ namespace Telvovio.Gin.Client
             if (ixs_mask == null)
             {
                 // nenačetla se maska, založíme novou
-                var newMaskGuid = ixs_mask = logikaServeru.ZalozNovouMasku(ixf: ixsFun, nazev: sezMaskDto.gfilterpanel_name, tema: sezMaskDto.tema, typMasky: sezMaskDto.typ_masky, poznamka: sezMaskDto.gfilterpanel_poznamka);
+                var newMaskGuid = ixs_mask = logikaServeru.ZalozNovouMasku(ixsMas: GString.Null, ixsVlastnika: ixsFun, nazev: sezMaskDto.gfilterpanel_name, tema: sezMaskDto.tema, typMasky: sezMaskDto.typ_masky, poznamka: sezMaskDto.gfilterpanel_poznamka);
                 // Only newly created masks get an owner, which is the session user.
-                logikaServeru.NastavVlastnikaMasky(ixsMas: newMaskGuid, Ixsu: sessionInfo.IxsSu);
+                logikaServeru.NastavVlastnikaMasky(ixs_mas: newMaskGuid, vlastnik: sessionInfo.IxsSu);
             }
 
             // Runs for both new and updated masks once ixs_mask is known.
@@ -415,10 +414,9 @@ namespace Telvovio.Gin.Client
         /// <param name="token"></param>
         void PridejFiltr(GMaskFilters<GFilter<Enum>> kolekce, string key, JToken token, IEnumerable<GMaskaTypeDefinitionDto> typeDefinitions, string scope, OperatorEnum Operatorek = OperatorEnum.None)
         {
-            // A scope is set only on recursion through an {o, v} object, so nested values are
-            // looked up in the definitions as "scope.key".
+            // The definition of a key types the value inside its {o, v} object, not the object itself.
             var keyWithScope = string.IsNullOrWhiteSpace(scope) ? key : scope + "." + key;
-            GMaskaTypeDefinitionDto definition = typeDefinitions?.FirstOrDefault(i => i.Key == keyWithScope);
+            GMaskaTypeDefinitionDto definition = token.Type == JTokenType.Object ? null : typeDefinitions?.FirstOrDefault(i => i.Key == keyWithScope);
             if (definition != null)
             {
                 var operatorek = Operatorek;
@@ -451,9 +449,7 @@ namespace Telvovio.Gin.Client
                     case GMaskaValueType.DateTime:
                         obj = GDateTime.Parse(token.ToString());
                         break;
-                    // The array case adds its filter here with In as the default and leaves obj
-                    // null. It then falls through to the token-type checks below, which for an
-                    // array add the same filter again.
+                    // The array case adds its filter here with In as the default and returns.
                     case GMaskaValueType.Array:
                         // pole ve databázi je uloženo jako čárkami oddělený text
                         if (token.Children().Any())
@@ -466,7 +462,7 @@ namespace Telvovio.Gin.Client
                             GString value = JsonConvert.SerializeObject(token);
                             kolekce.PridejFiltr(key, Operatorek, value);
                         }
-                        break;
+                        return;
                     case GMaskaValueType.Unknown:
                         break;
                 }
@@ -483,7 +479,7 @@ namespace Telvovio.Gin.Client
                 if (token["v"] != null && token["o"] != null)
                 {
                     OperatorEnum @operator = GALUtils.OperatorShortcut2Enum(token["o"].ToString());
-                    PridejFiltr(kolekce, key, token["v"], typeDefinitions, keyWithScope, @operator);
+                    PridejFiltr(kolekce, key, token["v"], typeDefinitions, scope, @operator);
                 }
                 return;
             }
@@ -612,11 +608,11 @@ namespace Telvovio.Gin.Client
 
         void Rozeber(JObject token)
         {
-            // Nested objects are flattened; keys are full JSON paths such as "a.b" or "c[1]",
-            // which FindAndSetByPath later expands again.
+            // Nested objects are flattened, except {o, v} operator objects, which stay one leaf;
+            // keys are full JSON paths such as "a.b" or "c[1]", which FindAndSetByPath later expands again.
             foreach (var item in token)
             {
-                if (item.Value.Type == JTokenType.Object)
+                if (item.Value.Type == JTokenType.Object && (item.Value["o"] == null || item.Value["v"] == null))
                 {
                     Rozeber(item.Value as JObject);
                 }

@@ -45,5 +45,11 @@ namespace Telvovio.General.ApplicationClient
         {
             return GResources.GetResourceText(id);
         }
+
+        /// <summary>Filtr čtečky; null nahradí prázdným filtrem.</summary>
+        public static GBaseFilter<T> CheckNullFilter<T>(GBaseFilter<T> filter) where T : IGDbType
+        {
+            return filter ?? new GBaseFilter<T>();
+        }
     }
 }
