@@ -80,7 +80,8 @@ namespace Telvovio.Gin.AppServer
 
         public object CreateObject(string serializationName, Type type, GUserProcess userProcess)
         {
-            Type logic = GetType().Assembly.GetTypes().FirstOrDefault(t => !t.IsAbstract && type.IsAssignableFrom(t) && typeof(GServerObject).IsAssignableFrom(t));
+            Type logic = GetType().Assembly.GetTypes().FirstOrDefault(t => !t.IsAbstract && typeof(GServerObject).IsAssignableFrom(t)
+                && (serializationName == null ? type.IsAssignableFrom(t) : t.GetCustomAttribute<GSerializationNameAttribute>()?.Name == serializationName));
             if (logic == null)
                 throw new NotSupportedException("No server logic implements " + type.FullName);
             GServerObject result = (GServerObject)Activator.CreateInstance(logic);
@@ -157,6 +158,18 @@ namespace Telvovio.Gin.AppServer
         public string Name { get; private set; }
 
         public Type Type { get; private set; }
+    }
+
+    /// <summary>Jméno, pod kterým klient serverovou třídu vytváří (CreateObject se jménem).</summary>
+    [AttributeUsage(AttributeTargets.Class)]
+    public class GSerializationNameAttribute : Attribute
+    {
+        public GSerializationNameAttribute(string name)
+        {
+            Name = name;
+        }
+
+        public string Name { get; private set; }
     }
 
     /// <summary>Základ serverových objektů logiky.</summary>

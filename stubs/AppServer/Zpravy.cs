@@ -50,6 +50,7 @@ namespace Telvovio.Gin.AppServer
     /// <summary>Výsledky kontrol v GINDKON; historie v GINDKONH, stav po každém přijetí.</summary>
     [GStoreTable("GINDKON", typeof(ControlsResultsDataTable))]
     [GStoreTable("GINDKONH", typeof(ControlsResultsDataTable))]
+    [GSerializationName(ControlsSystemSerializationName)]
     public class GControlsSystemLogic : GServerObject, IGControlsSystem
     {
         public ControlsResultsDataTable GetControlsResults(params GFilter<GControlsResultsFilter>[] filters)

@@ -1,0 +1,7 @@
+namespace Telvovio.Gin.Interface
+{
+    /// <summary>Služba datových schránek.</summary>
+    public interface IGGindmbxService
+    {
+    }
+}
