@@ -1,5 +1,6 @@
 // Part of the application-server stand-in: mailboxes of filing units, data-box status and periods, ISDS cookies and connection settings.
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using Telvovio.General;
@@ -70,7 +71,8 @@ namespace Telvovio.Gin.AppServer
             DataTable result = new DataTable();
             foreach (string column in new[] { "ixs_su", "nazev", "mailbox", "nazev_su", "prvni" })
                 result.Columns.Add(column);
-            foreach (MailboxRow m in (ixsSuArray.Length > 0 ? ixsSuArray.SelectMany(su => Data().Where(r => r.ixs_su.Value == su)) : Data().Where(r => r.ixs_tre == ixsTre)).Where(r => Typu(r, (short)typSchranky)))
+            IEnumerable<MailboxRow> mailboxy = ixsSuArray.Length > 0 ? ixsSuArray.SelectMany(su => Data().Where(r => r.ixs_su.Value == su)) : Data().Where(r => r.ixs_tre == ixsTre);
+            foreach (MailboxRow m in mailboxy.Where(r => Typu(r, (short)typSchranky)))
                 result.Rows.Add(m.ixs_su.Value, m.nazev.Value, m.mailbox.Value, GString.Parse(GStore.Find(Server.Table("GINSPOD"), "ixs_su", m.ixs_su)?["nazev"]).Value, result.Rows.Count == 0 ? "1" : "0");
             return result;
         }
