@@ -1,33 +1,5 @@
-// Namespaces that the client imports: each needs a type to exist. A marker goes once a real type stands in its namespace.
+// Namespace that the client imports without using a type from it: it needs a type to exist.
 namespace BasicInterfaces
-{
-    internal static class NamespaceMarker
-    {
-    }
-}
-
-namespace Telvovio.Support.DataMessage
-{
-    internal static class NamespaceMarker
-    {
-    }
-}
-
-namespace Telvovio.Support.Sign
-{
-    internal static class NamespaceMarker
-    {
-    }
-}
-
-namespace Telvovio.Security.Service
-{
-    internal static class NamespaceMarker
-    {
-    }
-}
-
-namespace Telvovio.Ids2.Interface
 {
     internal static class NamespaceMarker
     {
