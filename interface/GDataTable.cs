@@ -20,27 +20,6 @@ namespace Telvovio.Gin.Interface
         {
         }
 
-        /// <summary>CLR type of the column that holds a value of the given property type.</summary>
-        public static Type ColumnType(Type propertyType)
-        {
-            if (propertyType == typeof(GString)) return typeof(string);
-            if (propertyType == typeof(GInt16)) return typeof(short);
-            if (propertyType == typeof(GInt32)) return typeof(int);
-            if (propertyType == typeof(GInt64)) return typeof(long);
-            if (propertyType == typeof(GDecimal)) return typeof(decimal);
-            if (propertyType == typeof(GBoolean)) return typeof(bool);
-            if (propertyType == typeof(GDate) || propertyType == typeof(GDateTime)) return typeof(DateTime);
-            return Nullable.GetUnderlyingType(propertyType) ?? propertyType;
-        }
-
-        /// <summary>Plain value of a G-value for a cell.</summary>
-        public static object Cell(object value)
-        {
-            IGDbType g = value as IGDbType;
-            if (g != null) value = g.DbValue;
-            return value ?? DBNull.Value;
-        }
-
         protected GString Str([CallerMemberName] string column = null) { return GString.Parse(this[column]); }
         protected GInt16 I16([CallerMemberName] string column = null) { return GInt16.Parse(this[column]); }
         protected GInt32 I32([CallerMemberName] string column = null) { return GInt32.Parse(this[column]); }
@@ -58,7 +37,7 @@ namespace Telvovio.Gin.Interface
 
         protected void Set(object value, [CallerMemberName] string column = null)
         {
-            this[column] = Cell(value);
+            this[column] = GDbValue.Cell(value);
         }
     }
 
@@ -78,7 +57,7 @@ namespace Telvovio.Gin.Interface
             foreach (PropertyInfo property in typeof(TRow).GetProperties(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
             {
                 if (property.GetIndexParameters().Length == 0)
-                    Columns.Add(property.Name, GDataRow.ColumnType(property.PropertyType));
+                    Columns.Add(property.Name, GDbValue.PlainType(property.PropertyType));
             }
         }
 
@@ -106,7 +85,7 @@ namespace Telvovio.Gin.Interface
         /// <summary>Adds a row from values given in column order; G-values are stored as plain values.</summary>
         public TRow AddRow(params object[] values)
         {
-            return (TRow)Rows.Add(values.Select(GDataRow.Cell).ToArray());
+            return (TRow)Rows.Add(values.Select(GDbValue.Cell).ToArray());
         }
 
         public IEnumerator<TRow> GetEnumerator()

@@ -95,7 +95,7 @@ namespace Telvovio.Gin.AppServer
         public void GinsexuEvidence(bool novyZaznam, GString ixsExu, GString ixsEsu, GString kontrolniOtazka, GString kontrolniOdpoved, GString mail, GString tel, GDateTime datVznik, GString poznamka, GInt16 aktivita, GInt16 verifExu)
         {
             DataRow row = novyZaznam ? Ucty().NewRow() : Ucet(ixsExu);
-            row.ItemArray = new object[] { ixsExu, ixsEsu, kontrolniOtazka, kontrolniOdpoved, mail, tel, datVznik, poznamka, aktivita, verifExu }.Select(GDataRow.Cell).ToArray();
+            row.ItemArray = new object[] { ixsExu, ixsEsu, kontrolniOtazka, kontrolniOdpoved, mail, tel, datVznik, poznamka, aktivita, verifExu }.Select(GDbValue.Cell).ToArray();
             if (novyZaznam)
                 Ucty().Rows.Add(row);
         }

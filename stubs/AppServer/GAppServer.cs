@@ -4,8 +4,8 @@ using System.Data;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
+using Telvovio.General;
 using Telvovio.General.ApplicationClient;
-using Telvovio.Gin.Interface;
 
 namespace Telvovio.Gin.AppServer
 {
@@ -63,7 +63,7 @@ namespace Telvovio.Gin.AppServer
                 t.Columns.Add(property.Name, typeof(object));
             DataRow row = t.NewRow();
             foreach (PropertyInfo property in properties)
-                row[property.Name] = GDataRow.Cell(property.GetValue(values));
+                row[property.Name] = GDbValue.Cell(property.GetValue(values));
             t.Rows.Add(row);
             return row;
         }

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using Telvovio.General;
-using Telvovio.Gin.Interface;
 
 namespace Telvovio.Gin.AppServer
 {
@@ -37,7 +36,7 @@ namespace Telvovio.Gin.AppServer
         public static DataRow Find(DataTable table, params object[] columnValues)
         {
             if (columnValues.Length == 2 && table.PrimaryKey.Length == 1 && table.PrimaryKey[0].ColumnName == (string)columnValues[0])
-                return GDataRow.Cell(columnValues[1]) == DBNull.Value ? null : table.Rows.Find(GDataRow.Cell(columnValues[1]));
+                return GDbValue.Cell(columnValues[1]) == DBNull.Value ? null : table.Rows.Find(GDbValue.Cell(columnValues[1]));
             return Matching(table, columnValues).FirstOrDefault();
         }
 
@@ -51,7 +50,7 @@ namespace Telvovio.Gin.AppServer
                 columns[i] = table.Columns[(string)columnValues[2 * i]];
                 if (columns[i] == null)
                     return Enumerable.Empty<DataRow>();
-                values[i] = GDataRow.Cell(columnValues[2 * i + 1]);
+                values[i] = GDbValue.Cell(columnValues[2 * i + 1]);
             }
             return table.Rows.Cast<DataRow>().Where(r =>
             {
@@ -77,7 +76,7 @@ namespace Telvovio.Gin.AppServer
         public static bool Matches(DataRow row, IGFilter filter, Type columns)
         {
             object cell = row[ColumnName(row.Table, columns, filter.FilterId)];
-            return filter.OperatorValueList.Any(ov => Matches(cell, ov.Operator, GDataRow.Cell(ov.Value), filter.CaseSensitive));
+            return filter.OperatorValueList.Any(ov => Matches(cell, ov.Operator, GDbValue.Cell(ov.Value), filter.CaseSensitive));
         }
 
         private static bool Matches(object cell, OperatorEnum @operator, object value, bool caseSensitive)

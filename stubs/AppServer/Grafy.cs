@@ -63,7 +63,7 @@ namespace Telvovio.Gin.AppServer
         public DataTable SeznamDatGrafu(GString ixsGrf, GInt16 typGrf, GGrafyDS.ColGindgrt? groupByCol, params GFilter<GGrafyDS.ColGindgrt>[] filtry)
         {
             GGrafyDS.GindgrfDataTable data = GStore.Select(Data(), filtry, r => GStore.Compare(r["ixs_grf"], (string)ixsGrf, false) == 0
-                && GStore.Compare(r["typ_grf"], GDataRow.Cell(typGrf), false) == 0);
+                && GStore.Compare(r["typ_grf"], GDbValue.Cell(typGrf), false) == 0);
             string sloupec = groupByCol == null ? null : GStore.ColumnName(data, typeof(GGrafyDS.ColGindgrt), (int)groupByCol.Value);
             DataTable result = new DataTable("GINDGRF");
             if (sloupec != null)

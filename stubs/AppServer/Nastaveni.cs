@@ -115,9 +115,9 @@ namespace Telvovio.Gin.AppServer
         private DataRow Zapis(GString parametr, GInt32 log_por_cislo, object config, object config_txt)
         {
             DataRow t = GStore.Find(Server.Table("GINTCFG"), "parametr", parametr) ?? Server.AddRow("GINTCFG", new { parametr });
-            t["config"] = GDataRow.Cell(config);
-            t["config_txt"] = GDataRow.Cell(config_txt);
-            t["log_por_cislo"] = GDataRow.Cell(log_por_cislo);
+            t["config"] = GDbValue.Cell(config);
+            t["config_txt"] = GDbValue.Cell(config_txt);
+            t["log_por_cislo"] = GDbValue.Cell(log_por_cislo);
             return t;
         }
 

@@ -150,12 +150,12 @@ namespace Telvovio.Gin.AppServer
         public void VlozitIxbKVazbe(GString ixb, GString ixsCer, GString ixs)
         {
             foreach (DataRow row in GStore.Where(Data(), "ixs_cer", ixsCer, "ixs", ixs))
-                row["ixb"] = GDataRow.Cell(ixb);
+                row["ixb"] = GDbValue.Cell(ixb);
         }
 
         public SeznamNavazanychCertifikatuDataTable SeznamNavazanychCertifikatu(GString ixs, params GFilter<FilterWflvcer>[] filters)
         {
-            return GStore.Select(Data(), filters, r => GStore.Compare(r["ixs"], GDataRow.Cell(ixs), false) == 0);
+            return GStore.Select(Data(), filters, r => GStore.Compare(r["ixs"], GDbValue.Cell(ixs), false) == 0);
         }
 
         internal static bool Platna(SeznamNavazanychCertifikatuRow row, DateTime cas)

@@ -39,10 +39,10 @@ namespace Telvovio.Gin.AppServer
         public void OpravRozdelovnikEsu(GString ixsRzd, GString nazev, GString poznamka, GInt16 typRzd, GString ixsVlastnik, GInt16 aktivita)
         {
             DataRow row = Rozdelovnik(ixsRzd);
-            row["nazev"] = GDataRow.Cell(nazev);
-            row["poznamka"] = GDataRow.Cell(poznamka);
-            row["typ_rzd"] = GDataRow.Cell(typRzd);
-            row["ixs_vlastnik"] = GDataRow.Cell(ixsVlastnik);
+            row["nazev"] = GDbValue.Cell(nazev);
+            row["poznamka"] = GDbValue.Cell(poznamka);
+            row["typ_rzd"] = GDbValue.Cell(typRzd);
+            row["ixs_vlastnik"] = GDbValue.Cell(ixsVlastnik);
             NastavAktivituRozdelovnikuEsu(ixsRzd, aktivita);
         }
 
@@ -54,9 +54,9 @@ namespace Telvovio.Gin.AppServer
         public void NastavAktivituRozdelovnikuEsu(GString ixsRzd, GInt16 aktivita)
         {
             DataRow row = Rozdelovnik(ixsRzd);
-            row["aktivita"] = GDataRow.Cell(aktivita);
+            row["aktivita"] = GDbValue.Cell(aktivita);
             row["dat_zmena"] = DateTime.Now;
-            row["zmenu_prov"] = GDataRow.Cell(UserProcess.SessionInfo.IxsZmp);
+            row["zmenu_prov"] = GDbValue.Cell(UserProcess.SessionInfo.IxsZmp);
         }
 
         public GString GenerujIxsRzd()

@@ -48,9 +48,9 @@ namespace Telvovio.Gin.AppServer
             MemoryStream data = new MemoryStream();
             file.CopyTo(data);
             r["data"] = data.ToArray();
-            if (pth != null) r["pth"] = GDataRow.Cell(pth);
-            if (poznamka != null) r["poznamka"] = GDataRow.Cell(poznamka);
-            if (typSouboru != null) r["typ_souboru"] = GDataRow.Cell(typSouboru);
+            if (pth != null) r["pth"] = GDbValue.Cell(pth);
+            if (poznamka != null) r["poznamka"] = GDbValue.Cell(poznamka);
+            if (typSouboru != null) r["typ_souboru"] = GDbValue.Cell(typSouboru);
         }
 
         public GString PosledniPouzitaCesta(GString faze, string fileName)
@@ -111,7 +111,7 @@ namespace Telvovio.Gin.AppServer
         {
             GStore.Find(Data(), "pronom_id_puv", pronom_id_puv, "pronom_id_konc", pronom_id_konc).ItemArray = new object[] { pronom_id_puv, pronom_id_konc,
                 url_migr_sluzby_1, url_migr_sluzby_2, url_migr_sluzby_3, url_migr_sl_alt_1, url_migr_sl_alt_2, url_migr_sl_alt_3,
-                proc_ztrat, proc_ztrat_alt, priz_vidim, priz_vidim_alt, dat_do, priorita, aktivita }.Select(GDataRow.Cell).ToArray();
+                proc_ztrat, proc_ztrat_alt, priz_vidim, priz_vidim_alt, dat_do, priorita, aktivita }.Select(GDbValue.Cell).ToArray();
         }
 
         public GGinvfmsDataSet.GinvfmsDataTable SeznamPredpisuMigraci(params GFilter<GColGinvfms>[] filters)

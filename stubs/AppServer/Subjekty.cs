@@ -72,7 +72,7 @@ namespace Telvovio.Gin.AppServer
 
         public void NastavAktivituSubjektuVeSkupine(GString ixsSsu, GString ixs, GInt16 aktivita)
         {
-            GStore.Find(Data(), "ixs_ssu", ixsSsu, "ixs", ixs)["aktivita"] = GDataRow.Cell(aktivita);
+            GStore.Find(Data(), "ixs_ssu", ixsSsu, "ixs", ixs)["aktivita"] = GDbValue.Cell(aktivita);
         }
 
         public GInt16 AktivitaSubjektuVeSkupine(GString ixsSsu, GString ixs)
@@ -96,7 +96,7 @@ namespace Telvovio.Gin.AppServer
 
         public void NastavAktivituVazbySkupinyNaSubjekt(GString ixsSsu, GString ixs, GInt16 aktivita)
         {
-            GStore.Find(Server.Table("GINVSSU"), "ixs_ssu", ixsSsu, "ixs", ixs)["aktivita"] = GDataRow.Cell(aktivita);
+            GStore.Find(Server.Table("GINVSSU"), "ixs_ssu", ixsSsu, "ixs", ixs)["aktivita"] = GDbValue.Cell(aktivita);
         }
 
         public GInt16 AktivitaVazbySkupinyNaSubjekt(GString ixsSsu, GString ixs)
@@ -166,7 +166,7 @@ namespace Telvovio.Gin.AppServer
     {
         public SeznamPscProObecDataSet.SeznamPscProObecDataTable SeznamPscProObec(GString obec, params GFilter<FilGinspso>[] filters)
         {
-            return GStore.Select(Data(), filters, r => GStore.Compare(r["obec"], GDataRow.Cell(obec), false) == 0);
+            return GStore.Select(Data(), filters, r => GStore.Compare(r["obec"], GDbValue.Cell(obec), false) == 0);
         }
 
         public bool ExistPscProObec(GString psc, GString obec)

@@ -1,5 +1,4 @@
 // Stand-in for the framework's reader messages: data requests, their answers and list answers as tables.
-using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
@@ -40,24 +39,10 @@ namespace Telvovio.General.ApplicationInterface
             PropertyInfo[] properties = typeof(T).GetProperties(BindingFlags.Public | BindingFlags.Instance);
             DataTable table = new DataTable(typeof(T).Name);
             foreach (PropertyInfo property in properties)
-                table.Columns.Add(property.Name, PlainType(property.PropertyType));
+                table.Columns.Add(property.Name, GDbValue.PlainType(property.PropertyType));
             foreach (T item in response.Data ?? new List<T>())
-                table.Rows.Add(properties.Select(p => Cell(p.GetValue(item))).ToArray());
+                table.Rows.Add(properties.Select(p => GDbValue.Cell(p.GetValue(item))).ToArray());
             return table;
-        }
-
-        private static Type PlainType(Type type)
-        {
-            for (Type t = type; t != null; t = t.BaseType)
-                if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(GDbType<>))
-                    return t.GetGenericArguments()[0];
-            return Nullable.GetUnderlyingType(type) ?? type;
-        }
-
-        private static object Cell(object value)
-        {
-            IGDbType g = value as IGDbType;
-            return (g != null ? g.DbValue : value) ?? DBNull.Value;
         }
     }
 }

@@ -93,6 +93,27 @@ namespace Telvovio.General
         }
     }
 
+    /// <summary>G-values as the plain values that table cells hold.</summary>
+    public static class GDbValue
+    {
+        /// <summary>CLR type of a column that holds values of the given type: for a G-value, the type of its value.</summary>
+        public static Type PlainType(Type type)
+        {
+            for (Type t = type; t != null; t = t.BaseType)
+                if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(GDbType<>))
+                    return t.GetGenericArguments()[0];
+            return Nullable.GetUnderlyingType(type) ?? type;
+        }
+
+        /// <summary>Plain value for a cell; a null value gives DBNull.</summary>
+        public static object Cell(object value)
+        {
+            IGDbType g = value as IGDbType;
+            if (g != null) value = g.DbValue;
+            return value ?? DBNull.Value;
+        }
+    }
+
     /// <summary>Writes a value as its plain JSON scalar and reads it back.</summary>
     public class GDbTypeJsonConverter : JsonConverter
     {
