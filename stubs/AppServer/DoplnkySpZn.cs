@@ -45,11 +45,7 @@ namespace Telvovio.Gin.AppServer
 
         public void Uloz(GGinsareDataSet.SeznamRow row)
         {
-            DataRow ulozeny = GStore.Find(Tabulka, "ixs_are", row.ixs_are);
-            if (ulozeny == null)
-                Tabulka.Rows.Add(row.ItemArray);
-            else
-                ulozeny.ItemArray = row.ItemArray;
+            GStore.Uloz(Tabulka, row, "ixs_are");
         }
     }
 }

@@ -61,6 +61,16 @@ namespace Telvovio.Gin.AppServer
             });
         }
 
+        /// <summary>Přepíše řádek se stejnými hodnotami klíčových sloupců, jinak přidá kopii.</summary>
+        public static void Uloz(DataTable table, DataRow row, params string[] keys)
+        {
+            DataRow stored = Find(table, keys.SelectMany(k => new[] { k, row[k] }).ToArray());
+            if (stored == null)
+                table.Rows.Add(row.ItemArray);
+            else
+                stored.ItemArray = row.ItemArray;
+        }
+
         /// <summary>Sloupec tabulky pro člena výčtu sloupců: jméno bez ohledu na velikost písmen a podtržítka.</summary>
         public static string ColumnName(DataTable table, Type columns, int filterId)
         {

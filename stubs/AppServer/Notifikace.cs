@@ -75,7 +75,7 @@ namespace Telvovio.Gin.AppServer
             foreach (DataRow row in dataTable.Rows.Cast<DataRow>().Where(r => r.RowState != DataRowState.Unchanged))
             {
                 if (row.RowState != DataRowState.Deleted)
-                    GNotifikace.Uloz(BlackList(), row, "ixs_ref");
+                    GStore.Uloz(BlackList(), row, "ixs_ref");
                 else
                     BlackList().Rows.Remove(GStore.Find(BlackList(), "ixs_ref", row["ixs_ref", DataRowVersion.Original]));
             }
@@ -178,7 +178,7 @@ namespace Telvovio.Gin.AppServer
 
         public void StoreNotificationRule(NotificationRulesRow row)
         {
-            GNotifikace.Uloz(Data(), row, "por_cis_avi", "id_uda", "id_aok");
+            GStore.Uloz(Data(), row, "por_cis_avi", "id_uda", "id_aok");
         }
 
         public void RemoveNotificationRules(GInt32 porCisAvi)
@@ -243,25 +243,12 @@ namespace Telvovio.Gin.AppServer
 
         public void StoreEventNotification(EventNotificationsRow row)
         {
-            GNotifikace.Uloz(Data(), row, "id_aok", "hodnota", "por_cis_avi");
+            GStore.Uloz(Data(), row, "id_aok", "hodnota", "por_cis_avi");
         }
 
         private EventNotificationsDataTable Data()
         {
             return Server.Table<EventNotificationsDataTable>("GIN_NOT_UDALOSTI");
-        }
-    }
-
-    internal static class GNotifikace
-    {
-        /// <summary>Přepíše řádek se stejnými hodnotami klíčových sloupců, jinak přidá kopii.</summary>
-        public static void Uloz(DataTable table, DataRow row, params string[] keys)
-        {
-            DataRow stored = GStore.Find(table, keys.SelectMany(k => new[] { k, row[k] }).ToArray());
-            if (stored == null)
-                table.Rows.Add(row.ItemArray);
-            else
-                stored.ItemArray = row.ItemArray;
         }
     }
 }

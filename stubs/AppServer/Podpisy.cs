@@ -30,13 +30,10 @@ namespace Telvovio.Gin.AppServer
 
         public void Uloz(GWfldkouDataSet.SeznamRow row)
         {
-            DataRow stored = row.ixs_dkou.IsNull ? null : GStore.Find(Data(), "ixs_dkou", row.ixs_dkou);
-            if (stored != null)
-                stored.ItemArray = row.ItemArray;
-            else if (row.ixs_dkou.IsNull)
+            if (row.ixs_dkou.IsNull)
                 Data().AddRow(row.ItemArray)["ixs_dkou"] = Server.NewId();
             else
-                Data().AddRow(row.ItemArray);
+                GStore.Uloz(Data(), row, "ixs_dkou");
         }
 
         private GWfldkouDataSet.SeznamDataTable Data()
