@@ -64,7 +64,7 @@ namespace Telvovio.Gin.Interface
 
     public static class GinMaskyFunction
     {
-        /// <summary>Typ hodnoty podmínky v číselníku GINCTHM a její text pro databázi.</summary>
+        /// <summary>Typ hodnoty podmínky v číselníku GINCTHM a její text pro databázi; logická hodnota jako "true"/"false".</summary>
         public static void TypHodnotyAHodnotaDoDatabaze(GMaskFilter filtr, out GInt16 typHodnoty, out GString hodnota)
         {
             IGDbType v = filtr.Value;
@@ -73,7 +73,8 @@ namespace Telvovio.Gin.Interface
                 : v is GDateTime ? GGincthmEnum.Enum.DateTime : GGincthmEnum.Enum.Text;
             typHodnoty = (short)typ;
             object plain = v == null ? null : v.DbValue;
-            hodnota = plain is DateTime ? ((DateTime)plain).ToString("o", CultureInfo.InvariantCulture) : Convert.ToString(plain, CultureInfo.InvariantCulture);
+            hodnota = plain is DateTime ? ((DateTime)plain).ToString("o", CultureInfo.InvariantCulture)
+                : plain is bool ? ((bool)plain ? "true" : "false") : Convert.ToString(plain, CultureInfo.InvariantCulture);
         }
     }
 

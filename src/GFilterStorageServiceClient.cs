@@ -30,7 +30,8 @@ namespace Telvovio.Gin.Client
         /// <returns></returns>
         public object[] GetFilters(GSeznamMasekDto parametry, GUserProcess userProcess = null)
         {
-            return GFilterStorageUtils.PrevedDtockaNaObjecty((userProcess ?? GUserProcess.Current).CreateObject<IGFilterStorage>().GetFilters(parametry)).ToArray();
+            userProcess = userProcess ?? GUserProcess.Current;
+            return GFilterStorageUtils.PrevedDtockaNaObjecty(userProcess.CreateObject<IGFilterStorage>().GetFilters(parametry).Select(dto => NactiMaskFiltryApridej(dto, userProcess))).ToArray();
         }
 
         /// <summary>

@@ -626,8 +626,7 @@ namespace Telvovio.Gin.Client
 
         public void UlozitStavZapnuto()
         {
-            // A state that was never read or set is saved as "0".
-            UlozeniParametruIAS(c_NazevZapnutoIAS, mZapnuto != null && mZapnuto.Value ? "1" : "0");
+            UlozeniParametruIAS(c_NazevZapnutoIAS, Zapnuto ? "1" : "0");
             // Only the on/off flag is written here, then the whole settings store is persisted.
             UserProcess.UserSettings.Save();
         }

@@ -93,7 +93,7 @@ namespace Telvovio.Gin.AppServer
         public string GetDatabaseParameter(string name, GUserProcess userProcess)
         {
             DataRow row = GStore.Find(Table("GINTCFG"), "parametr", name);
-            return row == null ? null : row["config"].ToString();
+            return row == null || row["config"] == DBNull.Value ? null : row["config"].ToString();
         }
 
         public string GetUserSetting(GUserProcess userProcess, string key, string name)

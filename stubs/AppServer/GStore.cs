@@ -26,10 +26,16 @@ namespace Telvovio.Gin.AppServer
             return copy;
         }
 
-        /// <summary>Řádky, jejichž sloupce mají dané hodnoty (dvojice jméno, hodnota).</summary>
+        /// <summary>Řádky, jejichž sloupce mají dané hodnoty (dvojice jméno, hodnota); prázdné hodnotě jako v databázi neodpovídá žádný řádek.</summary>
         public static IEnumerable<DataRow> Where(DataTable table, params object[] columnValues)
         {
-            return Matching(table, columnValues).ToList();
+            return Matching(table, columnValues, false).ToList();
+        }
+
+        /// <summary>Jako Where, ale prázdné hodnotě odpovídají prázdné buňky (IS NULL).</summary>
+        public static IEnumerable<DataRow> WhereNull(DataTable table, params object[] columnValues)
+        {
+            return Matching(table, columnValues, true).ToList();
         }
 
         /// <summary>První řádek s danými hodnotami; podle primárního klíče tabulky, hledá-li se jen podle něj.</summary>
@@ -37,10 +43,10 @@ namespace Telvovio.Gin.AppServer
         {
             if (columnValues.Length == 2 && table.PrimaryKey.Length == 1 && table.PrimaryKey[0].ColumnName == (string)columnValues[0])
                 return GDbValue.Cell(columnValues[1]) == DBNull.Value ? null : table.Rows.Find(GDbValue.Cell(columnValues[1]));
-            return Matching(table, columnValues).FirstOrDefault();
+            return Matching(table, columnValues, false).FirstOrDefault();
         }
 
-        private static IEnumerable<DataRow> Matching(DataTable table, object[] columnValues)
+        private static IEnumerable<DataRow> Matching(DataTable table, object[] columnValues, bool nullMatchesNull)
         {
             int count = columnValues.Length / 2;
             DataColumn[] columns = new DataColumn[count];
@@ -48,9 +54,9 @@ namespace Telvovio.Gin.AppServer
             for (int i = 0; i < count; i++)
             {
                 columns[i] = table.Columns[(string)columnValues[2 * i]];
-                if (columns[i] == null)
-                    return Enumerable.Empty<DataRow>();
                 values[i] = GDbValue.Cell(columnValues[2 * i + 1]);
+                if (columns[i] == null || values[i] == DBNull.Value && !nullMatchesNull)
+                    return Enumerable.Empty<DataRow>();
             }
             return table.Rows.Cast<DataRow>().Where(r =>
             {

@@ -97,10 +97,12 @@ namespace Telvovio.Gin.AppServer
             return GStore.Select(Data(), filtry, r => GStore.Compare(r["ixs_grt"], (string)ixsGrt, false) == 0);
         }
 
-        /// <summary>Úseky měřítka od dat_od po krok dnech, poslední končí v dat_do; dřívější úseky nahradí.</summary>
+        /// <summary>Úseky měřítka od dat_od po krok dnech, poslední končí v dat_do; dřívější úseky nahradí. Měřítko bez kladného kroku odmítne.</summary>
         public void NaplnitUsekyMeritka(GString ixsGrt)
         {
             GGrafyDS.GinsgrtRow meritko = (GGrafyDS.GinsgrtRow)GStore.Find(Server.Table("GINSGRT"), "ixs_grt", ixsGrt);
+            if (meritko.krok.IsNull || meritko.krok.Value <= 0)
+                throw new ArgumentException("Scale " + ixsGrt + " has no positive step");
             foreach (DataRow r in GStore.Where(Data(), "ixs_grt", ixsGrt))
                 Data().Rows.Remove(r);
             short usek = 0;

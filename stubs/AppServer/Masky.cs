@@ -91,7 +91,7 @@ namespace Telvovio.Gin.AppServer
         /// <summary>Řádky filtrů masky, u dočasných filtrů řádky přihlášeného uživatele bez masky.</summary>
         private List<DataRow> Radky(GString ixsMas, bool docasne)
         {
-            return GStore.Where(Server.Table("GINFTR"), "ixs_mas", docasne ? null : ixsMas, "ixs_zmp", docasne ? UserProcess.SessionInfo.IxsZmp : null).ToList();
+            return GStore.WhereNull(Server.Table("GINFTR"), "ixs_mas", docasne ? null : ixsMas, "ixs_zmp", docasne ? UserProcess.SessionInfo.IxsZmp : null).ToList();
         }
 
         private static IGDbType Hodnota(object typ, object text)

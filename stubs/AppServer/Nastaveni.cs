@@ -83,11 +83,11 @@ namespace Telvovio.Gin.AppServer
             return result;
         }
 
-        /// <summary>Převede parametr na úroveň gintcfg: nemá-li řádek v GINTCFG, zapíše tam výchozí hodnotu. Vrací platnou hodnotu.</summary>
+        /// <summary>Převede parametr na úroveň gintcfg: nemá-li řádek v GINTCFG, zapíše tam výchozí hodnotu z katalogu; neznámý parametr nezapíše. Vrací platnou hodnotu.</summary>
         public GString UrovenParametruGintcfg(GString parametr, GInt32 log_por_cislo)
         {
-            DataRow t = GStore.Find(Server.Table("GINTCFG"), "parametr", parametr) ?? Zapis(parametr, log_por_cislo, Katalog(parametr)?["vychozi"], null);
-            return GString.Parse(t["config"]);
+            DataRow k = Katalog(parametr), t = GStore.Find(Server.Table("GINTCFG"), "parametr", parametr) ?? (k == null ? null : Zapis(parametr, log_por_cislo, k["vychozi"], null));
+            return GString.Parse(t?["config"]);
         }
 
         /// <summary>Zapíše hodnotu do GINTCFG; vrací hodnotu platnou před změnou.</summary>

@@ -362,7 +362,7 @@ namespace Telvovio.Gin.AppServer
     }
 
     [GStoreTable("GINVZAS", typeof(DetailZastupuDataSet.DetailZastupuDataTable))]
-    public class GGinvzasLogic : GServerObject, IGGinvzas
+    public class GGinvzasLogic : GOrganizaceLogic, IGGinvzas
     {
         public SeznamZastupuDataSet SeznamZastupu(params GFilter<FilGinvzas>[] filters)
         {
@@ -378,7 +378,8 @@ namespace Telvovio.Gin.AppServer
         public GDateTime ZalozZastup(GString ixsFun, GString ixsRef, GInt16 aktivita, GDate datOd, GDate datDo, GString faze)
         {
             GDateTime zmena = DateTime.Now;
-            Data().AddDetailZastupuRow(ixsFun, ixsRef, GString.Null, GString.Null, aktivita, datOd, datDo, zmena, UserProcess.SessionInfo.IxsZmp, GString.Null, GInt32.Null, faze);
+            GString ixsRefFun = Str(Radek("GINSFUN", "ixs_fun", ixsFun), "ixs_ref");
+            Data().AddDetailZastupuRow(ixsFun, ixsRef, Nazev("GINSREF", "ixs_ref", ixsRef), ixsRefFun, aktivita, datOd, datDo, zmena, UserProcess.SessionInfo.IxsZmp, Nazev("GINSREF", "ixs_ref", ixsRefFun), GInt32.Null, faze);
             return zmena;
         }
 

@@ -155,9 +155,10 @@ namespace Telvovio.Gin.AppServer
             return GStore.Select(Data(), filters, r => GStore.Compare(r["ixs"], GDbValue.Cell(ixs), false) == 0);
         }
 
+        /// <summary>Vazba platí, je-li aktivní (aktivita 0) a čas je v jejím rozsahu dat.</summary>
         internal static bool Platna(SeznamNavazanychCertifikatuRow row, DateTime cas)
         {
-            return (row.dat_od.IsNull || row.dat_od.Value <= cas) && (row.dat_do.IsNull || row.dat_do.Value >= cas);
+            return row.aktivita == new GInt16(0) && (row.dat_od.IsNull || row.dat_od.Value <= cas) && (row.dat_do.IsNull || row.dat_do.Value >= cas);
         }
 
         private SeznamNavazanychCertifikatuDataTable Data()

@@ -49,7 +49,7 @@ namespace Telvovio.Gin.AppServer
         public void Add(string sxs, short typObj, bool isPrivate, string text)
         {
             Server.AddRow("GINDPOZ", new GGindpozDto { sxs = sxs, typ_obj = typObj, por_cislo = LastPorCislo(sxs, typObj, true) + 1, ixs_fun = UserProcess.SessionInfo.IxsFun,
-                verejna = (short)(isPrivate ? 0 : 20), aktivita = 100, poznamka = text, dat_mpd = DateTime.Now });
+                ixs_fun_txt = NazevFunkce(), verejna = (short)(isPrivate ? 0 : 20), aktivita = 100, poznamka = text, dat_mpd = DateTime.Now });
         }
 
         public IEnumerable<GGindpozDto> List(string sxs, short typObj, bool activeOnly)
@@ -69,6 +69,13 @@ namespace Telvovio.Gin.AppServer
             r["verejna"] = isPrivate ? 0 : 20;
             r["poznamka"] = text;
             r["dat_zmena"] = DateTime.Now;
+            r["zmenu_prov_txt"] = (object)NazevFunkce() ?? DBNull.Value;
+        }
+
+        /// <summary>Název funkce přihlášeného uživatele z GINSFUN.</summary>
+        private string NazevFunkce()
+        {
+            return GString.Parse(GStore.Find(Server.Table("GINSFUN"), "ixs_fun", UserProcess.SessionInfo.IxsFun)?["nazev"]);
         }
 
         public int Delete(string sxs, short typObj, int porCislo)

@@ -38,7 +38,7 @@ namespace Telvovio.Gin.AppServer
         }
     }
 
-    /// <summary>Počty datových zpráv (tabulka GINLIUD, sloupec datum) po dnech.</summary>
+    /// <summary>Počty datových zpráv (tabulka GINLIUD, sloupec datum) po dnech; první i poslední den rozsahu se počítají celé.</summary>
     public class GGinliudLogic : GServerObject, IGGinliud
     {
         public SeznamGinliudDataSet.SeznamGinliudDataTable SeznamGinliud(GDateTime odDatumu, GDateTime doDatumu)
@@ -47,7 +47,7 @@ namespace Telvovio.Gin.AppServer
             DateTime @do = doDatumu == null || doDatumu.IsNull ? DateTime.MaxValue : doDatumu.Value;
             SeznamGinliudDataSet.SeznamGinliudDataTable result = new SeznamGinliudDataSet.SeznamGinliudDataTable();
             foreach (var den in Server.Table("GINLIUD").Rows.Cast<DataRow>().Select(r => Convert.ToDateTime(r["datum"]))
-                .Where(d => d >= od && d <= @do).GroupBy(d => d.Date).OrderBy(g => g.Key))
+                .Where(d => d.Date >= od.Date && d.Date <= @do.Date).GroupBy(d => d.Date).OrderBy(g => g.Key))
                 result.AddRow(den.Key, den.Count());
             return result;
         }

@@ -38,7 +38,7 @@ namespace Telvovio.Gin.AppServer
             UlozSoubor2(faze, fileName, aktualizovat, file, null, null, null);
         }
 
-        /// <summary>Prázdné (null) pth, poznamka a typSouboru nechají uložené údaje.</summary>
+        /// <summary>Prázdné (null nebo Null) pth, poznamka a typSouboru nechají uložené údaje.</summary>
         public void UlozSoubor2(GString faze, string fileName, bool aktualizovat, Stream file, GString pth, GString poznamka, GInt16 typSouboru)
         {
             DataRow r = GStore.Find(Data(), "faze", faze, "nazev", fileName);
@@ -48,9 +48,9 @@ namespace Telvovio.Gin.AppServer
             MemoryStream data = new MemoryStream();
             file.CopyTo(data);
             r["data"] = data.ToArray();
-            if (pth != null) r["pth"] = GDbValue.Cell(pth);
-            if (poznamka != null) r["poznamka"] = GDbValue.Cell(poznamka);
-            if (typSouboru != null) r["typ_souboru"] = GDbValue.Cell(typSouboru);
+            if (pth != null && !pth.IsNull) r["pth"] = GDbValue.Cell(pth);
+            if (poznamka != null && !poznamka.IsNull) r["poznamka"] = GDbValue.Cell(poznamka);
+            if (typSouboru != null && !typSouboru.IsNull) r["typ_souboru"] = GDbValue.Cell(typSouboru);
         }
 
         public GString PosledniPouzitaCesta(GString faze, string fileName)

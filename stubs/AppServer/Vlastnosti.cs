@@ -34,7 +34,7 @@ namespace Telvovio.Gin.AppServer
         /// <summary>Výskyty profilu, struktury nebo vlastnosti (klíče nižších úrovní prázdné).</summary>
         private IEnumerable<Radek> Vyskyty(GString ixx, GString ixsPro, GString ixsStv, GString ixsVla)
         {
-            return GStore.Where(Data(), "ixx", ixx, "ixs_pro", ixsPro, "ixs_stv", ixsStv, "ixs_vla", ixsVla).Cast<Radek>();
+            return GStore.WhereNull(Data(), "ixx", ixx, "ixs_pro", ixsPro, "ixs_stv", ixsStv, "ixs_vla", ixsVla).Cast<Radek>();
         }
 
         private Radek Polozka(GString ixx, GString ixsPro, GString ixsStv, GString ixsVla, GInt16 porCislo)

@@ -85,7 +85,7 @@ namespace Telvovio.Gin.Client.Tests
             Action<string, X509Certificate2, string, int> navaz = (otisk, ca, ixsRef, doDnu) =>
             {
                 p.Server.AddRow("WFLSCER", new { ixs_cer = otisk, otisk, otisk_vyd = ca.Thumbprint });
-                p.Server.AddRow("WFLVCER", new { ixs_cer = otisk, ixs = ixsRef, dat_do = DateTime.Today.AddDays(doDnu) });
+                p.Server.AddRow("WFLVCER", new { ixs_cer = otisk, ixs = ixsRef, dat_do = DateTime.Today.AddDays(doDnu), aktivita = (short)0 });
             };
             navaz("A", akr, "REF000000001", 5);
             navaz("B", duv, "REF000000001", 5);
