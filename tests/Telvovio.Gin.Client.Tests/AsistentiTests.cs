@@ -62,6 +62,8 @@ namespace Telvovio.Gin.Client.Tests
             n.UlozitStavZapnuto();
             GUzivatelskeNastaveniIAS z = Nastaveni();
             Assert.Equal(((short)2, "1|2", "10|20:V2", true), ((short)z.AktivniCasoveRozliseni, z.seznamTrideniDNP, z.SeznamSloupcuGriduDNP, z.ContainsSloupecGridu(20, "V2")));
+            Nastaveni().UlozitStavZapnuto();
+            Assert.True(Nastaveni().Zapnuto);
         }
 
         [Fact]

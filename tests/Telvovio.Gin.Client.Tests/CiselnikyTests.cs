@@ -128,7 +128,7 @@ namespace Telvovio.Gin.Client.Tests
         {
             foreach (string datum in new[] { "2026-03-01 08:00", "2026-03-01 17:30", "2026-03-02 09:00", "2026-04-01 10:00" })
                 p.Server.AddRow("GINLIUD", new { datum = DateTime.Parse(datum) });
-            SeznamGinliudDataSet.SeznamGinliudDataTable dny = new GGinliud(p.Proces).SeznamGinliud(new DateTime(2026, 3, 1), new DateTime(2026, 3, 31));
+            SeznamGinliudDataSet.SeznamGinliudDataTable dny = new GGinliud(p.Proces).SeznamGinliud(new DateTime(2026, 3, 1), new DateTime(2026, 3, 2));
             Assert.Equal(2, dny.Rows.Count);
             Assert.Equal(new DateTime(2026, 3, 1), dny[0].datum.Value);
             Assert.Equal(2, (int)dny[0].pocet);

@@ -83,6 +83,17 @@ namespace Telvovio.Gin.Client.Tests
         }
 
         [Fact]
+        public void PrazdnyUzelNeboStredisko_NenajdeCiziSchranku()
+        {
+            p.Server.AddRow("GINSPOD", new { ixs_su = "SU0000000001", nazev = "Uzel bez střediska" });
+            Mailbox("mbX", "SU9", 1);
+            Mailbox("mbY", null, 1);
+            GGinsmbx mbx = new GGinsmbx(p.Proces);
+            Assert.Empty(mbx.NadrizeneGinsmbxList(false).Rows);
+            Assert.True(mbx.NajdiMailboxUzlu("SU8", (TypMailboxu)1, (TypAutentifikaceMailboxu)1).IsNull);
+        }
+
+        [Fact]
         public void NadrizeneGinsmbxList_ChybyStromu()
         {
             Func<string[], int> chyba = uzly =>

@@ -62,6 +62,8 @@ namespace Telvovio.Gin.Client.Tests
             Assert.Equal(("Archiv", 7), ((string)radek.config_txt, (int)radek.log_por_cislo));
             var prehled = parametry.PrehledVsechDBParametru().Select("parametr = 'gin_faze'")[0];
             Assert.Equal(("ARCH", "gintcfg"), (prehled["config"], prehled["uroven"]));
+            Assert.True(parametry.UrovenParametruGintcfg("neznamy", 7).IsNull);
+            Assert.Equal(5, p.Proces.Configuration.GetDatabaseParameter<int>("neznamy", 5));
         }
 
         [Fact]

@@ -65,7 +65,9 @@ namespace Telvovio.Gin.Client.Tests
             sare.Uloz(nova.AddRow("ARE000000002", "Druhá"));
             radek.nazev = "Opravená";
             sare.Uloz(radek);
-            Assert.Equal(new[] { "Druhá", "Opravená" }, sare.Seznam().Select(r => r.nazev.Value).OrderBy(n => n));
+            sare.Uloz(nova.AddRow(GString.Null, "Bez klíče 1"));
+            sare.Uloz(nova.AddRow(GString.Null, "Bez klíče 2"));
+            Assert.Equal(new[] { "Bez klíče 1", "Bez klíče 2", "Druhá", "Opravená" }, sare.Seznam().Select(r => r.nazev.Value).OrderBy(n => n));
             Assert.Equal("ARE000000002", sare.Seznam(new GFilter<FilterGinsare>(FilterGinsare.Nazev, new GString("Druhá"))).Single().ixs_are.Value);
         }
     }

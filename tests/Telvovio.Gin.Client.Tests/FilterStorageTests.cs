@@ -43,10 +43,10 @@ namespace Telvovio.Gin.Client.Tests
         [Fact]
         public void SetFilter_OperatorSeVratiSPodminkou()
         {
-            JObject maska = Uloz("{gfilterpanel_name:'Větší', tema:'SPIS', pocet:{o:'>', v:5}, nazev:{o:'=', v:'Praha'}, pole:{o:'in', v:[1,2]}, _filterTypeDefinitions:[{key:'pocet', type:'Short'}, {key:'pole', type:'Array'}]}");
-            Stejne("{pocet:{o:'>', v:5}, nazev:{o:'=', v:'Praha'}, pole:[1,2]}", maska["dataInFilter"]);
+            JObject maska = Uloz("{gfilterpanel_name:'Větší', tema:'SPIS', pocet:{o:'>', v:5}, nazev:{o:'=', v:'Praha'}, pole:{o:'in', v:[1,2]}, b:true, _filterTypeDefinitions:[{key:'pocet', type:'Short'}, {key:'pole', type:'Array'}, {key:'b', type:'Boolean'}]}");
+            Stejne("{pocet:{o:'>', v:5}, nazev:{o:'=', v:'Praha'}, pole:[1,2], b:true}", maska["dataInFilter"]);
             Filtry ulozene = new Masky(p.Proces).NactiFiltryMasky((string)maska["ixs_mas"]);
-            Assert.Equal(new[] { ("pocet", OperatorEnum.Větší, "5"), ("nazev", OperatorEnum.Rovno, "Praha"), ("pole", OperatorEnum.In, "[1,2]") }, ulozene.Filtry.Select(f => (f.FilterId, f.Operator, f.Value.ToString())));
+            Assert.Equal(new[] { ("pocet", OperatorEnum.Větší, "5"), ("nazev", OperatorEnum.Rovno, "Praha"), ("pole", OperatorEnum.In, "[1,2]"), ("b", OperatorEnum.None, "true") }, ulozene.Filtry.Select(f => (f.FilterId, f.Operator, f.Value.ToString())));
             Assert.IsType<GInt16>(ulozene["pocet"].Value);
         }
 
@@ -68,6 +68,7 @@ namespace Telvovio.Gin.Client.Tests
             Assert.Equal(new[] { "Druhá", "První" }, klient.GetFilters(spis, p.Proces).Select(o => (string)((JObject)o)["gfilterpanel_name"]).OrderBy(n => n));
             object[] zbyle = klient.RemoveFilter(new GSeznamMasekDto { ixs_mas = prvni, tema = "SPIS" }, p.Proces);
             Assert.Equal("Druhá", (string)((JObject)zbyle.Single())["gfilterpanel_name"]);
+            Stejne("{a:2}", ((JObject)zbyle.Single())["dataInFilter"]);
             Assert.Equal((short)500, new GGinsmas(p.Proces).AktivitaMasky(prvni).Value);
         }
 

@@ -28,6 +28,8 @@ namespace Telvovio.Gin.Client.Tests
             Assert.Equal(new[] { 1, 4, 7 }, m1.Select(r => r.dat_od.Value.Day));
             Assert.Equal(new[] { 4, 7, 8 }, m1.Select(r => r.dat_do.Value.Day));
             Assert.Equal(new[] { "2026-03-04" }, useky.SeznamUseku("M1", new GFilter<GGrafyDS.ColGindgrt>(GGrafyDS.ColGindgrt.usek, new GInt16(2))).Select(r => (string)r.nazev));
+            p.Server.AddRow("GINSGRT", new { ixs_grt = "M0", dat_od = new DateTime(2026, 3, 1), dat_do = new DateTime(2026, 3, 8), krok = 0 });
+            Assert.Throws<ArgumentException>(() => useky.NaplnitUsekyMeritka("M0"));
         }
 
         [Fact]

@@ -76,11 +76,15 @@ namespace Telvovio.Gin.Client.Tests
         public void Zastupy_ZalozSeznamDetailAOpravy()
         {
             Parametr("gin_maxdelzast", "30");
+            p.Server.AddRow("GINSREF", new { ixs_ref = "REF1", nazev = "Jan Novák" });
+            p.Server.AddRow("GINSREF", new { ixs_ref = "REF3", nazev = "Eva Malá" });
+            p.Server.AddRow("GINSFUN", new { ixs_fun = "FUN1", ixs_ref = "REF3" });
             GGinvzas zas = new GGinvzas(p.Proces);
             Assert.Equal(23200002, Assert.Throws<GException>(() => zas.OpravZastup()).MsgId);
             Assert.False(zas.ZalozZastup("FUN1", "REF1", 100, DateTime.Today, DateTime.Today.AddDays(5), "SPIS").IsNull);
             zas.ZalozZastup("FUN2", "REF2", 100, DateTime.Today, DateTime.Today.AddDays(5), "SPIS");
-            Assert.Equal(new[] { "FUN1" }, zas.SeznamZastupu(new GFilter<FilGinvzas>(FilGinvzas.ixs_ref, new GString("REF1"))).SeznamZastupu.Select(z => (string)z.ixs_fun));
+            Assert.Equal(new[] { "FUN1 Jan Novák REF3 Eva Malá" }, zas.SeznamZastupu(new GFilter<FilGinvzas>(FilGinvzas.ixs_ref, new GString("REF1"))).SeznamZastupu
+                .Select(z => string.Join(" ", (string)z.ixs_fun, (string)z.nazev_ref, (string)z.ixs_ref_fun, (string)z.nazev_ref_fun)));
             zas.OpravZastup("FUN1", "REF1", 100, DateTime.Today, DateTime.Today.AddDays(9), "SPIS");
             zas.NactiDetailZastupu("FUN1", "REF1", "SPIS").aktivita = 0;
             zas.OpravZastup();

@@ -91,6 +91,8 @@ namespace Telvovio.Gin.Client.Tests
             navaz("B", duv, "REF000000001", 5);
             navaz("C", akr, "R2", 5);
             navaz("E", akr, "REF000000001", -1);
+            navaz("F", akr, "REF000000001", 5);
+            p.Server.Table("WFLVCER").Rows[4]["aktivita"] = (short)1;
             Duvod("D1", 1, 1);
             GWflsdpo dpo = new GWflsdpo(p.Proces);
 

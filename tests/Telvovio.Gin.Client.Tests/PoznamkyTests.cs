@@ -45,11 +45,13 @@ namespace Telvovio.Gin.Client.Tests
         public void Create_NovaPoznamkaJePosledniAVlastni()
         {
             Poznamka(1, Jiny);
+            p.Server.AddRow("GINSFUN", new { ixs_fun = Ja, nazev = "Referentka" });
             GGIndpozNoteDtoProvider poznamky = Poznamky();
             Assert.True(poznamky.IsCreatePermitted);
 
             GGindpozNoteDto nova = poznamky.Create(new GGindpozNoteDto { category = "0", text = "moje" });
-            Assert.Equal(new object[] { "DOK1@1@2", "moje", "0", true, 3 }, new object[] { nova.Id, nova.text, nova.category, nova.isOwn, nova.Permissions });
+            Assert.Equal(new object[] { "DOK1@1@2", "moje", "0", true, 3, "Referentka" }, new object[] { nova.Id, nova.text, nova.category, nova.isOwn, nova.Permissions, nova.author });
+            Assert.Equal("Referentka", poznamky.Update(nova).editor);
         }
 
         /// <summary>Note 1 is own, note 2 is the last one, own or another's.</summary>

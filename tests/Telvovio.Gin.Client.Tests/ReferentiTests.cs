@@ -48,6 +48,8 @@ namespace Telvovio.Gin.Client.Tests
             referent.ReadGinsrefDetail("REF1");
             Assert.Equal(new[] { "FUN1", "FUN3" }, referent.FunkceReferenta().Select(f => (string)f));
             Assert.Equal(new[] { "FUN2" }, referent.FunkceReferenta("REF2").Select(f => (string)f));
+            p.Server.AddRow("GINSFUN", new { ixs_fun = "FUN4" });
+            Assert.Empty(new GGinsref(p.Proces).FunkceReferenta());
         }
 
         [Fact]

@@ -28,6 +28,7 @@ namespace Telvovio.Gin.Client.Tests
             soubory.UlozSoubor2("ARCH", "logo.png", false, Data(3), "C:\\obrazky", "logo archivu", new GInt16(1));
             Assert.Throws<InvalidOperationException>(() => soubory.UlozSoubor("SPIS", "logo.png", false, Data(9)));
             soubory.UlozSoubor("ARCH", "logo.png", true, Data(4, 5));
+            soubory.UlozSoubor2("ARCH", "logo.png", true, Data(4, 5), GString.Null, GString.Null, GInt16.Null);
 
             Assert.Equal(new[] { "SPIS", "ARCH" }, soubory.SeznamFaziKSouboru("logo.png").Select(f => (string)f));
             Assert.Equal(new byte[] { 1, 2 }, soubory.LoadBlobFromGinsfil("logo.png"));

@@ -72,6 +72,9 @@ namespace Telvovio.Gin.Client.Tests
             Assert.Equal(2, (int)uzel.PocetUzluNaStredisku);
             uzel.ReadGinspodDetail("SU3");
             Assert.Equal(1, (int)uzel.PocetUzluNaStredisku);
+            p.Server.AddRow("GINSPOD", new { ixs_su = "SU4", nazev = "Bez střediska" });
+            uzel.ReadGinspodDetail("SU9");
+            Assert.Equal(0, (int)uzel.PocetUzluNaStredisku);
         }
     }
 }
