@@ -34,7 +34,7 @@ namespace Telvovio.Gin.AppServer
 
         public GString NajdiMailboxUzlu(GString ixsSu, TypMailboxu typMbx, TypAutentifikaceMailboxu typAutent, out GDateTime datumExpirace)
         {
-            MailboxRow m = Data().FirstOrDefault(r => Rovno(r.ixs_su, ixsSu) && Typu(r, (short)typMbx) && r.typ_aut.Equals((short)typAutent));
+            MailboxRow m = GStore.Where(Data(), "ixs_su", ixsSu).Cast<MailboxRow>().FirstOrDefault(r => Typu(r, (short)typMbx) && r.typ_aut.Equals((short)typAutent));
             datumExpirace = m == null ? GDateTime.Null : m.dat_exp;
             return Mailbox(m);
         }
@@ -51,7 +51,7 @@ namespace Telvovio.Gin.AppServer
 
         public bool NactiAutorizacniUdaje(GString mailbox, GInt16 typMbx, out GString jmeno, out GString heslo, out GString otisk, out GInt16 typAut)
         {
-            MailboxRow m = Data().FirstOrDefault(r => Rovno(r.mailbox, mailbox) && Typu(r, typMbx));
+            MailboxRow m = GStore.Where(Data(), "mailbox", mailbox).Cast<MailboxRow>().FirstOrDefault(r => Typu(r, typMbx));
             jmeno = m?.jmeno ?? GString.Null;
             heslo = m?.heslo ?? GString.Null;
             otisk = m?.otisk ?? GString.Null;
@@ -71,16 +71,10 @@ namespace Telvovio.Gin.AppServer
             DataTable result = new DataTable();
             foreach (string column in new[] { "ixs_su", "nazev", "mailbox", "nazev_su", "prvni" })
                 result.Columns.Add(column);
-            IEnumerable<MailboxRow> mailboxy = ixsSuArray.Length > 0 ? ixsSuArray.SelectMany(su => Data().Where(r => r.ixs_su.Value == su)) : Data().Where(r => Rovno(r.ixs_tre, ixsTre));
+            IEnumerable<MailboxRow> mailboxy = ixsSuArray.Length > 0 ? ixsSuArray.SelectMany(su => Data().Where(r => r.ixs_su.Value == su)) : GStore.Where(Data(), "ixs_tre", ixsTre).Cast<MailboxRow>();
             foreach (MailboxRow m in mailboxy.Where(r => Typu(r, (short)typSchranky)))
                 result.Rows.Add(m.ixs_su.Value, m.nazev.Value, m.mailbox.Value, GString.Parse(GStore.Find(Server.Table("GINSPOD"), "ixs_su", m.ixs_su)?["nazev"]).Value, result.Rows.Count == 0 ? "1" : "0");
             return result;
-        }
-
-        /// <summary>Shoda jako v databázi: prázdné hodnotě neodpovídá nic.</summary>
-        private static bool Rovno(GString hodnota, GString hledana)
-        {
-            return hledana != null && !hledana.IsNull && hodnota == hledana;
         }
 
         public MailboxRow NactiDetailGinsmbx(GString mailbox)

@@ -77,6 +77,12 @@ namespace Telvovio.Gin.AppServer
                 stored.ItemArray = row.ItemArray;
         }
 
+        /// <summary>Hodnota je zadána: není null ani prázdná G-hodnota.</summary>
+        public static bool Zadano(IGDbType value)
+        {
+            return value != null && !value.IsNull;
+        }
+
         /// <summary>Sloupec tabulky pro člena výčtu sloupců: jméno bez ohledu na velikost písmen a podtržítka.</summary>
         public static string ColumnName(DataTable table, Type columns, int filterId)
         {

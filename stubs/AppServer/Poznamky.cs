@@ -10,7 +10,7 @@ using Telvovio.Gin.Interface;
 namespace Telvovio.Gin.AppServer
 {
     /// <summary>Poznámky v tabulce GINDPOZ se sloupci GGindpozDto.</summary>
-    public class GGindpozLogic : GServerObject, IGGindpoz
+    public class GGindpozLogic : GOrganizaceLogic, IGGindpoz
     {
         /// <summary>Tabulka úložiště, doplněná o sloupce, které řádky volajícího nemají.</summary>
         private DataTable Data()
@@ -69,13 +69,13 @@ namespace Telvovio.Gin.AppServer
             r["verejna"] = isPrivate ? 0 : 20;
             r["poznamka"] = text;
             r["dat_zmena"] = DateTime.Now;
-            r["zmenu_prov_txt"] = (object)NazevFunkce() ?? DBNull.Value;
+            r["zmenu_prov_txt"] = GDbValue.Cell(NazevFunkce());
         }
 
         /// <summary>Název funkce přihlášeného uživatele z GINSFUN.</summary>
-        private string NazevFunkce()
+        private GString NazevFunkce()
         {
-            return GString.Parse(GStore.Find(Server.Table("GINSFUN"), "ixs_fun", UserProcess.SessionInfo.IxsFun)?["nazev"]);
+            return Nazev("GINSFUN", "ixs_fun", UserProcess.SessionInfo.IxsFun);
         }
 
         public int Delete(string sxs, short typObj, int porCislo)
@@ -106,11 +106,6 @@ namespace Telvovio.Gin.AppServer
             return (PopisyDataSet.PopisyRow)GStore.Find(Data(), "radek", radek);
         }
 
-        private static bool Zadano(IGDbType value)
-        {
-            return value != null && !value.IsNull;
-        }
-
         public PopisyDataSet SeznamPopisu(params GFilter<FilterPopisy>[] filtry)
         {
             return new PopisyDataSet(GStore.Select(Data(), filtry));
@@ -136,10 +131,10 @@ namespace Telvovio.Gin.AppServer
         public void UpravaCastiDat(GInt32 radek, GInt16 aktivita, GDateTime datumZmeny, GDateTime datumPristupu, GInt32 cetnost)
         {
             PopisyDataSet.PopisyRow r = Radek(radek);
-            if (Zadano(aktivita)) r.aktivita = aktivita;
-            if (Zadano(datumZmeny)) r.dat_zmena = datumZmeny;
-            if (Zadano(datumPristupu)) r.dat_pristupu = datumPristupu;
-            if (Zadano(cetnost)) r.cetnost = cetnost;
+            if (GStore.Zadano(aktivita)) r.aktivita = aktivita;
+            if (GStore.Zadano(datumZmeny)) r.dat_zmena = datumZmeny;
+            if (GStore.Zadano(datumPristupu)) r.dat_pristupu = datumPristupu;
+            if (GStore.Zadano(cetnost)) r.cetnost = cetnost;
         }
 
         public void SmazaniPopisu(GInt32 radek)

@@ -48,9 +48,9 @@ namespace Telvovio.Gin.AppServer
             MemoryStream data = new MemoryStream();
             file.CopyTo(data);
             r["data"] = data.ToArray();
-            if (pth != null && !pth.IsNull) r["pth"] = GDbValue.Cell(pth);
-            if (poznamka != null && !poznamka.IsNull) r["poznamka"] = GDbValue.Cell(poznamka);
-            if (typSouboru != null && !typSouboru.IsNull) r["typ_souboru"] = GDbValue.Cell(typSouboru);
+            if (GStore.Zadano(pth)) r["pth"] = GDbValue.Cell(pth);
+            if (GStore.Zadano(poznamka)) r["poznamka"] = GDbValue.Cell(poznamka);
+            if (GStore.Zadano(typSouboru)) r["typ_souboru"] = GDbValue.Cell(typSouboru);
         }
 
         public GString PosledniPouzitaCesta(GString faze, string fileName)
