@@ -159,7 +159,7 @@ namespace Telvovio.Gin.Client
             if ((read.Permissions & GGindpozPermissions.PermitDelete) == 0)
             {
                 throw new GNonFatalException(31400017, 31400011,
-                    this.GetResourceText(31400013))
+                    this.GetResourceText(31400017))
                 {
                     Category = ExceptionCategory.PPEUserLogicFatal
                 };
