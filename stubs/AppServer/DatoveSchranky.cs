@@ -28,8 +28,7 @@ namespace Telvovio.Gin.AppServer
 
         public GString NajdiMailboxUzlu(GString ixsSu, TypMailboxu typMbx, TypAutentifikaceMailboxu typAutent)
         {
-            GDateTime datumExpirace;
-            return NajdiMailboxUzlu(ixsSu, typMbx, typAutent, out datumExpirace);
+            return NajdiMailboxUzlu(ixsSu, typMbx, typAutent, out _);
         }
 
         public GString NajdiMailboxUzlu(GString ixsSu, TypMailboxu typMbx, TypAutentifikaceMailboxu typAutent, out GDateTime datumExpirace)

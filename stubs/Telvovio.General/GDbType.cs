@@ -35,7 +35,7 @@ namespace Telvovio.General
 
         public object DbValue
         {
-            get { return m_bIsNull ? null : (object)m_Value; }
+            get { return m_bIsNull ? null : m_Value; }
         }
 
         /// <summary>Převezme hodnotu jiné hodnoty téhož typu.</summary>

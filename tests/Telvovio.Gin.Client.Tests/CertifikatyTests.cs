@@ -86,7 +86,7 @@ namespace Telvovio.Gin.Client.Tests
             GString ixs = registr.ZaevidujCertifikat(new GCertificate(cert), new GCertificate(duveryhodna), null);
             Assert.False(registr.ExistujeCertifikatNavazanyNaReferenta(cert.SerialNumber, cert.Thumbprint, false));
 
-            new GWflvcer(p.Proces).PridatVazbuCertifikatuNaOsobu(ixs, "REF000000001", null, DateTime.Today, GDateTime.Null, (short)0);
+            new GWflvcer(p.Proces).PridatVazbuCertifikatuNaOsobu(ixs, "REF000000001", null, DateTime.Today, GDateTime.Null, 0);
             Assert.True(registr.ExistujeCertifikatNavazanyNaReferenta(cert.SerialNumber, cert.Thumbprint, false));
             Assert.False(registr.ExistujeCertifikatNavazanyNaReferenta(cert.SerialNumber, cert.Thumbprint, true));
         }
@@ -95,9 +95,9 @@ namespace Telvovio.Gin.Client.Tests
         public void VazbyNaOsobu_SeznamFiltrAIxb()
         {
             GWflvcer vazby = new GWflvcer(p.Proces);
-            vazby.PridatVazbuCertifikatuNaOsobu("C1", "R1", "služební", DateTime.Today, GDateTime.Null, (short)0);
-            vazby.PridatVazbuCertifikatuNaOsobu("C2", "R1", null, DateTime.Today, GDateTime.Null, (short)1);
-            vazby.PridatVazbuCertifikatuNaOsobu("C3", "R2", null, DateTime.Today, GDateTime.Null, (short)0);
+            vazby.PridatVazbuCertifikatuNaOsobu("C1", "R1", "služební", DateTime.Today, GDateTime.Null, 0);
+            vazby.PridatVazbuCertifikatuNaOsobu("C2", "R1", null, DateTime.Today, GDateTime.Null, 1);
+            vazby.PridatVazbuCertifikatuNaOsobu("C3", "R2", null, DateTime.Today, GDateTime.Null, 0);
             vazby.VlozitIxbKVazbe("B1", "C1", "R1");
 
             SeznamNavazanychCertifikatuDataTable seznam;
@@ -111,10 +111,10 @@ namespace Telvovio.Gin.Client.Tests
         public void ExistujePlatnyNavazanyCertifikat_PodleDat()
         {
             GWflvcer vazby = new GWflvcer(p.Proces);
-            vazby.PridatVazbuCertifikatuNaOsobu("C1", "R1", null, DateTime.Today.AddDays(-9), DateTime.Today.AddDays(-1), (short)0);
-            vazby.PridatVazbuCertifikatuNaOsobu("C2", "R1", null, DateTime.Today.AddDays(1), GDateTime.Null, (short)0);
-            vazby.PridatVazbuCertifikatuNaOsobu("C3", "R1", null, DateTime.Today.AddDays(-1), DateTime.Today.AddDays(1), (short)0);
-            vazby.PridatVazbuCertifikatuNaOsobu("C4", "R2", null, GDateTime.Null, DateTime.Today.AddDays(-1), (short)0);
+            vazby.PridatVazbuCertifikatuNaOsobu("C1", "R1", null, DateTime.Today.AddDays(-9), DateTime.Today.AddDays(-1), 0);
+            vazby.PridatVazbuCertifikatuNaOsobu("C2", "R1", null, DateTime.Today.AddDays(1), GDateTime.Null, 0);
+            vazby.PridatVazbuCertifikatuNaOsobu("C3", "R1", null, DateTime.Today.AddDays(-1), DateTime.Today.AddDays(1), 0);
+            vazby.PridatVazbuCertifikatuNaOsobu("C4", "R2", null, GDateTime.Null, DateTime.Today.AddDays(-1), 0);
 
             List<SeznamNavazanychCertifikatuRow> platne;
             Assert.True(vazby.ExistujePlatnyNavazanyCertifikat("R1", out platne));

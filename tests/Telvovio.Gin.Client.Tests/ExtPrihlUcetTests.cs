@@ -15,7 +15,7 @@ namespace Telvovio.Gin.Client.Tests
         {
             GindexuDataSet.GindexuDataTable gindexu = new GindexuDataSet.GindexuDataTable();
             for (short i = 0; i < loginy.Length; i++)
-                gindexu.AddRow(null, i, loginy[i], i == 0 ? (object)DateTime.Now.AddDays(-1) : null);
+                gindexu.AddRow(null, i, loginy[i], i == 0 ? DateTime.Now.AddDays(-1) : null);
             GinvexuDataSet.GinvexuDataTable ginvexu = new GinvexuDataSet.GinvexuDataTable();
             ginvexu.AddRow(null, "ESU000000009");
             ucty.EvidenceUctu(true, ixsExu, ixsEsu, "otázka", "odpověď", "a@b.cz", null, DateTime.Today, null, 100, 0, gindexu, ginvexu);

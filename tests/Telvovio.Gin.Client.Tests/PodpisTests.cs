@@ -43,7 +43,7 @@ namespace Telvovio.Gin.Client.Tests
             Assert.True(novy.IxsCerElZn.IsNull && novy.PozVizPodpis.IsNull && novy.Detail == null);
             Assert.True(chybi.IxsDpo.IsNullOrEmpty && chybi.Detail == null && chybi.PrizKvalCert == 1);
             Assert.Equal(("Důvod D1", "Důvod D1", (short)3), ((string)duvod.Nazev, (string)duvod.Detail.nazev, (short)duvod.PozVizPodpis));
-            Assert.Equal(new[] { "D1", "D3" }, novy.GetIxsDpo((short)1).Select(r => (string)r.ixs_dpo));
+            Assert.Equal(new[] { "D1", "D3" }, novy.GetIxsDpo(1).Select(r => (string)r.ixs_dpo));
             Assert.Equal(1, (short)novy.GetDetailDpo("D2").priz_kvcrt);
             Assert.Equal("IXSDPO: D1 | DUVOD: Schváleno {Referent} | EditText: 1 | PrizZnacka: 0 | PrizPodpis: 1 | PrizCasRaz: 1 | TypLtv:2 | PrizKvalCert:0 | IxsCerElZn:  | OtiskElZn:  | VizPodpis: {Podepsal}", duvod.ToString());
         }
@@ -63,7 +63,7 @@ namespace Telvovio.Gin.Client.Tests
             {
                 List<GRemoteSignInfo> vzdalene;
                 List<GDeniedCertificateInfo> odmitnute;
-                List<GGinCertificateInfo> k = dpo.GetCertificatesToSign(retezce, new GWflsdpoDto { priz_kvcrt = (short)1 }, out vzdalene, out odmitnute);
+                List<GGinCertificateInfo> k = dpo.GetCertificatesToSign(retezce, new GWflsdpoDto { priz_kvcrt = 1 }, out vzdalene, out odmitnute);
                 return string.Join(",", k.Select(c => cn(c.Certificate) + "=" + c.IxsCer)) + "|" + string.Join(",", odmitnute.Select(o => cn(o.Certificate) + ":" + o.Reason))
                     + "|" + string.Join(",", vzdalene.Select(v => v.AccountId));
             };
