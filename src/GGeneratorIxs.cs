@@ -1,7 +1,6 @@
 using Telvovio.Gin.Interface;
 using Telvovio.General;
 using Telvovio.General.ApplicationClient;
-using GeneratorIxsDataSet = Telvovio.Gin.Interface.GeneratorIxsDataSet;
 
 
 namespace Telvovio.Gin.Client

@@ -93,16 +93,16 @@ namespace Telvovio.Gin.Client
             m_oAppLogic.NavazMaskuNaVlastnika(ixs_mas, vlastnik);
         }
 
-        public override GMaskFilter[] VytvorPoleFiltruMasekZTable(System.Data.DataTable table)
+        public override GMaskFilter[] VytvorPoleFiltruMasekZTable(DataTable table)
         {
-            GMaskFilters<TFilter> m_filters = new GMaskFilters<TFilter>();
+            GMaskFilters<TFilter> filters = new GMaskFilters<TFilter>();
             foreach (DataRow dr in table.Rows)
             {
                 // The rows must have "Sloupec", "oper" and "hodnota" columns, and "oper" must hold
                 // a value castable to the operator enum, or the cast throws.
-                m_filters.PridejFiltr(dr["Sloupec"].ToString(), (OperatorEnum)dr["oper"], (GString)dr["hodnota"].ToString());
+                filters.PridejFiltr(dr["Sloupec"].ToString(), (OperatorEnum)dr["oper"], (GString)dr["hodnota"].ToString());
             }
-            return m_filters.Filtry;
+            return filters.Filtry;
         }
 
         public override GInt16 VratAktivitaVazbyMaskyNaVlastnika(GString ixs_mas, GString vlastnik)
@@ -127,22 +127,22 @@ namespace Telvovio.Gin.Client
 
         public override void UlozFiltryMaskyTable(GString ixsMas, DataTable filtryTable)
         {
-            GMaskFilters<TFilter> m_filters = new GMaskFilters<TFilter>();
+            GMaskFilters<TFilter> filters = new GMaskFilters<TFilter>();
             foreach (DataRow dr in filtryTable.Rows)
             {
-                m_filters.PridejFiltr(dr["Sloupec"].ToString(), (OperatorEnum)dr["oper"], (GString)dr["hodnota"].ToString());
+                filters.PridejFiltr(dr["Sloupec"].ToString(), (OperatorEnum)dr["oper"], (GString)dr["hodnota"].ToString());
             }
-            UlozFiltryMasky(ixsMas, m_filters);
+            UlozFiltryMasky(ixsMas, filters);
         }
 
         public override void UlozFiltry(GString ixsMas, GMaskFilter[] filtry)
         {
-            GMaskFilters<TFilter> m_filters = new GMaskFilters<TFilter>();
+            GMaskFilters<TFilter> filters = new GMaskFilters<TFilter>();
             for (int i = 0; i < filtry.Length; ++i)
             {
-                m_filters.PridejFiltry(filtry[i]);
+                filters.PridejFiltry(filtry[i]);
             }
-            UlozFiltryMasky(ixsMas, m_filters);
+            UlozFiltryMasky(ixsMas, filters);
         }
 
         public void UlozFiltryMasky(GString ixsMas, GMaskFilters<TFilter> filtry)

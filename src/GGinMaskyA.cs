@@ -27,14 +27,14 @@ namespace Telvovio.Gin.Client
 			// Builds a two-column lookup table: "oper" holds the integer value of each
 			// OperatorEnum member, "nazev_oper" its display name.
 			DataTable table = new DataTable("oper");
-			DataColumn column = new DataColumn("oper",typeof(System.Int32) );
+			DataColumn column = new DataColumn("oper",typeof(int) );
 			table.Columns.Add(column);
 			table.Columns.Add("nazev_oper");
 			// Holds the previous display name so that consecutive members sharing one name produce
 			// a single row; only adjacent duplicates are collapsed, a repeat further down the enum
 			// is still added.
 			string last="";
-			foreach(OperatorEnum op in System.Enum.GetValues(typeof(OperatorEnum)))
+			foreach(OperatorEnum op in Enum.GetValues(typeof(OperatorEnum)))
 			{
 				string nazev = GALUtils.OperatorEnum2String(op);
 				// Members whose name converts to an empty string are left out of the list, but
@@ -63,7 +63,7 @@ namespace Telvovio.Gin.Client
 		/// </summary>
 		/// <param name="ixsMas">Identifikace masky.</param>
 		/// <param name="filtry">Filtry zakladane ulozeni.</param>
-		public abstract void UlozFiltry(Telvovio.General.GString ixsMas, GMaskFilter[] filtry);
+		public abstract void UlozFiltry(GString ixsMas, GMaskFilter[] filtry);
 		/// <summary>
 		/// Vraci tabulku filtru uziv. masek.
 		/// </summary>

@@ -90,7 +90,7 @@ namespace Telvovio.Gin.Client
 		<param name="aktivita">aktivita me vazby</param>
 		<returns>Pro zadany rozdelovnik (ixsRzd) seznam subjektu jeho vazby a jejich aktivity</returns>
 		*/
-		public SeznamSubjektuVRozdelovnikuDataTable SeznamSubjektuVRozdelovniku( GString ixp, bool logovatGdpr, GString ixsRzd, params Telvovio.General.GInt16[] aktivita)
+		public SeznamSubjektuVRozdelovnikuDataTable SeznamSubjektuVRozdelovniku( GString ixp, bool logovatGdpr, GString ixsRzd, params GInt16[] aktivita)
 		{
 			// The aktivita list limits which link activities are returned; logovatGdpr is passed
 			// straight to the server.

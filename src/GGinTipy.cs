@@ -73,7 +73,7 @@ namespace Telvovio.Gin.Client
 			// tipy ještě nebyly načteny
 			if (Tipy == null)
 			{
-				throw new GException(23200023, ThisAssembly, new object[0]);
+				throw new GException(23200023, ThisAssembly);
 			}
 
 			// náhodné
@@ -121,7 +121,7 @@ namespace Telvovio.Gin.Client
 				}
 
 				// Reached only if the free count and the flags disagree.
-				throw new GException(23200024, ThisAssembly, new object[0]);
+				throw new GException(23200024, ThisAssembly);
 			}
 			else
 			{
@@ -151,8 +151,6 @@ namespace Telvovio.Gin.Client
 			}
 		}
 
-		private GUsedTip[] m_oTipy;
-
 		/// <summary>
 		/// Read from the context group on each use, so a new load is seen; stays null until
 		/// NactiTipy or NactiTipyStartuModulu has stored tips.
@@ -161,9 +159,7 @@ namespace Telvovio.Gin.Client
 		{
 			get
 			{
-				m_oTipy = (GUsedTip[])UserProcess.Context.GetParam("UzivatelskeTipy", "m_oTipy");
-
-				return m_oTipy;
+				return (GUsedTip[])UserProcess.Context.GetParam("UzivatelskeTipy", "m_oTipy");
 			}
 		}
 

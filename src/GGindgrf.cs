@@ -15,11 +15,11 @@ namespace Telvovio.Gin.Client
 		/// This client forwards every call unchanged to the application-logic object created in the
 		/// constructor.
 		/// </summary>
-		private Telvovio.Gin.Interface.IGGindgrf m_oAppLogic;
+		private IGGindgrf m_oAppLogic;
 		public GGindgrf(GUserProcess userProcess)
 			: base(userProcess)
 		{
-			m_oAppLogic = (Telvovio.Gin.Interface.IGGindgrf)UserProcess.CreateObject(typeof(Telvovio.Gin.Interface.IGGindgrf));
+			m_oAppLogic = (IGGindgrf)UserProcess.CreateObject(typeof(IGGindgrf));
 		}
 
 		public GGrafyDS.GindgrfDataTable SeznamDatGrafu(GString ixsGrf, params GFilter<GGrafyDS.ColGindgrf>[] filtry)

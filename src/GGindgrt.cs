@@ -15,11 +15,11 @@ namespace Telvovio.Gin.Client
 		/// This client forwards every call to the application-logic object created in the
 		/// constructor.
 		/// </summary>
-		private Telvovio.Gin.Interface.IGGindgrt m_oAppLogic;
+		private IGGindgrt m_oAppLogic;
 		public GGindgrt(GUserProcess userProcess)
 			: base(userProcess)
 		{
-			m_oAppLogic = (Telvovio.Gin.Interface.IGGindgrt)UserProcess.CreateObject(typeof(Telvovio.Gin.Interface.IGGindgrt));
+			m_oAppLogic = (IGGindgrt)UserProcess.CreateObject(typeof(IGGindgrt));
 		}
 
 		public GGrafyDS.GindgrtDataTable SeznamUseku(GString ixsGrt, params GFilter<GGrafyDS.ColGindgrt>[] filtry)

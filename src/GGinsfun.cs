@@ -12,7 +12,7 @@ namespace Telvovio.Gin.Client
   public class GGinsfun : GAppLogicClient
   {
     // Aplikační logika
-    private Telvovio.Gin.Interface.IGGinsfun m_oAppLogic;
+    private IGGinsfun m_oAppLogic;
     private bool m_bInitialized=false;
 
     #region Konstruktor
@@ -495,7 +495,7 @@ namespace Telvovio.Gin.Client
     /// </summary>
     public void TestPlatnyZastupFunkce(GString ixsFun,GString ixsRef)
     {
-      bool zastupFunkce = false;
+      bool zastupFunkce;
       m_oAppLogic.TestPlatnyZastupFunkce(ixsFun,ixsRef,out zastupFunkce);
     }
     public void TestPlatnyZastupFunkce(GString ixsFun,GString ixsRef,out bool zastupFunkce)
@@ -557,7 +557,7 @@ namespace Telvovio.Gin.Client
     /// <summary>
     /// Only the SeznamFunkci table is returned. The containing dataset is not kept.
     /// </summary>
-    public Telvovio.Gin.Interface.SeznamFunkciDataSet.SeznamFunkciDataTable SeznamFunkci(params GFilter<FilGinsfun>[] filters)
+    public SeznamFunkciDataSet.SeznamFunkciDataTable SeznamFunkci(params GFilter<FilGinsfun>[] filters)
     {
       return m_oAppLogic.SeznamFunkci(filters).SeznamFunkci;
     }
@@ -577,7 +577,7 @@ namespace Telvovio.Gin.Client
     /// Returns a single typed row straight from the application logic, independent of the detail
     /// cached by ReadGinsfunDetail.
     /// </summary>
-    public Telvovio.Gin.Interface.DetailFunkceDataSet.DetailFunkceTableRow GetDetailFunkce(Telvovio.General.GString ixsFun)
+    public DetailFunkceDataSet.DetailFunkceTableRow GetDetailFunkce(GString ixsFun)
     {
       return m_oAppLogic.GetDetailFunkce(ixsFun);
     }

@@ -14,11 +14,11 @@ namespace Telvovio.Gin.Client
 		/// This client forwards every call to the application-logic object created in the
 		/// constructor.
 		/// </summary>
-		private Telvovio.Gin.Interface.IGGinsgrf m_oAppLogic;
+		private IGGinsgrf m_oAppLogic;
 		public GGinsgrf(GUserProcess userProcess)
 			: base(userProcess)
 		{
-			m_oAppLogic = (Telvovio.Gin.Interface.IGGinsgrf)UserProcess.CreateObject(typeof(Telvovio.Gin.Interface.IGGinsgrf));
+			m_oAppLogic = (IGGinsgrf)UserProcess.CreateObject(typeof(IGGinsgrf));
 		}
 
 		public GGrafyDS.GinsgrfDataTable SeznamGrafu(params GFilter<GGrafyDS.ColGinsgrf>[] filtry)

@@ -22,35 +22,23 @@ namespace Telvovio.Gin.Client
         //------------------------
         public GString NajdiMailboxPrizFindDbx(GInt16 typ_mbx)
         {
-            // The new GString is always overwritten by the service result.
-            GString retVal = new GString();
-            retVal = m_oGinsmbx.NajdiMailboxPrizFindDbx(typ_mbx);
-            return retVal;
+            return m_oGinsmbx.NajdiMailboxPrizFindDbx(typ_mbx);
         }
         //------------------------
         public GString NajdiMailboxUzlu(GString ixs_su, TypMailboxu typ_mbx, TypAutentifikaceMailboxu typ_autent)
         {
-            GString retVal = new GString();
-            retVal = m_oGinsmbx.NajdiMailboxUzlu(ixs_su, typ_mbx, typ_autent);
-            return retVal;
+            return m_oGinsmbx.NajdiMailboxUzlu(ixs_su, typ_mbx, typ_autent);
         }
         //============================================================
         public GString NajdiMailboxUzlu(GString ixs_su, TypMailboxu typ_mbx, TypAutentifikaceMailboxu typ_autent, out GDateTime datumExpirace)
         {
-            GString retVal = new GString();
-            // The out value is initialised before the call, and the service's out assignment then
-            // replaces it.
-            datumExpirace = new GDateTime();
-            retVal = m_oGinsmbx.NajdiMailboxUzlu(ixs_su, typ_mbx, typ_autent, out datumExpirace);
-            return retVal;
+            return m_oGinsmbx.NajdiMailboxUzlu(ixs_su, typ_mbx, typ_autent, out datumExpirace);
         }
 
         //=======================================================
         public bool NastavMailboxuJmenoAHeslo(GString mailbox, GString jmeno, GString heslo)
         {
-            bool retVal = false;
-            retVal = m_oGinsmbx.NastavMailboxuJmenoAHeslo(mailbox, jmeno, heslo);
-            return retVal;
+            return m_oGinsmbx.NastavMailboxuJmenoAHeslo(mailbox, jmeno, heslo);
         }
 
         //============================================================
@@ -61,15 +49,11 @@ namespace Telvovio.Gin.Client
                                            out GString otisk,
                                            out GInt16 typAut)
         {
-            bool retVal = false;
-
-            retVal = m_oGinsmbx.NactiAutorizacniUdaje(mailbox, typ_mbx, out jmeno, out heslo, out otisk, out typAut);
-
-            return retVal;
+            return m_oGinsmbx.NactiAutorizacniUdaje(mailbox, typ_mbx, out jmeno, out heslo, out otisk, out typAut);
         }
 
 
-        public System.Data.DataTable NadrizeneGinsmbxList(bool JenNadrizeneGinsmbx)
+        public DataTable NadrizeneGinsmbxList(bool JenNadrizeneGinsmbx)
         {
             return NadrizeneGinsmbxList(JenNadrizeneGinsmbx, TypMailboxu.InitInstance);
         }
@@ -77,16 +61,16 @@ namespace Telvovio.Gin.Client
         /// Walks from the current session unit up through the parent links (IxsNad) to the root,
         /// then asks the service for the mailboxes along that path.
         /// </summary>
-        public System.Data.DataTable NadrizeneGinsmbxList(bool JenNadrizeneGinsmbx, TypMailboxu TypSchranky)
+        public DataTable NadrizeneGinsmbxList(bool JenNadrizeneGinsmbx, TypMailboxu TypSchranky)
         {
-            Telvovio.General.GLoggerExtensions.Debug(Log, "NadrizeneGinsmbxList:NadrizeneGinsmbxList - 23200028");
+            Log.Debug("NadrizeneGinsmbxList:NadrizeneGinsmbxList - 23200028");
             ArrayList l_oIxsSu = new ArrayList();
             GGinspod l_oGinspod = new GGinspod(UserProcess);
             GString l_oCurrentIxsSu = UserProcess.SessionInfo.IxsSu;
             DataTable l_oResult = new DataTable();
             int l_nBlok = 0;
 
-            Telvovio.General.GLoggerExtensions.Debug(Log, "NadrizeneGinsmbxList:NadrizeneGinsmbxList - 23900002 l_oCurrentIxsSu: {0}", l_oCurrentIxsSu);
+            Log.Debug("NadrizeneGinsmbxList:NadrizeneGinsmbxList - 23900002 l_oCurrentIxsSu: {0}", l_oCurrentIxsSu);
 
             // Stops when the parent is empty or reaches the fixed root identifier. The root itself
             // is never added to the path.
@@ -96,10 +80,10 @@ namespace Telvovio.Gin.Client
                 // stops with a non-fatal error instead of looping.
                 if (l_oIxsSu.Contains(l_oCurrentIxsSu.ToString()))
                 {
-                    Telvovio.General.GLoggerExtensions.Debug(Log, "NadrizeneGinsmbxList:NadrizeneGinsmbxList 23200041 - CHYBA administrace podacího stromu - cirkulární nastavení! SU:{0}", l_oCurrentIxsSu);
+                    Log.Debug("NadrizeneGinsmbxList:NadrizeneGinsmbxList 23200041 - CHYBA administrace podacího stromu - cirkulární nastavení! SU:{0}", l_oCurrentIxsSu);
                     throw new GNonFatalException(23200042, 23230001, l_oCurrentIxsSu);
                 }
-                Telvovio.General.GLoggerExtensions.Debug(Log, "NadrizeneGinsmbxList:NadrizeneGinsmbxList - 23900003 l_oCurrentIxsSu: {0}", l_oCurrentIxsSu);
+                Log.Debug("NadrizeneGinsmbxList:NadrizeneGinsmbxList - 23900003 l_oCurrentIxsSu: {0}", l_oCurrentIxsSu);
 
                 l_oIxsSu.Add(l_oCurrentIxsSu.ToString());
                 l_oGinspod.ReadGinspodDetail(l_oCurrentIxsSu);
@@ -107,7 +91,7 @@ namespace Telvovio.Gin.Client
                 // end.
                 if (l_oCurrentIxsSu == l_oGinspod.IxsNad)
                 {
-                    Telvovio.General.GLoggerExtensions.Debug(Log, "NadrizeneGinsmbxList:NadrizeneGinsmbxList 23200040 - CHYBA administrace podacího stromu - nadrizen sam sobe! SU:{0}", l_oCurrentIxsSu);
+                    Log.Debug("NadrizeneGinsmbxList:NadrizeneGinsmbxList 23200040 - CHYBA administrace podacího stromu - nadrizen sam sobe! SU:{0}", l_oCurrentIxsSu);
                     throw new GNonFatalException(23200044, 23230001, l_oCurrentIxsSu);
 
                 }
@@ -116,32 +100,32 @@ namespace Telvovio.Gin.Client
                 // the two checks above miss.
                 if (l_nBlok > 10000)
                 {
-                    Telvovio.General.GLoggerExtensions.Debug(Log, "NadrizeneGinsmbxList:NadrizeneGinsmbxList 23200039 - CHYBA podivná administrace podacího stromu - nadrizen sam sobe! SU:{0}", l_oCurrentIxsSu);
+                    Log.Debug("NadrizeneGinsmbxList:NadrizeneGinsmbxList 23200039 - CHYBA podivná administrace podacího stromu - nadrizen sam sobe! SU:{0}", l_oCurrentIxsSu);
                     throw new GNonFatalException(23200045, 23230001, l_oCurrentIxsSu);
                 }
                 l_oCurrentIxsSu = l_oGinspod.IxsNad;
-                Telvovio.General.GLoggerExtensions.Debug(Log, "NadrizeneGinsmbxList:NadrizeneGinsmbxList - 23900003 l_oCurrentIxsSu: {0}", l_oCurrentIxsSu);
+                Log.Debug("NadrizeneGinsmbxList:NadrizeneGinsmbxList - 23900003 l_oCurrentIxsSu: {0}", l_oCurrentIxsSu);
 
             }
-            Telvovio.General.GLoggerExtensions.Debug(Log, "NadrizeneGinsmbxList:NadrizeneGinsmbxList - 23200030");
+            Log.Debug("NadrizeneGinsmbxList:NadrizeneGinsmbxList - 23200030");
             // Order runs from the current unit to the topmost ancestor. For example, with unit A,
             // parent B and root R, the array is [A, B].
             string[] l_oIxsSuArray = (string[])l_oIxsSu.ToArray(typeof(string));
-            Telvovio.General.GLoggerExtensions.Debug(Log, "NadrizeneGinsmbxList:NadrizeneGinsmbxList - 23900006 l_oIxsSuArray.Length: {0}", l_oIxsSuArray.Length);
+            Log.Debug("NadrizeneGinsmbxList:NadrizeneGinsmbxList - 23900006 l_oIxsSuArray.Length: {0}", l_oIxsSuArray.Length);
 
             l_oResult = NadrizeneGinsmbx(l_oIxsSuArray, "", TypSchranky);
-            Telvovio.General.GLoggerExtensions.Debug(Log, "NadrizeneGinsmbxList:NadrizeneGinsmbxList - 23900007 l_oResult.rows: {0}", l_oResult.Rows.Count);
+            Log.Debug("NadrizeneGinsmbxList:NadrizeneGinsmbxList - 23900007 l_oResult.rows: {0}", l_oResult.Rows.Count);
 
             // Falls back to the third-party identifier (IxsTre) only if the path found nothing and
             // the caller did not ask for superior mailboxes only.
             if (0 == l_oResult.Rows.Count && !JenNadrizeneGinsmbx)
             {    // přes podací strom mailbox nemáme -> zkusíme přes treť (můžu běžet i na různých serverech ISDS)
-                Telvovio.General.GLoggerExtensions.Debug(Log, "NadrizeneGinsmbxList:NadrizeneGinsmbxList - 23900008 l_oCurrentIxsSu: {0}", l_oCurrentIxsSu);
+                Log.Debug("NadrizeneGinsmbxList:NadrizeneGinsmbxList - 23900008 l_oCurrentIxsSu: {0}", l_oCurrentIxsSu);
                 // The detail is reloaded for the session's own unit, because the walk left the
                 // object holding the last ancestor read.
                 l_oGinspod.ReadGinspodDetail(UserProcess.SessionInfo.IxsSu);
                 l_oResult = NadrizeneGinsmbx(new string[] { }, l_oGinspod.IxsTre, TypSchranky);
-                Telvovio.General.GLoggerExtensions.Debug(Log, "NadrizeneGinsmbxList:NadrizeneGinsmbxList - 23900009 l_oGinspod.IxsTre: {0}", l_oGinspod.IxsTre);
+                Log.Debug("NadrizeneGinsmbxList:NadrizeneGinsmbxList - 23900009 l_oGinspod.IxsTre: {0}", l_oGinspod.IxsTre);
             }
             if (!l_oResult.Columns.Contains("mailbox_txt"))
             {
@@ -171,7 +155,7 @@ namespace Telvovio.Gin.Client
                 // values from throwing, though DBNull values turn into empty text.
                 l_oRow["mailbox_txt"] = l_oRow["nazev"]?.ToString() + "    " + l_oRow["mailbox"]?.ToString() + "    " + l_oRow["nazev_su"]?.ToString();
             }
-            Telvovio.General.GLoggerExtensions.Debug(Log, "NadrizeneGinsmbxList:NadrizeneGinsmbxList - 23200036{0}", l_oResult);
+            Log.Debug("NadrizeneGinsmbxList:NadrizeneGinsmbxList - 23200036{0}", l_oResult);
 
             return l_oResult;
         }
@@ -191,7 +175,7 @@ namespace Telvovio.Gin.Client
         /// <param name="IxsSuArray">Pole ixs uzlu</param>
         /// <param name="IxsTre">ixs treti strany</param>
         /// <returns>Data s nalezenymi mailboxy</returns>
-        public System.Data.DataTable NadrizeneGinsmbx(string[] IxsSuArray, GString IxsTre, TypMailboxu TypSchranky)
+        public DataTable NadrizeneGinsmbx(string[] IxsSuArray, GString IxsTre, TypMailboxu TypSchranky)
         {
             return m_oGinsmbx.NadrizeneGinsmbx(IxsSuArray, IxsTre, TypSchranky);
         }

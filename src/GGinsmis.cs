@@ -11,7 +11,7 @@ namespace Telvovio.Gin.Client
   public class GGinsmis:GAppLogicClient
   {
     // Aplikační logika
-    private Telvovio.Gin.Interface.IGGinsmis m_oAppLogic;
+    private IGGinsmis m_oAppLogic;
 
     #region Konstruktor
 public GGinsmis(GUserProcess userProcess) : base(userProcess)

@@ -59,7 +59,7 @@ namespace Telvovio.Gin.Client
 		/// DataSet detailu.
 		/// </summary>
 		protected DetailSkupinySubjektuDataSet m_oDetailDataSet =
-			new Telvovio.Gin.Interface.DetailSkupinySubjektuDataSet();
+			new DetailSkupinySubjektuDataSet();
 
 		public GGinsssu(GUserProcess userProcess)
 			: base(userProcess)
@@ -218,7 +218,7 @@ namespace Telvovio.Gin.Client
 		{
 			if (m_bInitialized == false)
 			{
-				throw new GException(23200022, ThisAssembly, new Object[0]);
+				throw new GException(23200022, ThisAssembly);
 			}
 
 			m_oAppLogic.OpravaSkupinySubjektu(

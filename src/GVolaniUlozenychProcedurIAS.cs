@@ -73,7 +73,7 @@ namespace Telvovio.Gin.Client
 		/// </summary>
 		/// <param name="typProcedury">Základ uložené procedury podle typu asistenta</param>
 		/// <returns>true pokud procedura existuje a byla spuštěna</returns>
-		public Boolean ExecuteIASSP(GUzivatelskeNastaveniIAS aktualniNastaveniIAS, GVolaniUlozenychProcedurIAS.TypProcedury typProcedury)
+		public Boolean ExecuteIASSP(GUzivatelskeNastaveniIAS aktualniNastaveniIAS, TypProcedury typProcedury)
 		{
 			GString  agenda=(GString)"gin";
 			// Area 0 uses the configured agenda abbreviation, area 2 uses "eko", and any other
@@ -94,7 +94,7 @@ namespace Telvovio.Gin.Client
 			// Nulovani; for Prepocet they get no parameter list.
 			if (new List<GInt16> { (GInt16)5150, (GInt16)5170, (GInt16)5190 }.Contains(aktualniNastaveniIAS.DefiniceNastaveniIAS.TypIas))
 			{
-				if (typProcedury == GVolaniUlozenychProcedurIAS.TypProcedury.Obnovit || typProcedury == GVolaniUlozenychProcedurIAS.TypProcedury.Nulovani)
+				if (typProcedury == TypProcedury.Obnovit || typProcedury == TypProcedury.Nulovani)
 				{
 					VstupniParametry = new List<IGDbType>
 					{

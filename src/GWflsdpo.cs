@@ -216,21 +216,21 @@ namespace Telvovio.Gin.Client
             Detail.FromDuvodPodpisuRow(r);
             // Values are cloned so later changes to the row or the argument do not leak into this
             // object.
-            m_IxsDpo = GAppLogicClient.Clone<GString>(ixsDpo);
-            m_Nazev = GAppLogicClient.Clone<GString>(r.nazev);
-            m_DuvodPodpisu = GAppLogicClient.Clone<GString>(r.duvod_txt);
-            m_KategorieDuvoduId = GAppLogicClient.Clone<GInt16>(r.ktg_duv_podp);
-            m_PrizEditText = GAppLogicClient.Clone<GInt16>(r.priz_edit_text);
-            m_PrizZnacka = GAppLogicClient.Clone<GInt16>(r.priz_znacka);
-            m_PrizPodpis = GAppLogicClient.Clone<GInt16>(r.priz_podpis);
-            m_PrizCasRaz = GAppLogicClient.Clone<GInt16>(r.priz_ts);
-            m_TypLtv = GAppLogicClient.Clone<GInt16>(r.typ_ltv);
-            m_Poznamka = GAppLogicClient.Clone<GString>(r.poznamka);
-            m_nPrizKvalCert = GAppLogicClient.Clone<GInt16>(r.priz_kvcrt);
-            m_IxsCerElZn = GAppLogicClient.Clone<GString>(r.ixs_cer_znacky);
-            m_OtiskElZn = GAppLogicClient.Clone<GString>(r.elzn_otisk);
-            m_VizPodpis = GAppLogicClient.Clone<GString>(r.viz_podpis);
-            m_PozVizPodpis = GAppLogicClient.Clone<GInt16>(r.poz_viz_podp);
+            m_IxsDpo = Clone<GString>(ixsDpo);
+            m_Nazev = Clone<GString>(r.nazev);
+            m_DuvodPodpisu = Clone<GString>(r.duvod_txt);
+            m_KategorieDuvoduId = Clone<GInt16>(r.ktg_duv_podp);
+            m_PrizEditText = Clone<GInt16>(r.priz_edit_text);
+            m_PrizZnacka = Clone<GInt16>(r.priz_znacka);
+            m_PrizPodpis = Clone<GInt16>(r.priz_podpis);
+            m_PrizCasRaz = Clone<GInt16>(r.priz_ts);
+            m_TypLtv = Clone<GInt16>(r.typ_ltv);
+            m_Poznamka = Clone<GString>(r.poznamka);
+            m_nPrizKvalCert = Clone<GInt16>(r.priz_kvcrt);
+            m_IxsCerElZn = Clone<GString>(r.ixs_cer_znacky);
+            m_OtiskElZn = Clone<GString>(r.elzn_otisk);
+            m_VizPodpis = Clone<GString>(r.viz_podpis);
+            m_PozVizPodpis = Clone<GInt16>(r.poz_viz_podp);
         }
         #endregion
 

@@ -21,7 +21,7 @@ namespace Telvovio.Gin.Client
         /// <summary>
         /// zkontroluje, zda existuje aplikační certifikat navázaný do patřičné role
         /// </summary>
-        public bool ExistujeNavazanyCertifikat(GString ixs, out SeznamNavazanychCertifikatuDataTable navazaneCertifikaty, params GFilter<Interface.FilterWflvcer>[] filters)
+        public bool ExistujeNavazanyCertifikat(GString ixs, out SeznamNavazanychCertifikatuDataTable navazaneCertifikaty, params GFilter<FilterWflvcer>[] filters)
         {
             // Returns whether any bound certificate exists and gives the full list through the out
             // parameter.
@@ -46,7 +46,7 @@ namespace Telvovio.Gin.Client
         /// <summary>
         /// zkontroluje, zda existuje platný aplikační certifikát navázaný do patřičné role
         /// </summary>
-        public bool ExistujePlatnyNavazanyCertifikat(GString ixs, out List<SeznamNavazanychCertifikatuRow> platneCertifikaty, params GFilter<Interface.FilterWflvcer>[] filters)
+        public bool ExistujePlatnyNavazanyCertifikat(GString ixs, out List<SeznamNavazanychCertifikatuRow> platneCertifikaty, params GFilter<FilterWflvcer>[] filters)
         {
             // Unlike ExistujeNavazanyCertifikat, this returns only valid certificates, as a list
             // of rows.
@@ -66,7 +66,7 @@ namespace Telvovio.Gin.Client
         /// </summary>
         /// <param name="ixs">ixs</param>
         /// <param name="filters">filtry</param>
-        public SeznamNavazanychCertifikatuDataTable SeznamNavazanychCertifikatu(GString ixs, params GFilter<Interface.FilterWflvcer>[] filters)
+        public SeznamNavazanychCertifikatuDataTable SeznamNavazanychCertifikatu(GString ixs, params GFilter<FilterWflvcer>[] filters)
         {
             return AppLogic.SeznamNavazanychCertifikatu(ixs, filters);
         }
