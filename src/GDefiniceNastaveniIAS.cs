@@ -112,11 +112,11 @@ namespace Telvovio.Gin.Client
 				if (mSeznamDefiniceSloupcuGriduIAS == null)
 				{
                     mSeznamDefiniceSloupcuGriduIAS = new Dictionary<GInt16, GHodnotyDefinice>();
-					DataTable seznamDefiniceTrideni = DbObjekt.GetMozneSloupceProGridIAS(this.TypIas);
-					for (int i = 0; i < seznamDefiniceTrideni.Rows.Count; i++)
+					DataTable seznamDefiniceSloupcu = DbObjekt.GetMozneSloupceProGridIAS(this.TypIas);
+					for (int i = 0; i < seznamDefiniceSloupcu.Rows.Count; i++)
 					{
 						//kontrola jestli jde o vety
-						if (seznamDefiniceTrideni.Rows[i]["k_s"].ToString().ToUpper().Trim() == "VETA")
+						if (seznamDefiniceSloupcu.Rows[i]["k_s"].ToString().ToUpper().Trim() == "VETA")
 						{
 							//provedení cyklu pro každou dostupnou větu, nazevsloupce nese info jak je ta věta pojmenovaná
 							foreach (GEkoCfuItem cfuItem in UserProcess.EkoParams.SortedEkoCfuSet)
@@ -124,14 +124,14 @@ namespace Telvovio.Gin.Client
 							{
 								// For example, a sentence with order 3 gets key 5003; its code is
 								// the sentence's database name.
-								mSeznamDefiniceSloupcuGriduIAS.Add(GInt16.Parse(c_ZacatekCislovaniVety + cfuItem.Poradi), new GHodnotyDefinice(GInt16.Parse(seznamDefiniceTrideni.Rows[i]["sl_ias"]), GInt16.Parse(seznamDefiniceTrideni.Rows[i]["vychozi"]), cfuItem.Nazev, (short)GInt16.Parse(seznamDefiniceTrideni.Rows[i]["sl_ias"]), (string)cfuItem.DbNazev));
+								mSeznamDefiniceSloupcuGriduIAS.Add(GInt16.Parse(c_ZacatekCislovaniVety + cfuItem.Poradi), new GHodnotyDefinice(GInt16.Parse(seznamDefiniceSloupcu.Rows[i]["sl_ias"]), GInt16.Parse(seznamDefiniceSloupcu.Rows[i]["vychozi"]), cfuItem.Nazev, (short)GInt16.Parse(seznamDefiniceSloupcu.Rows[i]["sl_ias"]), (string)cfuItem.DbNazev));
 							}
 						}
 						else
 						{
 							// For ordinary columns the row's own key is used and the k_s value
 							// becomes the code.
-							mSeznamDefiniceSloupcuGriduIAS.Add(GInt16.Parse(seznamDefiniceTrideni.Rows[i]["sl_ias"]), new GHodnotyDefinice(GInt16.Parse(seznamDefiniceTrideni.Rows[i]["sl_ias"]), GInt16.Parse(seznamDefiniceTrideni.Rows[i]["vychozi"]), seznamDefiniceTrideni.Rows[i]["sl_ias_txt"].ToString().Trim(), -1, seznamDefiniceTrideni.Rows[i]["k_s"].ToString()));
+							mSeznamDefiniceSloupcuGriduIAS.Add(GInt16.Parse(seznamDefiniceSloupcu.Rows[i]["sl_ias"]), new GHodnotyDefinice(GInt16.Parse(seznamDefiniceSloupcu.Rows[i]["sl_ias"]), GInt16.Parse(seznamDefiniceSloupcu.Rows[i]["vychozi"]), seznamDefiniceSloupcu.Rows[i]["sl_ias_txt"].ToString().Trim(), -1, seznamDefiniceSloupcu.Rows[i]["k_s"].ToString()));
 						}
 					}
 				}

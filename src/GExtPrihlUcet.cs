@@ -22,7 +22,7 @@ namespace Telvovio.Gin.Client
         /// <summary>
         /// Fixed length of 12 for the account identifier.
         /// </summary>
-        protected GString m_sIxsExu = new GString((ushort)12, true);
+        protected GString m_sIxsExu = new GString(12, true);
         protected GInt32 m_nPorCislo = new GInt32();
 
         #endregion // Private data members
@@ -157,8 +157,8 @@ namespace Telvovio.Gin.Client
             prijmeni = RemoveDiacritics(prijmeni);
             // Only a to z survive, after diacritics are stripped. For example, "Jiří" becomes
             // "jiri", while digits, spaces and hyphens drop out.
-            jmeno = Regex.Replace(jmeno, $"[^a-z]", "");
-            prijmeni = Regex.Replace(prijmeni, $"[^a-z]", "");
+            jmeno = Regex.Replace(jmeno, "[^a-z]", "");
+            prijmeni = Regex.Replace(prijmeni, "[^a-z]", "");
             // Example: prefix "x", surname "novak", name "jan" with delka 8 gives "xnovakja". With
             // delka 12 it gives "xnovakjan000".
             string login = prefix + prijmeni + jmeno;

@@ -64,7 +64,7 @@ namespace Telvovio.Gin.Client
         GSeznamMasekDto NactiMaskFiltryApridej(GSeznamMasekDto vstupniDto, GUserProcess userProcess)
         {
             if (userProcess == null)
-                throw new Telvovio.General.GArgumentNullException(32100001, "userProcess");
+                throw new GArgumentNullException(32100001, "userProcess");
 
             var logikaServeru = new GGinMasky<GFilter<FilGinvmas>>(userProcess);
 
@@ -77,7 +77,7 @@ namespace Telvovio.Gin.Client
 
             foreach (var filtr in masky.Filtry)
             {
-                VytvorJObjcet(filtr, Final);
+                VytvorJObject(filtr, Final);
             }
 
             GSeznamMasekDto oVyst = new GSeznamMasekDto
@@ -112,7 +112,7 @@ namespace Telvovio.Gin.Client
             return oVyst;
         }
 
-        void VytvorJObjcet(GMaskFilter maskFilter, JObject Final)
+        void VytvorJObject(GMaskFilter maskFilter, JObject Final)
         {
             GInt16 typHodnoty;
             GString hodnota;
@@ -124,23 +124,23 @@ namespace Telvovio.Gin.Client
             {
                 case GGincthmEnum.Enum.Short:
                     GInt16 valueShort = GInt16.Parse(maskFilter.Value);
-                    VytvorJObjcetZcestyAHodnoty(maskFilter, JsonConvert.SerializeObject(valueShort), Final);
+                    VytvorJObjectZCestyAHodnoty(maskFilter, JsonConvert.SerializeObject(valueShort), Final);
                     break;
                 case GGincthmEnum.Enum.Int:
                     GInt32 valueInt = GInt32.Parse(maskFilter.Value);
-                    VytvorJObjcetZcestyAHodnoty(maskFilter, JsonConvert.SerializeObject(valueInt), Final);
+                    VytvorJObjectZCestyAHodnoty(maskFilter, JsonConvert.SerializeObject(valueInt), Final);
                     break;
                 case GGincthmEnum.Enum.BigInt:
                     GDecimal valueBigInt = GDecimal.Parse(maskFilter.Value);
-                    VytvorJObjcetZcestyAHodnoty(maskFilter, JsonConvert.SerializeObject(valueBigInt), Final);
+                    VytvorJObjectZCestyAHodnoty(maskFilter, JsonConvert.SerializeObject(valueBigInt), Final);
                     break;
                 case GGincthmEnum.Enum.Date:
                     GDate valueDate = GDate.Parse(maskFilter.Value);
-                    VytvorJObjcetZcestyAHodnoty(maskFilter, JsonConvert.SerializeObject(valueDate), Final);
+                    VytvorJObjectZCestyAHodnoty(maskFilter, JsonConvert.SerializeObject(valueDate), Final);
                     break;
                 case GGincthmEnum.Enum.DateTime:
                     GDateTime valueTime = GDateTime.Parse(maskFilter.Value);
-                    VytvorJObjcetZcestyAHodnoty(maskFilter, JsonConvert.SerializeObject(valueTime), Final);
+                    VytvorJObjectZCestyAHodnoty(maskFilter, JsonConvert.SerializeObject(valueTime), Final);
                     break;
                 case GGincthmEnum.Enum.Text:
                     if (maskFilter.Operator == OperatorEnum.In)
@@ -148,7 +148,7 @@ namespace Telvovio.Gin.Client
                         // Text filters with In hold a JSON array string, which is re-serialized so
                         // it is spliced in as an array, not as a quoted string.
                         string hodnota2 = JsonConvert.SerializeObject(JArray.Parse(maskFilter.Value.ToString()));
-                        VytvorJObjcetZcestyAHodnoty(maskFilter, hodnota2, Final);
+                        VytvorJObjectZCestyAHodnoty(maskFilter, hodnota2, Final);
                         break;
                     }
                     else
@@ -159,13 +159,13 @@ namespace Telvovio.Gin.Client
                         // PridejFiltr storing only true booleans as text.
                         if (test == "true") { value = GBoolean.Parse(test); }
                         else { value = test; }
-                        VytvorJObjcetZcestyAHodnoty(maskFilter, JsonConvert.SerializeObject(value), Final);
+                        VytvorJObjectZCestyAHodnoty(maskFilter, JsonConvert.SerializeObject(value), Final);
                         break;
                     }
             }
         }
 
-        void VytvorJObjcetZcestyAHodnoty(GMaskFilter maskFilter, GString Value, JObject Final)
+        void VytvorJObjectZCestyAHodnoty(GMaskFilter maskFilter, GString Value, JObject Final)
         {
             GString Key = maskFilter.FilterId;
             OperatorEnum Operator = maskFilter.Operator;
@@ -210,7 +210,6 @@ namespace Telvovio.Gin.Client
         void FindAndSetByPath(JObject Final, List<GString> parts, JToken jVal)
         {
             var parts2 = parts.ToList();
-            var newTokenQueue = new List<GString>();
             JContainer newToken = null;
             // Reversed in place so the loop runs leaf-first; the list is reversed back before the
             // final path is built, so callers see it unchanged.
@@ -218,12 +217,11 @@ namespace Telvovio.Gin.Client
             foreach (GString part in parts)
             {
                 GString Path = PoskladejCestuZPartu(parts2);
-                var arr = Final.SelectToken(Path);
+                var nalezenyToken = Final.SelectToken(Path);
                 // Each missing level moves its name to the pending chain and shortens parts2, so
                 // the next pass tests the parent path.
-                if (arr == null)
+                if (nalezenyToken == null)
                 {
-                    newTokenQueue.Add(parts2.Last());
                     parts2.RemoveAt(parts2.Count - 1);
                     if (part.Value.Contains('[') && part.Value.Contains(']'))
                     {
@@ -265,11 +263,11 @@ namespace Telvovio.Gin.Client
                             // The pending chain is a single-property object, so First is that
                             // property, added under the first existing ancestor. If that ancestor
                             // is not an object, the chain is dropped.
-                            if (arr.Type == JTokenType.Object) { ((arr as JObject)).Add(newToken.First); }
+                            if (nalezenyToken.Type == JTokenType.Object) { ((nalezenyToken as JObject)).Add(newToken.First); }
                         }
                         else
                         {
-                            if (arr.Type == JTokenType.Object) { ((arr as JObject)).Add(newToken.First); }
+                            if (nalezenyToken.Type == JTokenType.Object) { ((nalezenyToken as JObject)).Add(newToken.First); }
                         }
                         newToken = null;
                     }
@@ -376,15 +374,15 @@ namespace Telvovio.Gin.Client
                 logikaServeru.NactiDetailMasky(sezMaskDto.ixs_mas);
                 ixs_mask = sezMaskDto.ixs_mas;
                 // The mask is updated in place; the value 100 is passed as the current activity.
-                logikaServeru.OpravMasku(ixs_mask, sezMaskDto.gfilterpanel_name, sezMaskDto.tema, sezMaskDto.typ_masky, sezMaskDto.gfilterpanel_poznamka, (short)100);
+                logikaServeru.OpravMasku(ixs_mask, sezMaskDto.gfilterpanel_name, sezMaskDto.tema, sezMaskDto.typ_masky, sezMaskDto.gfilterpanel_poznamka, 100);
             }
 
             if (ixs_mask == null)
             {
                 // nenačetla se maska, založíme novou
-                var newMaskGuid = ixs_mask = logikaServeru.ZalozNovouMasku(ixsMas: GString.Null, ixsVlastnika: ixsFun, nazev: sezMaskDto.gfilterpanel_name, tema: sezMaskDto.tema, typMasky: sezMaskDto.typ_masky, poznamka: sezMaskDto.gfilterpanel_poznamka);
+                ixs_mask = logikaServeru.ZalozNovouMasku(ixsMas: GString.Null, ixsVlastnika: ixsFun, nazev: sezMaskDto.gfilterpanel_name, tema: sezMaskDto.tema, typMasky: sezMaskDto.typ_masky, poznamka: sezMaskDto.gfilterpanel_poznamka);
                 // Only newly created masks get an owner, which is the session user.
-                logikaServeru.NastavVlastnikaMasky(ixs_mas: newMaskGuid, vlastnik: sessionInfo.IxsSu);
+                logikaServeru.NastavVlastnikaMasky(ixs_mas: ixs_mask, vlastnik: sessionInfo.IxsSu);
             }
 
             // Runs for both new and updated masks once ixs_mask is known.
@@ -631,15 +629,13 @@ namespace Telvovio.Gin.Client
                             }
                             else
                             {
-                                KeyValuePair<string, JToken> filtrujJsonTokenyAValoryObj = new KeyValuePair<string, JToken>(itema.Path, itema);
-                                ListTokenu.Add(filtrujJsonTokenyAValoryObj);
+                                ListTokenu.Add(new KeyValuePair<string, JToken>(itema.Path, itema));
                             }
                         }
                     }
                     else
                     {
-                        KeyValuePair<string, JToken> filtrujJsonTokenyAValoryObj = new KeyValuePair<string, JToken>(item.Value.Path, item.Value);
-                        ListTokenu.Add(filtrujJsonTokenyAValoryObj);
+                        ListTokenu.Add(new KeyValuePair<string, JToken>(item.Value.Path, item.Value));
                     }
                 }
             }
@@ -652,11 +648,11 @@ namespace Telvovio.Gin.Client
         public GMaskaTypeDefinitionDto[] ParseAndRemoveTypeDefinitions(JObject data)
         {
             const string token = "_filterTypeDefinitions";
-            var javaScriptPage = data.SelectToken(token);
-            if (javaScriptPage != null && javaScriptPage.Type != JTokenType.Null)
+            var definice = data.SelectToken(token);
+            if (definice != null && definice.Type != JTokenType.Null)
             {
                 data.Remove(token);
-                var json = javaScriptPage.ToString();
+                var json = definice.ToString();
                 if (!string.IsNullOrWhiteSpace(json))
                 {
                     return JsonConvert.DeserializeObject<GMaskaTypeDefinitionDto[]>(json);

@@ -35,7 +35,7 @@ namespace Telvovio.Gin.Client
             // The permission policy needs the highest por_cislo at construction time, because the
             // "Last" policies allow changes only to that single note.
             var lastPorCislo = _gindpoz.LastPorCislo(sxs, typObj, fromBySxs: true);
-            this._permissions = new GGindpozPermissions(userProcess, (int)lastPorCislo);
+            this._permissions = new GGindpozPermissions(userProcess, lastPorCislo);
             this._sxs = sxs;
             this._typObj = typObj;
         }
@@ -68,14 +68,14 @@ namespace Telvovio.Gin.Client
             {
                 return null;
             }
-            GGindpozNoteDto result = new GGindpozNoteDto()
+            return new GGindpozNoteDto()
             {
                 author = dto.ixs_fun_txt,
                 category = dto.verejna.ToString(),
                 dateCreated = dto.dat_mpd,
                 dateModified = dto.dat_zmena,
                 editor = dto.zmenu_prov_txt,
-                Id = (string)(dto.sxs + "@") + dto.typ_obj + "@" + dto.por_cislo,
+                Id = dto.sxs + "@" + dto.typ_obj + "@" + dto.por_cislo,
                 isActive = dto.aktivita == 100,
                 isOwn = _permissions.IsOwn(dto),
                 Permissions = _permissions.GetNotePermission(dto),
@@ -85,7 +85,6 @@ namespace Telvovio.Gin.Client
                 text = dto.poznamka,
                 typObj = dto.typ_obj
             };
-            return result;
         }
 
         #endregion helpful methods
@@ -100,8 +99,8 @@ namespace Telvovio.Gin.Client
         {
             _gindpoz.Add(_sxs, _typObj, isPrivate: embryo.category == "0", text: embryo.text);
             var porCislo = _gindpoz.LastPorCislo(_sxs, _typObj, fromBySxs: true);
-            _permissions = new GGindpozPermissions(base.UserProcess, (int)porCislo);
-            return this.ReadByPorCislo((int)porCislo);
+            _permissions = new GGindpozPermissions(base.UserProcess, porCislo);
+            return this.ReadByPorCislo(porCislo);
         }
 
         public IEnumerable<GGindpozNoteDto> Read(bool activeOnly)
@@ -219,7 +218,7 @@ namespace Telvovio.Gin.Client
 
         public GGindpozPermissions(GUserProcess userProcess, int lastPorCislo)
         {
-            var p = (GNotePriviledgesEnum)userProcess.Configuration.GetDatabaseParameter("gin_rez_pozn", defaultValue: 30);
+            var p = (GNotePriviledgesEnum)userProcess.Configuration.GetDatabaseParameter("gin_rez_pozn", defaultValue: (int)GNotePriviledgesEnum.LastOwn);
             IsCreatePermitted = p != GNotePriviledgesEnum.None;
             CurrentUser = userProcess.SessionInfo.IxsFun;
 

@@ -84,7 +84,6 @@ namespace Telvovio.Gin.Client
 				//opravneni v IIS
 				string wsUser = Configuration.GetDatabaseParameter("gin_wssgn_user", "");
 				m_Log.Log(null, "WsUser: " + wsUser);
-				wsUser = Configuration.GetDatabaseParameter("gin_wssgn_user", "");
 				// A missing or non-existent vault secret becomes an empty password; only the
 				// existence flag is logged, never the secret.
 				IPasswordSecret wsPsw = UserProcess.ServerVault.GetPasswordSecret("gin_wssgn_psw");
@@ -110,7 +109,7 @@ namespace Telvovio.Gin.Client
                 string s = client.WSPing();
                 m_Log.Log(null, "Volam WsPing HOTOVO: " + s);
 
-                string errMsg=string.Empty;
+                string errMsg;
                 m_Log.Log(null, "Volam WSTemplatesFull");
 				// errMsg is only logged; a non-empty error message does not cause an exception.
 				res = client.WSTemplatesFull(out errMsg);
@@ -140,14 +139,10 @@ namespace Telvovio.Gin.Client
 		private GHTTPProxy GetGorProxyWsElZn()
 		{
 			//proxy
-			string proxyUrl=string.Empty;
-			string proxyUser=string.Empty;
-			int proxyPort=0;
-
-			proxyUrl = Configuration.GetDatabaseParameter("gin_wssgn_pxurl", "").Trim();
-			proxyUser = Configuration.GetDatabaseParameter("gin_wssgn_pxusr", "").Trim();
+			string proxyUrl = Configuration.GetDatabaseParameter("gin_wssgn_pxurl", "").Trim();
+			string proxyUser = Configuration.GetDatabaseParameter("gin_wssgn_pxusr", "").Trim();
 			IPasswordSecret proxyPsw = UserProcess.ServerVault.GetPasswordSecret("gin_wssgn_pxpsw");
-			proxyPort = Configuration.GetDatabaseParameter("gin_wssgn_pxpor", 0);
+			int proxyPort = Configuration.GetDatabaseParameter("gin_wssgn_pxpor", 0);
 
 			// An empty proxy URL means no proxy is used, even when a user, password or port is
 			// configured.

@@ -105,15 +105,8 @@ namespace Telvovio.Gin.Client
 			m_oAppLogic.OpravVlastnostUDokumentu(ixp, ixsPro, ixsStv, ixsVla, porCislo, hovla, hovltxt);
 		}
 
-		/// <summary>
-		/// The outs are set to null before the call so they have values even though the call fills
-		/// them in again.
-		/// </summary>
 		public void PretypujGTypeNaHovla(IGDbType hovlaGType, out GString hovla, out GString hovlaTxt)
 		{
-			hovla = GString.Null;
-			hovlaTxt = GString.Null;
-
 			m_oAppLogic.PretypujGTypeNaHovla(hovlaGType, out hovla, out hovlaTxt);
 		}
 

@@ -65,8 +65,6 @@ namespace Telvovio.Gin.Client
                 ixsFor = new GString((string)ds.SeznamExternichFormularu[0].ixs_for);
                 ixsTyp = new GString((string)ds.SeznamExternichFormularu[0].ixs_typ);
             }
-            // Clearing the local has no effect on the result.
-            ds = null;
             return ixsFor;
         }
         #endregion //Metody pro čtení

@@ -90,7 +90,7 @@ namespace Telvovio.Gin.Client {
             m_oIxsMas.IsNull = true;
             m_oTema.IsNull = true;
             // Defaults: type 0 and activity 100; every text and date field starts as null.
-            m_oTypMasky.Value = (short)0;
+            m_oTypMasky.Value = 0;
             m_oPoznamka.IsNull = true;
             m_oDatZmena.IsNull = true;
             m_oZmenuProv.IsNull = true;
@@ -151,13 +151,13 @@ namespace Telvovio.Gin.Client {
         /// Zapise detail masky do reps. Zalozi novy z z aktualnich hodnot atributu objektu GGinsmas, nebo opravi existujici, podle long_ixs_mas
         /// </summary>
         public void ZapisDetailMasky() {
-            bool isnew = false;
+            bool existuje = false;
             // The record counts as existing when the identifier is set and the server returns a
             // non-null activity; then it is updated, otherwise created.
             if(!IxsMas.IsNull && !AktivitaMasky(IxsMas).IsNull) {
-                isnew = true;
+                existuje = true;
             }
-            if(isnew) {
+            if(existuje) {
                 m_oAppLogic.OpravMasku(IxsMas, Nazev, Tema, TypMasky, Poznamka, Aktivita);
             } else {
                 // The server may assign another identifier; the one it returns is kept.

@@ -148,12 +148,12 @@ namespace Telvovio.Gin.Client
 			m_oIxsRzd.IsNull = true;
 			m_oNazev.IsNull = true;
 			m_oIxsVlastnik.IsNull = true;
-			m_oTypRzd.Value = (short)0;
+			m_oTypRzd.Value = 0;
 			m_oPoznamka.IsNull = true;
 			m_oDatZmena.IsNull = true;
 			m_oZmenuProv.IsNull = true;
 			// A new distribution list starts with activity 100 and type 0.
-			m_oAktivita.Value = (short)100;
+			m_oAktivita.Value = 100;
 			// Cleared so that the parameterless activity lookup throws until a detail has been
 			// loaded.
 			m_bInitialized = false;
@@ -202,14 +202,14 @@ namespace Telvovio.Gin.Client
 		/// </summary>
 		public void ZapisDetailRozdelovnikuEsu()
 		{
-			bool isnew=false;
+			bool existuje=false;
 			// Existence test: the identifier is set and the server reports a non-null activity;
 			// then the list is updated, otherwise created.
 			if(!IxsRzd.IsNull && !AktivitaRozdelovnikuEsu(IxsRzd).IsNull)
 			{
-				isnew=true;
+				existuje=true;
 			}
-			if(isnew)
+			if(existuje)
 			{
 				m_oAppLogic.OpravRozdelovnikEsu(IxsRzd, Nazev, Poznamka, TypRzd, IxsVlastnik, Aktivita);
 			}

@@ -59,13 +59,13 @@ namespace Telvovio.Gin.Client
             // days, or 30 days when it is not set; for example, a value of 30 on 1 March gives 31
             // March.
             m_oDetail = ds.DetailStrediska.AddDetailStrediskaRow(
-                        new GString((ushort)12),
-                        new GString((ushort)16),
-                        new GString((ushort)50),
-                        new GString((ushort)254),
+                        new GString(12),
+                        new GString(16),
+                        new GString(50),
+                        new GString(254),
                         new GDate(DateTime.Now),
                         new GDate(DateTime.Now + new TimeSpan(UserProcess.Configuration.GetDatabaseParameter("gin_maxdelzast", 30), 0, 0, 0)),
-                        (GInt16)100,
+                        100,
                         new GDateTime(DateTime.Now),
                         UserProcess.SessionInfo.IxsZmp);
 

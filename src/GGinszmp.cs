@@ -92,7 +92,7 @@ namespace Telvovio.Gin.Client
             DetailGinszmpDataSet.DetailGinszmpRow row = zmp.NactiDetailGinszmp(userProcess.SessionInfo.IxsZmp);
 
             // Pokud je Pracovník - notar
-            string display = "";
+            string display;
             // Type 20 marks a notary, whose header also names the firm read from the session's
             // ixsFun.
             if (row.typ_zmp == (GInt16)20)

@@ -13,14 +13,14 @@ namespace Telvovio.Gin.Client
         /// <summary>
         /// Created in the constructor; the only read method goes through this field.
         /// </summary>
-        private IGGinvpsu m_oAppLogicSslscje;
+        private IGGinvpsu m_oAppLogic;
 
 
         #region Konstruktor
         public GGinvpsu(GUserProcess userProcess)
             : base(userProcess)
         {
-            m_oAppLogicSslscje = (IGGinvpsu)UserProcess.CreateObject(typeof(IGGinvpsu));
+            m_oAppLogic = (IGGinvpsu)UserProcess.CreateObject(typeof(IGGinvpsu));
         }
         #endregion //Konstruktor
 
@@ -33,7 +33,7 @@ namespace Telvovio.Gin.Client
         public SeznamDoplnkuSpisoveZnackyDataSet SeznamDoplnkuSpZn(params GFilter<ColSeznamDoplnkuSpisoveZnacky>[] filters)
         {
             // Filters are passed on unchanged; with none, the server decides which rows come back.
-            return m_oAppLogicSslscje.SeznamDoplnkuSpZn(filters);
+            return m_oAppLogic.SeznamDoplnkuSpZn(filters);
         }
 
         #endregion //Metody pro read

@@ -37,7 +37,7 @@ namespace Telvovio.Gin.Client
 		/// <param name="ixsFun"></param>
 		public void PridejSkupinuKOblibenymSkupinamFunkce(GString ixsSsu, GString ixsFun)
 		{
-			m_oAppLogic.PridejVazbuSkupinyNaSubjekt(ixsSsu, ixsFun, TypSubjektuEnum.Objekt_Modulu, new GInt16(10), new GString((ushort)254));
+			m_oAppLogic.PridejVazbuSkupinyNaSubjekt(ixsSsu, ixsFun, TypSubjektuEnum.Objekt_Modulu, new GInt16(10), new GString(254));
 		}
 
 

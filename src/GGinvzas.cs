@@ -13,7 +13,7 @@ namespace Telvovio.Gin.Client
     public class GGinvzas : GAppLogicClient
     {
         private IGGinvzas m_oAppLogic;
-        private bool l_bInitialized;
+        private bool m_bInitialized;
         private DetailZastupuDataSet.DetailZastupuRow m_oDetail;
 
         private static Assembly ThisAssembly
@@ -75,23 +75,23 @@ namespace Telvovio.Gin.Client
             // substitution parameter is set. The default end date is today plus MaxDelZast days,
             // for example 14 days on 1 March gives 15 March.
             m_oDetail = ds.DetailZastupu.AddDetailZastupuRow(
-                        new GString((ushort)12),
-                        new GString((ushort)12),
-                        new GString((ushort)50),
-                        new GString((ushort)12),
-                        (GInt16)100,
+                        new GString(12),
+                        new GString(12),
+                        new GString(50),
+                        new GString(12),
+                        100,
                         new GDate(DateTime.Now),
                         new GDate(DateTime.Now + new TimeSpan(MaxDelZast, 0, 0, 0)),
                         new GDateTime(DateTime.Now),
                         UserProcess.SessionInfo.IxsZmp,
-                        new GString((ushort)50),
+                        new GString(50),
                         new GInt32(),
                         UserProcess.ApplicationInfo.Faze
                         );
 
             // Defaults do not count as a loaded detail, so the parameterless OpravZastup refuses
             // to save them.
-            l_bInitialized = false;
+            m_bInitialized = false;
         }
         #endregion //Methody pro práci s editací
 
@@ -113,7 +113,7 @@ namespace Telvovio.Gin.Client
         {
             m_oDetail = m_oAppLogic.NactiDetailZastupu(ixsFun, ixsRef, faze);
             // Only a detail read from the server lets the parameterless OpravZastup save.
-            l_bInitialized = true;
+            m_bInitialized = true;
             return m_oDetail;
         }
         #endregion //Methody pro čtení
@@ -142,8 +142,8 @@ namespace Telvovio.Gin.Client
         public GDateTime OpravZastup()
         {
             // Throws 23200002 until NactiDetailZastupu has loaded a detail.
-            if (!l_bInitialized) { throw new GException(23200002, ThisAssembly); } // Neprovedena inicializace detailu.
-            return m_oAppLogic.OpravZastup(Detail.ixs_fun, Detail.ixs_ref, Detail.aktivita, (GDate)Detail.dat_od, (GDate)Detail.dat_do, Detail.faze);
+            if (!m_bInitialized) { throw new GException(23200002, ThisAssembly); } // Neprovedena inicializace detailu.
+            return m_oAppLogic.OpravZastup(Detail.ixs_fun, Detail.ixs_ref, Detail.aktivita, Detail.dat_od, Detail.dat_do, Detail.faze);
         }
 
         #endregion

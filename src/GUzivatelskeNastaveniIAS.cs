@@ -146,7 +146,7 @@ namespace Telvovio.Gin.Client
                     mVyberArchivnichDat = new List<GHodnotaNastaveniIAS>();
                     bool zatim_zadna_polozka = true;
                     bool je_vybrana_alespon_jedna_polozka = DefiniceNastaveniIAS.SeznamDefiniceHistorie.Values.Any(d => d.Vyzadovano);
-                    GHodnotaNastaveniIAS zatim_posledni = null;
+                    GHodnotaNastaveniIAS prvni_polozka = null;
                     
                     foreach (var definice in DefiniceNastaveniIAS.SeznamDefiniceHistorie)
                     {
@@ -173,20 +173,19 @@ namespace Telvovio.Gin.Client
                         GHodnotaNastaveniIAS hodnotaNastaveni = new GHodnotaNastaveniIAS(definice.Key, hodnota, definice.Value.Text, definice.Value.Vyzadovano, definice.Value.HlavniIndex, definice.Value.Kod);
                         mVyberArchivnichDat.Add(hodnotaNastaveni);
 
-                        // The first item created is remembered, so the name holding it describes
-                        // the first entry, not the last.
+                        // The first item created is remembered.
                         if (zatim_zadna_polozka)
                         {
-                            zatim_posledni = hodnotaNastaveni;
+                            prvni_polozka = hodnotaNastaveni;
                         }
                         zatim_zadna_polozka = false;
                     }
                     // pokud není vybrána žádná hodnota, zapnu první
                     if (!zatim_zadna_polozka && !je_vybrana_alespon_jedna_polozka)
                     {
-                        if (zatim_posledni != null)
+                        if (prvni_polozka != null)
                         {
-                            zatim_posledni.Hodnota = true;
+                            prvni_polozka.Hodnota = true;
                         }
                     }
                 }
@@ -297,7 +296,7 @@ namespace Telvovio.Gin.Client
                     mVyberTrideni = new List<GHodnotaNastaveniIAS>();
                     bool zatim_zadna_polozka = true;
                     bool je_vybrana_alespon_jedna_polozka = DefiniceNastaveniIAS.SeznamDefiniceTrideni.Values.Any(d => d.Vyzadovano);
-                    GHodnotaNastaveniIAS zatim_posledni = null;
+                    GHodnotaNastaveniIAS prvni_polozka = null;
 
                     foreach (var definice in DefiniceNastaveniIAS.SeznamDefiniceTrideni)
                     {
@@ -318,7 +317,7 @@ namespace Telvovio.Gin.Client
 
                         if (zatim_zadna_polozka)
                         {
-                            zatim_posledni = hodnotaNastaveni;
+                            prvni_polozka = hodnotaNastaveni;
                         }
                         zatim_zadna_polozka = false;
                     }
@@ -326,9 +325,9 @@ namespace Telvovio.Gin.Client
                     // pokud není vybrána žádná hodnota, zapnu první
                     if (!zatim_zadna_polozka && !je_vybrana_alespon_jedna_polozka)
                     {
-                        if (zatim_posledni != null)
+                        if (prvni_polozka != null)
                         {
-                            zatim_posledni.Hodnota = true;
+                            prvni_polozka.Hodnota = true;
                         }
                     }
                 }

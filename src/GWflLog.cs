@@ -27,7 +27,7 @@ namespace Telvovio.Gin.Client
         {
             const int classCallingPadding = 50;
 
-            string padding = string.Empty;
+            string padding;
 
             // For example, "Foo " plus "Bar" gives "Foo Bar", 7 characters, which is padded on the
             // left with 43 spaces.
