@@ -29,7 +29,7 @@ namespace Telvovio.Gin.Client
 		/// Counter shared by every add method; each call bumps it once, so entries added by one
 		/// call share a number distinct from later calls.
 		/// </summary>
-		private int m_oGroupNumber = 0;
+		private int m_nGroupNumber = 0;
 
     /// <summary>
     /// Pole vsech zadanych filtru.
@@ -449,11 +449,11 @@ namespace Telvovio.Gin.Client
 		{
 			get
 			{
-				return m_oGroupNumber;
+				return m_nGroupNumber;
 			}
 			set
 			{
-				m_oGroupNumber = value;
+				m_nGroupNumber = value;
 			}
 		}
 	}
